@@ -1,0 +1,9 @@
+using PactNet.BuildingProject;
+
+namespace PactNet.Reporting
+{
+    public partial class clsProjectReport
+    {
+        public clsProject CurrentProject;
+    }
+}

@@ -1,0 +1,9 @@
+/*
+ * Declares an empty internal class in the DalvoVel namespace.
+ */
+namespace DalvoVel
+{
+    class SSConfiguration
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace DalvoVel
+{
+    public class TestClass
+    {
+        public int temp1;
+
+        public string TestMethod(string strin)
+        {
+            return strin;
+        }
+    }
+}
