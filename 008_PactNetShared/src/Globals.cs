@@ -19,7 +19,9 @@ namespace PactNet.Shared
             Cost,
             Time,
             Injuries,
-            Deaths
+            Deaths,
+            Carbon,
+            Energy
         };
         /// <summary>
         /// Gets the export directory below the data file root.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 
 namespace PactNet.Shared
 {

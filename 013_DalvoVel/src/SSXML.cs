@@ -24,6 +24,11 @@ namespace DalvoVel
             return SSXML.ReadXML(ParentNode, SubElementName, DefaultData, null);
         }
 
+        public static T ReadXML<T>(XElement ParentNode, string SubElementName, T DefaultData)
+        {
+            return (T)SSXML.ReadXML(ParentNode, SubElementName, DefaultData, typeof(T));
+        }
+
 
         /// <summary>
         /// DataType wins when given; otherwise the type of DefaultData is used, and a null default

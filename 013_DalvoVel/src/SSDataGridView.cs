@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+
+namespace DalvoVel
+{
+    /// <summary>
+    /// A DataGridView that copies, cuts and pastes blocks of cells as tab separated text (as spreadsheets do).
+    /// </summary>
+    public class SSDataGridView : DataGridView
+    {
+        public void CopyDataGridViewCellsToClipboard()
+        {
+            if (this.SelectedCells.Count == 0) return;
+            List<DataGridViewCell> cells = this.SelectedCells.Cast<DataGridViewCell>().ToList();
+            int top = cells.Min(c => c.RowIndex), bottom = cells.Max(c => c.RowIndex);
+            int left = cells.Min(c => c.ColumnIndex), right = cells.Max(c => c.ColumnIndex);
+            StringBuilder sb = new StringBuilder();
+            for (int r = top; r <= bottom; r++)
+            {
+                List<string> values = new List<string>();
+                for (int c = left; c <= right; c++)
+                {
+                    DataGridViewCell cell = this[c, r];
+                    values.Add(cell.Selected && cell.FormattedValue != null ? cell.FormattedValue.ToString() : "");
+                }
+                sb.Append(string.Join("\t", values) + "\r\n");
+            }
+            Clipboard.SetText(sb.ToString());
+        }
+
+        public void CutDataGridViewCellsToClipboard()
+        {
+            CopyDataGridViewCellsToClipboard();
+            foreach (DataGridViewCell cell in this.SelectedCells)
+            {
+                if (!cell.ReadOnly)
+                {
+                    SetCellText(cell, "");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Pastes the clipboard table starting at the current cell, through the grid's own cell parsing.
+        /// </summary>
+        public void PasteDataGridViewCellsFromClipboard()
+        {
+            if (this.CurrentCell == null || !Clipboard.ContainsText()) return;
+            string[,] table = SplitAsciiTable(Clipboard.GetText());
+            int startCol = this.CurrentCell.ColumnIndex, startRow = this.CurrentCell.RowIndex;
+            for (int r = 0; r <= table.GetUpperBound(1) && startRow + r < this.RowCount; r++)
+            {
+                if (this.Rows[startRow + r].IsNewRow) break;
+                for (int c = 0; c <= table.GetUpperBound(0) && startCol + c < this.ColumnCount; c++)
+                {
+                    DataGridViewCell cell = this[startCol + c, startRow + r];
+                    if (!cell.ReadOnly)
+                    {
+                        SetCellText(cell, table[c, r]);
+                    }
+                }
+            }
+        }
+
+        private void SetCellText(DataGridViewCell cell, string text)
+        {
+            DataGridViewCellParsingEventArgs args = new DataGridViewCellParsingEventArgs(cell.RowIndex, cell.ColumnIndex, text, cell.ValueType, cell.InheritedStyle);
+            OnCellParsing(args);
+            try
+            {
+                cell.Value = args.ParsingApplied ? args.Value : cell.ParseFormattedValue(text, cell.InheritedStyle, null, null);
+            }
+            catch (FormatException)
+            {
+                // a value the cell cannot take is left as it was
+            }
+        }
+
+        /// <summary>
+        /// Splits tab separated text (rows on line breaks) into an array indexed [column, row]; short rows are
+        /// padded with "".
+        /// </summary>
+        public static string[,] SplitAsciiTable(string Text)
+        {
+            List<string[]> rows = Text.Replace("\r\n", "\n").Split('\n').Select(r => r.TrimEnd('\r').Split('\t')).ToList();
+            if (rows.Count > 0 && rows[rows.Count - 1].All(s => s == "")) rows.RemoveAt(rows.Count - 1);
+            int cols = rows.Count == 0 ? 0 : rows.Max(r => r.Length);
+            string[,] ret = new string[cols, rows.Count];
+            for (int r = 0; r < rows.Count; r++)
+            {
+                for (int c = 0; c < cols; c++)
+                {
+                    ret[c, r] = c < rows[r].Length ? rows[r][c] : "";
+                }
+            }
+            return ret;
+        }
+    }
+}
