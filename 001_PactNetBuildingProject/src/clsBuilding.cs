@@ -704,6 +704,7 @@ namespace PactNet.BuildingProject
                 var CollapseModesNode = BuildingNode.Elements("CollapseModes").First();
                 CollapseModes.InputXML(CollapseModesNode);
             }
+            CollapseModes.NumFloors = NumFloors;
 
             _typicalFloorArea.InputXMLConvert(BuildingNode, "TypicalFloorArea", "Square Foot");
             _typicalFloorHeight.InputXMLConvert(BuildingNode, "TypicalFloorHeight", "Foot");

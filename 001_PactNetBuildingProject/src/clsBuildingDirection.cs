@@ -406,7 +406,7 @@ namespace PactNet.BuildingProject
         public override XElement OutputXML()
         {
             XElement oReturn = new XElement("OccupancyTemplatePercentage",
-                           new XElement("ID", _iD), PopulationModel.OutputXML( ), 
+                           new XElement("ID", _iD), PopulationModel?.OutputXML( ), 
                            new XElement("FollowingMaster", _followingMaster),
                            new XElement("Percent", Percent));
             return oReturn;

@@ -25,7 +25,7 @@ namespace PactNet.BuildingProject
         private double _occupancyFactor = 1.0;
         private int _floorNum = -1;
         private Measurement _height = new Measurement(0, "Foot");
-        private Measurement _area = new Measurement(0, "Foot");
+        private Measurement _area = new Measurement(0, "Square Foot");
         private Measurement _lengthDir1 = new Measurement(0, "Foot");
         private Measurement _lengthDir2 = new Measurement(0, "Foot");
         private clsDefaults _fragilityDefaults = new clsDefaults();

@@ -32,7 +32,7 @@ namespace PactNet.BuildingProject
             set {
                 if (value != _useCollapse) {
                     _useCollapse = value;
-                    MarkDirty(Common.PropertySymbol.Get(this, o => o.UseCollapse));
+                    MarkDirty(this.GetPropertySymbol(o => o.UseCollapse));
                 }
             }
         }
@@ -49,7 +49,7 @@ namespace PactNet.BuildingProject
             get { return _allCollapseModes; }
             set {
                 _allCollapseModes = value;
-                MarkDirty(Common.PropertySymbol.Get(this, o => o.AllCollapseModes));
+                MarkDirty(this.GetPropertySymbol(o => o.AllCollapseModes));
             }
         }
 
@@ -68,7 +68,7 @@ namespace PactNet.BuildingProject
                         throw new System.ArgumentException("Beta must be greater than 0");
                     }
                     _beta = value;
-                    MarkDirty(Common.PropertySymbol.Get(this, o => o.Beta));
+                    MarkDirty(this.GetPropertySymbol(o => o.Beta));
                 }
             }
         }
@@ -87,7 +87,7 @@ namespace PactNet.BuildingProject
                         throw new System.ArgumentException("Median must be greater than 0");
                     }
                     _median = value;
-                    MarkDirty(Common.PropertySymbol.Get(this, o => o.Median));
+                    MarkDirty(this.GetPropertySymbol(o => o.Median));
                 }
             }
         }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DalvoVel;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 using PactNet.Fragilities;
 using System.Xml;
 using System.Xml.Linq;

@@ -92,15 +92,15 @@ namespace PactNet.BuildingProject
                 newEDP.NumEQs = NumEQs;
 
 
-                if (NewEDPType.Dimension == clsEDPType.DimensionType.OneDimensional)
+                if (NewEDPType.Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     newEDP.NumEntries = NumFloors;
                 }
-                else if (NewEDPType.Dimension == clsEDPType.DimensionType.TwoDimensional)
+                else if (NewEDPType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     newEDP.NumEntries = NumFloors + 1;
                 }
-                else if (NewEDPType.Dimension == clsEDPType.DimensionType.NotAnArray)
+                else if (NewEDPType.Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     newEDP.NumEntries = 1;
                 }
@@ -180,15 +180,15 @@ namespace PactNet.BuildingProject
             for (X = 0; X <= _EDPArrays.Count - 1; X++)
             {
                 TempEDPType = _EDPArrays[X].EDPType;
-                if (TempEDPType.Dimension == clsEDPType.DimensionType.OneDimensional)
+                if (TempEDPType.Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     _EDPArrays[X].NumEntries = HeightArray.Count;
                 }
-                else if (TempEDPType.Dimension == clsEDPType.DimensionType.TwoDimensional)
+                else if (TempEDPType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     _EDPArrays[X].NumEntries = HeightArray.Count + 1;
                 }
-                else if (TempEDPType.Dimension == clsEDPType.DimensionType.NotAnArray)
+                else if (TempEDPType.Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     _EDPArrays[X].NumEntries = 1;
                 }
@@ -360,11 +360,11 @@ namespace PactNet.BuildingProject
             {
                 if (TheNode.FirstChild != null)
                 {
-                    if (!DoesEDPGroupNameExist("Drift Ratio"))
+                    if (!DoesEDPGroupNameExist("Story Drift Ratio"))
                     {
-                        CreateNewArrayGroup("Drift Ratio", clsEDPType.GetEDPTypeByName("Drift Ratio"));
+                        CreateNewArrayGroup("Story Drift Ratio", clsEDPType.GetEDPTypeByName("Drift Ratio"));
                     }
-                    GetArrayByEDPGroupName("Drift Ratio").ReadMainArrayCSVString(TheNode.FirstChild.Value.Trim());
+                    GetArrayByEDPGroupName("Story Drift Ratio").ReadMainArrayCSVString(TheNode.FirstChild.Value.Trim());
 
 
 
@@ -374,7 +374,7 @@ namespace PactNet.BuildingProject
                     {
                         if (TheNode.FirstChild != null)
                         {
-                            GetArrayByEDPGroupName("Drift Ratio").DispersionValue = double.Parse(TheNode.FirstChild.Value.Trim());
+                            GetArrayByEDPGroupName("Story Drift Ratio").DispersionValue = double.Parse(TheNode.FirstChild.Value.Trim());
                         }
                     }
                 }

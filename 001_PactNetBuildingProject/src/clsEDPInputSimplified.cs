@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DalvoVel;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 using PactNet.Fragilities;
 using BusinessBase;
 using System.Xml;
@@ -62,15 +62,15 @@ namespace PactNet.BuildingProject
                 edpArray.EDPGroupName = GroupName;
                 edpArray.EDPType = NewEDPType;
                 edpArray.NumEQs = this.NumEQs;
-                if (NewEDPType.Dimension == clsEDPType.DimensionType.OneDimension)
+                if (NewEDPType.Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     edpArray.NumEntries = NumFloors;
                 }
-                else if (NewEDPType.Dimension == clsEDPType.DimensionType.TwoDimension)
+                else if (NewEDPType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     edpArray.NumEntries = NumFloors + 1;
                 }
-                else if (NewEDPType.Dimension == clsEDPType.DimensionType.ZeroDimension)
+                else if (NewEDPType.Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     edpArray.NumEntries = 1;
                 }
@@ -116,15 +116,15 @@ namespace PactNet.BuildingProject
             for (i = 0; i <= _EDPArrays.Count - 1; i++)
             {
                 EDPType = _EDPArrays[i].EDPType;
-                if (EDPType.Dimension == clsEDPType.DimensionType.OneDimension)
+                if (EDPType.Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     _EDPArrays[i].NumEntries = HeightArray.Count; // as for each floor
                 }
-                else if (EDPType.Dimension == clsEDPType.DimensionType.TwoDimension)
+                else if (EDPType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     _EDPArrays[i].NumEntries = HeightArray.Count + 1; // as for each floor
                 }
-                else if (EDPType.Dimension == clsEDPType.DimensionType.ZeroDimension)
+                else if (EDPType.Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     _EDPArrays[i].NumEntries = 1; //1 for no floor dependence
                 }
@@ -250,10 +250,10 @@ namespace PactNet.BuildingProject
                 if (TempNode.FirstChild != null)
                 {
                     //old files had no group name, so use the default drift name or the default acceleration name
-                    if (DoesEDPGroupNameExist("Drift Ratio") == false)
-                        CreateNewArrayGroup("Drift Ratio", clsEDPType.GetEDPTypeByName("Drift Ratio"));
+                    if (DoesEDPGroupNameExist("Story Drift Ratio") == false)
+                        CreateNewArrayGroup("Story Drift Ratio", clsEDPType.GetEDPTypeByName("Drift Ratio"));
 
-                    GetArrayByEDPGroupName("Drift Ratio").ReadMainArrayCSVString(TempNode.FirstChild.Value.Trim());
+                    GetArrayByEDPGroupName("Story Drift Ratio").ReadMainArrayCSVString(TempNode.FirstChild.Value.Trim());
 
 
                     TempNode = EDPNode.SelectSingleNode("BetaAD");
@@ -262,7 +262,7 @@ namespace PactNet.BuildingProject
                         if (TempNode.FirstChild != null)
                         {
                             TempDbl = (Convert.ToDouble(TempNode.FirstChild.Value.Trim()));
-                            GetArrayByEDPGroupName("Drift Ratio").DispersionValue = Math.Sqrt(Math.Pow(BetaM, 2) + Math.Pow(BetaGM, 2) + Math.Pow(TempDbl, 2));
+                            GetArrayByEDPGroupName("Story Drift Ratio").DispersionValue = Math.Sqrt(Math.Pow(BetaM, 2) + Math.Pow(BetaGM, 2) + Math.Pow(TempDbl, 2));
                         }
                     }
 

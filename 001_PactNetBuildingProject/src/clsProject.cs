@@ -292,7 +292,7 @@ namespace PactNet.BuildingProject
             set {
                 if (_engineSeedValue != value) {
                     _engineSeedValue = value;
-                    this.MarkDirty(Common.PropertySymbol.Get(this, o => o.EngineSeedValue));
+                    this.MarkDirty(this.GetPropertySymbol(o => o.EngineSeedValue));
                 }
             }
         }
@@ -337,9 +337,9 @@ namespace PactNet.BuildingProject
                         for (floornum = 0; floornum <= NumFloors - 1; floornum++) {
                             floorHeight = this.Building.Floors[floornum].Height.getValueAs("Inch");
                             ut = DalvoVel.SSLocalization.GetUnit("Radian");
-                            tempdbl = temp.GetEDPData(eqnum, floornum, "Drift Ratio", ut);
+                            tempdbl = temp.GetEDPData(eqnum, floornum, "Story Drift Ratio", ut);
                             newval = Math.Round(tempdbl / floorHeight, 6);
-                            temp.SetEDPData(eqnum, floornum, "Drift Ratio", newval, ut);
+                            temp.SetEDPData(eqnum, floornum, "Story Drift Ratio", newval, ut);
                         }
                     }
                 }

@@ -6,7 +6,7 @@ using BusinessBase;
 using BusinessRules;
 using PactNet.Fragilities;
 using DalvoVel;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 using System.Xml;
 
 
@@ -48,7 +48,7 @@ namespace PactNet.BuildingProject
 
             for (c = 0; c <= 1; c++)
             {
-                if (TheRunType == clsEDPInput.RunTypes.Nonlinear)
+                if (TheRunType == clsEDPInput.RunTypes.NonLinear)
                 {
                     _directions.Add(new clsEDPInputNonlinear(c, iNumEqs, HeightArray));
                 }
@@ -122,7 +122,7 @@ namespace PactNet.BuildingProject
                     for (int i = 0; i <= this._directions.Count - 1; i++)
                     {
                         currEDPInput = this._directions[i];
-                        if (value == clsEDPInput.RunTypes.Nonlinear & currEDPInput.GetType() != typeof(clsEDPInputNonlinear))
+                        if (value == clsEDPInput.RunTypes.NonLinear & currEDPInput.GetType() != typeof(clsEDPInputNonlinear))
                         {
                             this._directions[i] = new clsEDPInputNonlinear(currEDPInput.Direction, currEDPInput.NumEQs, _lastFloorHeights);
                             this._directions[i].SetAllEDPNamesUsed(_lastAllEDPsUsed);
@@ -291,7 +291,7 @@ namespace PactNet.BuildingProject
             int EDPNumFloors = 0;
             int i;
             int j;
-            if (_runType == clsEDPInput.RunTypes.Nonlinear)
+            if (_runType == clsEDPInput.RunTypes.NonLinear)
             {
                 NonDirEDP = new clsEDPInputNonlinear(2, NumEQs, _lastFloorHeights);
             }
@@ -304,15 +304,15 @@ namespace PactNet.BuildingProject
             {
                 currentUnit = _lastAllEDPsUsed[thisKey].DefaultUnits;
                 NonDirEDP.GetArrayByEDPGroupName(thisKey).DispersionValue = (_directions[0].GetArrayByEDPGroupName(thisKey).DispersionValue + _directions[1].GetArrayByEDPGroupName(thisKey).DispersionValue) / 2;
-                if (_lastAllEDPsUsed[thisKey].Dimension == clsEDPType.DimensionType.Story)
+                if (_lastAllEDPsUsed[thisKey].Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     EDPNumFloors = _lastFloorHeights.Count + 1;
                 }
-                else if (_lastAllEDPsUsed[thisKey].Dimension == clsEDPType.DimensionType.Floor)
+                else if (_lastAllEDPsUsed[thisKey].Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     EDPNumFloors = _lastFloorHeights.Count;
                 }
-                else if (_lastAllEDPsUsed[thisKey].Dimension == clsEDPType.DimensionType.Building)
+                else if (_lastAllEDPsUsed[thisKey].Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     EDPNumFloors = 1;
                 }

@@ -1,5 +1,5 @@
 using DalvoVel;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 using System;
 using System.Collections.Generic;
 using System.Linq;

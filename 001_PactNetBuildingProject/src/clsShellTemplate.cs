@@ -9,7 +9,7 @@ namespace PactNet.BuildingProject
     {
         public bool IsDirty;		
 		
-        private List<clsFormulaEntry> _entries;
+        private List<clsFormulaVariable> _entries;
 		private string _templateName;
 		private double _templatePercentage;
 		private clsPopulationModel _occupancyModel;		
@@ -44,7 +44,7 @@ namespace PactNet.BuildingProject
                 }
             }
 		}
-		public List<clsFormulaEntry> Entries
+		public List<clsFormulaVariable> Entries
 		{
 			get{return _entries;}
             set

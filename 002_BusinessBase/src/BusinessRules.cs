@@ -41,6 +41,14 @@ namespace BusinessRules
         public abstract bool ValidateRule(object domainObject);
 
         /// <summary>
+        /// A rule named after a property the record does not have (an old rule) never fails.
+        /// </summary>
+        protected bool HasProperty(object domainObject)
+        {
+            return domainObject.GetType().GetProperty(_propertyName) != null;
+        }
+
+        /// <summary>
         /// Reads the rule's property from the record as a number; a measurement gives its value.
         /// </summary>
         protected double GetPropertyValue(object domainObject)
@@ -87,7 +95,7 @@ namespace BusinessRules
 
         public override bool ValidateRule(object domainObject)
         {
-            return GetPropertyValue(domainObject) > _limit;
+            return !HasProperty(domainObject) || GetPropertyValue(domainObject) > _limit;
         }
     }
 
@@ -104,7 +112,7 @@ namespace BusinessRules
 
         public override bool ValidateRule(object domainObject)
         {
-            return GetPropertyValue(domainObject) >= _limit;
+            return !HasProperty(domainObject) || GetPropertyValue(domainObject) >= _limit;
         }
     }
 
@@ -123,6 +131,7 @@ namespace BusinessRules
 
         public override bool ValidateRule(object domainObject)
         {
+            if (!HasProperty(domainObject)) return true;
             double value = GetPropertyValue(domainObject);
             return value >= _low && value <= _high;
         }

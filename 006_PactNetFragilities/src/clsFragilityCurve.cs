@@ -8,7 +8,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Xml;
 using DalvoVel;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 using System.Text.RegularExpressions;
 using System.Collections;
 
@@ -119,7 +119,7 @@ namespace PactNet.Fragilities
             get { return _correlation; }
             set
             {
-                if (Correlation != 0 && Correlation != 1) throw new ArgumentException("Correlation must be 0 or 1");
+                if (value != 0 && value != 1) throw new ArgumentException("Correlation must be 0 or 1");
                 if (_correlation != value)
                 {
                     _correlation = value;

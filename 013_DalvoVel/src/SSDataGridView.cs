@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -71,9 +72,9 @@ namespace DalvoVel
             OnCellParsing(args);
             try
             {
-                cell.Value = args.ParsingApplied ? args.Value : cell.ParseFormattedValue(text, cell.InheritedStyle, null, null);
+                cell.Value = args.ParsingApplied ? args.Value : cell.ParseFormattedValue(text, cell.InheritedStyle, null, cell.ValueType == null ? null : TypeDescriptor.GetConverter(cell.ValueType));
             }
-            catch (FormatException)
+            catch (Exception)
             {
                 // a value the cell cannot take is left as it was
             }

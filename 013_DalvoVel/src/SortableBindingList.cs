@@ -44,7 +44,7 @@ namespace DalvoVel
         protected override void ApplySortCore(PropertyDescriptor prop, ListSortDirection direction)
         {
             int sign = direction == ListSortDirection.Ascending ? 1 : -1;
-            SortItems((x, y) => sign * Comparer.Default.Compare(prop.GetValue(x), prop.GetValue(y)));
+            SortItems((x, y) => sign * Comparer.Default.Compare(SortKey(prop.GetValue(x)), SortKey(prop.GetValue(y))));
             _sortProperty = prop;
             _sortDirection = direction;
             _isSorted = true;
@@ -54,6 +54,15 @@ namespace DalvoVel
         {
             _isSorted = false;
             _sortProperty = null;
+        }
+
+        /// <summary>
+        /// Measurements sort on their value; other values that cannot be compared sort on their text.
+        /// </summary>
+        private static object SortKey(object Value)
+        {
+            if (Value is SSLocalization.Measurement) return ((SSLocalization.Measurement)Value).Value;
+            return Value == null || Value is IComparable ? Value : Value.ToString();
         }
 
         private void SortItems(Comparison<T> comparison)
