@@ -70,9 +70,10 @@ namespace DalvoVel
         {
             DataGridViewCellParsingEventArgs args = new DataGridViewCellParsingEventArgs(cell.RowIndex, cell.ColumnIndex, text, cell.ValueType, cell.InheritedStyle);
             OnCellParsing(args);
+            Type valueType = cell.OwningColumn.ValueType ?? cell.ValueType ?? typeof(string);
             try
             {
-                cell.Value = args.ParsingApplied ? args.Value : cell.ParseFormattedValue(text, cell.InheritedStyle, null, cell.ValueType == null ? null : TypeDescriptor.GetConverter(cell.ValueType));
+                cell.Value = args.ParsingApplied ? args.Value : cell.ParseFormattedValue(text, cell.InheritedStyle, null, TypeDescriptor.GetConverter(valueType));
             }
             catch (Exception)
             {
