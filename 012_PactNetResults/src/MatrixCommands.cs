@@ -3,7 +3,6 @@ using System.Linq;
 using PactNet.Shared;
 using System.Xml.Linq;
 using MathNet.Numerics.LinearAlgebra;
-using Fragilities;
 using DalvoVel;
 
 namespace PactNet.Results {

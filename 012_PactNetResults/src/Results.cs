@@ -600,9 +600,9 @@ namespace PactNet.Results
 			
 			foreach (XElement TempDamageState in DSGroup.Elements("DamageState")) {
 				clsResultDS NewDamageState;
-				if (OriginalDSGroup.DSGroupType == clsFragilityCurve.FragTypes.SimultaneousCorrelated) {
+				if (OriginalDSGroup.DSGroupType == clsFragilityCurve.FragTypes.Simultaneous) {
 					NewDamageState = new clsResultDSSimultCor(TempDamageState, OriginalDSGroup);
-				} else if (OriginalDSGroup.DSGroupType == clsFragilityCurve.FragTypes.SequentialCorrelated) {
+				} else if (OriginalDSGroup.DSGroupType == clsFragilityCurve.FragTypes.Sequential) {
 					NewDamageState = new clsResultDSSeqCor(TempDamageState, OriginalDSGroup);
 				} else if (OriginalDSGroup.DSGroupType == clsFragilityCurve.FragTypes.MutuallyExclusive) {
 					NewDamageState = new clsResultDSMutExCor(TempDamageState, OriginalDSGroup);

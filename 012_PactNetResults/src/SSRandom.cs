@@ -1,9 +1,12 @@
 using System;
+using System.Runtime.Serialization;
 
 namespace PactNet.Results
 {
+    /// <remarks>The generator state is only used while the results are calculated, so a saved result set keeps none:
+    /// a loaded SSRandom is a new time-seeded one (and this serializes where System.Random itself is not serializable).</remarks>
     [Serializable()]
-    public class SSRandom : Random
+    public class SSRandom : Random, ISerializable
     {
         public SSRandom()
             : base()
@@ -12,6 +15,15 @@ namespace PactNet.Results
 
         public SSRandom(int SeedValue)
             : base(SeedValue)
+        {
+        }
+
+        protected SSRandom(SerializationInfo info, StreamingContext context)
+            : base()
+        {
+        }
+
+        public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
         }
 

@@ -59,7 +59,7 @@ namespace PactNet.Results
             { this._realizations = value; }
         }
 
-        public clsUserOptions.NonLinearTypes NonLinearAlgorithm = clsUserOptions.NonLinearTypes.AutoSimpleInitialTangentDecomposition;
+        public clsUserOptions.NonLinearTypes NonLinearAlgorithm = clsUserOptions.NonLinearTypes.EigenDecompCombined;
 
         public SSRandom RandomObject;
 
@@ -279,6 +279,11 @@ namespace PactNet.Results
                 default:
                     throw new ApplicationException("Could not find CurveType " + AnalysisType.ToString());
             }
+        }
+
+        public clsResultAnalysisView ReturnCostView()
+        {
+            return ReturnCostView(null, null, null);
         }
 
         public clsResultAnalysisView ReturnCostView(int[] TheFloors, int[] TheDirections, string[] ThePGs)
@@ -1160,16 +1165,16 @@ namespace PactNet.Results
                 bool temp = (bool)SSXML.ReadXML(Analysis, "UsingCholesky", false, typeof(bool));
                 if (temp)
                 {
-                    this.NonLinearAlgorithm = clsUserOptions.NonLinearTypes.DirectSolutionMethod;
+                    this.NonLinearAlgorithm = clsUserOptions.NonLinearTypes.Cholesky;
                 }
                 else
                 {
-                    this.NonLinearAlgorithm = clsUserOptions.NonLinearTypes.EigenDecomposition;
+                    this.NonLinearAlgorithm = clsUserOptions.NonLinearTypes.EigenDecomp;
                 }
             }
             else
             {
-                this.NonLinearAlgorithm = (clsUserOptions.NonLinearTypes)SSXML.ReadXML(Analysis, "NonLinearAlgorithm", clsUserOptions.NonLinearTypes.IncrementalSolutionMethod, typeof(clsUserOptions.NonLinearTypes));
+                this.NonLinearAlgorithm = (clsUserOptions.NonLinearTypes)SSXML.ReadXML(Analysis, "NonLinearAlgorithm", clsUserOptions.NonLinearTypes.EigenDecomp, typeof(clsUserOptions.NonLinearTypes));
             }
 
 
@@ -1186,6 +1191,10 @@ namespace PactNet.Results
                 if (OriginalProject.AllRuns.IsSimplifiedAnalysis)
                 {
                     this.AnalysisEDPInfo = new clsResultAnalysisEDPSimplified(edpInfo, OriginalProject);
+                }
+                else if (this.NonLinearAlgorithm == clsUserOptions.NonLinearTypes.EigenDecompCombined)
+                {
+                    this.AnalysisEDPInfo = new clsResultAnalysisEDPEigenDecomp2(edpInfo, OriginalProject);
                 }
                 else
                 {
@@ -1225,11 +1234,11 @@ namespace PactNet.Results
                         bool.TryParse(subTempObject.Value, out temp);
                         if (temp)
                         {
-                            this.NonLinearAlgorithm = clsUserOptions.NonLinearTypes.DirectSolutionMethod;
+                            this.NonLinearAlgorithm = clsUserOptions.NonLinearTypes.Cholesky;
                         }
                         else
                         {
-                            this.NonLinearAlgorithm = clsUserOptions.NonLinearTypes.EigenDecomposition;
+                            this.NonLinearAlgorithm = clsUserOptions.NonLinearTypes.EigenDecomp;
                         }
                     }else if (TempReader.Name == "NonLinearAlgorithm")
                     {
@@ -1259,7 +1268,7 @@ namespace PactNet.Results
                         {
                             this.AnalysisEDPInfo = new clsResultAnalysisEDPSimplified(subTempObject, OriginalProject);
                         }
-                        else if (this.NonLinearAlgorithm == clsUserOptions.NonLinearTypes.AutoSimpleInitialTangentDecomposition)
+                        else if (this.NonLinearAlgorithm == clsUserOptions.NonLinearTypes.EigenDecompCombined)
                         {
                             this.AnalysisEDPInfo = new clsResultAnalysisEDPEigenDecomp2(subTempObject, OriginalProject);
                         }

@@ -48,17 +48,17 @@ namespace PactNet.Results
             {
                 ThisEDPType = AllEDPTypesAndNames[EDPTypeName];
 
-                if (ThisEDPType.Dimension == clsEDPType.DimensionType.Global)
+                if (ThisEDPType.Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     ThisREC = new clsResultRealizationEDPCollection(ThisEDPType, 3, MasterProject.Building.Floors.Count() - 1);//zero indexed
                 }
                 else
-                    if (ThisEDPType.Dimension == clsEDPType.DimensionType.ByFloor)
+                    if (ThisEDPType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     ThisREC = new clsResultRealizationEDPCollection(ThisEDPType, 3, MasterProject.Building.Floors.Count());
                 }
                 else
-                        if (ThisEDPType.Dimension == clsEDPType.DimensionType.ByStructure)
+                        if (ThisEDPType.Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     ThisREC = new clsResultRealizationEDPCollection(ThisEDPType, 3, 1);
                 }

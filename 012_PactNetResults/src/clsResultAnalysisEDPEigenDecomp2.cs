@@ -65,7 +65,7 @@ namespace PactNet.Results
         /// </summary>
         protected Matrix NormRN;
 
-        public clsResultAnalysisEDPEigenDecomp2(BuildingProject.clsProject TheMasterProject, Int32 TheAnalysisNum, DalvoVel.SSRandom RandObject)
+        public clsResultAnalysisEDPEigenDecomp2(BuildingProject.clsProject TheMasterProject, Int32 TheAnalysisNum, SSRandom RandObject)
             :base(TheMasterProject, TheAnalysisNum, RandObject)
         {
             BuildingProject.clsProject MasterProject = TheMasterProject;
@@ -127,15 +127,15 @@ namespace PactNet.Results
             foreach (String EDPName in AllEDPTypesAndNames.Keys)
             {
                 tempType = AllEDPTypesAndNames[EDPName];
-                if (tempType.Dimension == Fragilities.clsEDPType.DimensionType.Floor)
+                if (tempType.Dimension == Fragilities.clsEDPType.DimensionType.NumLevels)
                 {
                     tempCollection = new clsResultRealizationEDPCollection(tempType, 3, MasterProject.Building.Floors.Count() - 1);
                 }
-                else if (tempType.Dimension == Fragilities.clsEDPType.DimensionType.Roof)
+                else if (tempType.Dimension == Fragilities.clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     tempCollection = new clsResultRealizationEDPCollection(tempType, 3, MasterProject.Building.Floors.Count());
                 }
-                else if (tempType.Dimension == Fragilities.clsEDPType.DimensionType.Building)
+                else if (tempType.Dimension == Fragilities.clsEDPType.DimensionType.SingleValue)
                 {
                     tempCollection = new clsResultRealizationEDPCollection(tempType, 3, 1);
                 }

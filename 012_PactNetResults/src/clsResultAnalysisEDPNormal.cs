@@ -77,15 +77,15 @@ namespace PactNet.Results
                 ThisEDPType = AllEDPTypesAndNames[TempEDPType];
 
                 //'Fill array with the appropriate size
-                if (ThisEDPType.Dimension == clsEDPType.DimensionType.Story)
+                if (ThisEDPType.Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     TempEDPValueN = new clsResultRealizationEDPCollection(ThisEDPType, 3, MasterProject.Building.Floors.Count() - 1);
                 }
-                else if (ThisEDPType.Dimension == clsEDPType.DimensionType.Floor)
+                else if (ThisEDPType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     TempEDPValueN = new clsResultRealizationEDPCollection(ThisEDPType, 3, MasterProject.Building.Floors.Count());
                 }
-                else if (ThisEDPType.Dimension == clsEDPType.DimensionType.Building)
+                else if (ThisEDPType.Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     TempEDPValueN = new clsResultRealizationEDPCollection(ThisEDPType, 3, 1);
                 }
@@ -135,6 +135,11 @@ namespace PactNet.Results
             }
 
             return Result;
+        }
+
+        private double GetNormalEDP(clsProject MasterProject, int TheAnalysisNum, int ValueNum, int DirNum, string EDPGroupName, double RandomNumber, out double Median, out double Dispersion)
+        {
+            return GetNormalEDP2(MasterProject.AllRuns.AllRuns[TheAnalysisNum].GetDirection(DirNum).GetArrayByEDPGroupName(EDPGroupName), ValueNum, RandomNumber, out Median, out Dispersion);
         }
 
         private double GetNormalEDP2(clsEDPArray TempEDPClsArray, int FloorNum, double RandomNumber, out double Median, out double Dispersion)
@@ -205,18 +210,18 @@ namespace PactNet.Results
                 TempEDPStringOrig = "," + string.Join(",", ColNames) + "\r\n";
                 TempEDPStringFinal = TempEDPStringOrig;
 
-                foreach (clsEDPType TempEDPType in this.AllEDPTypesAndNames.Values)
+                foreach (string TempEDPName in this.AllEDPTypesAndNames.Keys)
                 {
-                    RowNames = new string[this.AllNormalEDPValuesList[0][TempEDPType.TypeName].NumValues];
+                    RowNames = new string[this.AllNormalEDPValuesList[0][TempEDPName].NumValues];
                     for (j = 0; j <= RowNames.GetUpperBound(0); j++)
                     {
-                        RowNames[j] = (string)TempEDPType.TypeName + " " + (j + 1);
+                        RowNames[j] = TempEDPName + " " + (j + 1);
                     }
-                    TempStrDoubleArrayE = new double[this.AllNormalEDPValuesList[0][TempEDPType.TypeName].NumValues, this.AllNormalEDPValuesList.Count()];
-                    TempStrDoubleArrayP = new double[this.AllNormalEDPValuesList[0][TempEDPType.TypeName].NumValues, this.AllNormalEDPValuesList.Count()];
+                    TempStrDoubleArrayE = new double[this.AllNormalEDPValuesList[0][TempEDPName].NumValues, this.AllNormalEDPValuesList.Count()];
+                    TempStrDoubleArrayP = new double[this.AllNormalEDPValuesList[0][TempEDPName].NumValues, this.AllNormalEDPValuesList.Count()];
                     for (k = 0; k < this.AllNormalEDPValuesList.Count(); k++)
                     {
-                        TempEDPValueO = this.AllNormalEDPValuesList[k][TempEDPType.TypeName];
+                        TempEDPValueO = this.AllNormalEDPValuesList[k][TempEDPName];
 
                         for (j = 0; j < TempEDPValueO.NumValues; j++)
                         {
@@ -261,7 +266,7 @@ namespace PactNet.Results
                 foreach (XElement EDP in Real.Elements("EDPInfo"))
                 {
                     TempClass = new clsResultRealizationEDPCollection(EDP);
-                    TempDic.Add(TempClass.EDPType.TypeName, TempClass);
+                    TempDic.Add((string)SSXML.ReadXML(EDP, "EDPName", TempClass.EDPType.TypeName, typeof(string)), TempClass);
                 }
                 AllNormalEDPValuesList.Add(TempDic);
             }
@@ -277,6 +282,7 @@ namespace PactNet.Results
                 {
 
                     TempEDPInfo = AllEDP[s].OutputXML();
+                    TempEDPInfo.Add(new XElement("EDPName", s));
                     TempReal.Add(TempEDPInfo);
                 }
                 ThisElement.Add(TempReal);

@@ -18,7 +18,7 @@ namespace PactNet.Results
 
         public int AnalysisNum = 0;
 
-        internal DalvoVel.SSRandom RandomObject;
+        internal SSRandom RandomObject;
 
         #endregion Fields
 

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using PactNet.Shared.Globals;
+using static PactNet.Shared.Globals;
 
 namespace PactNet.Results
 {
@@ -114,6 +114,11 @@ namespace PactNet.Results
             TheData = new clsResultAnalysisViewHistogram(_mainArray, NumBins, Adjustment, ForcePowerOf10);
 
             return TheData;
+        }
+
+        public clsResultAnalysisViewHistogram GetHistogram(int NumBins)
+        {
+            return GetHistogram(NumBins, false, 1);
         }
 
         public clsResultAnalysisViewHistogram GetHistogram(int NumBins, double BinAmount)

@@ -64,6 +64,8 @@ namespace PactNet.Results
             AffectedInjuryRateBetaRand = RandomObject.NextDouble();
 
             _consequence = ConsequenceGroup;
+            _energyCurveType = _consequence.EnergyCurveType;
+            _carbonCurveType = _consequence.CarbonCurveType;
             double AffectedDeathRate = _consequence.AffectedDeathRate;
             double AffectedInjuryRate = _consequence.AffectedInjuryRate;
 
@@ -326,7 +328,7 @@ namespace PactNet.Results
 
             MeanCostPerUnit = SC.GetUnitAmount(NumUnitsDamagedAcrossBuilding);
 
-            if (CostCurveType == clsFragStandardConsequence.CurveTypes.Lognormal)
+            if (CostCurveType == clsFragStandardConsequence.CurveTypes.LogNormal)
             {
 
                 MedianCostPerUnit = Globals.ConvertMeanToMedian(MeanCostPerUnit, CostDispersion);
@@ -380,7 +382,7 @@ namespace PactNet.Results
 
             MeanTimePerUnit = SC.GetUnitAmount(NumUnitsDamagedAcrossBuilding);
 
-            if (TimeCurveType == clsFragStandardConsequence.CurveTypes.Lognormal)
+            if (TimeCurveType == clsFragStandardConsequence.CurveTypes.LogNormal)
             {
                 MedianTimePerUnit = Globals.ConvertMeanToMedian(MeanTimePerUnit, TimeDispersion);
                 FinalTimePerUnit = Globals.LognormalINVRandom(MedianTimePerUnit, TimeDispersion, DTRand);

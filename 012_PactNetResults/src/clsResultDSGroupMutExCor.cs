@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Linq;
 using DalvoVel;
 using PactNet.Fragilities;
-using PactNet.Results.Helper;
 using PactNet.BuildingProject;
 
 namespace PactNet.Results

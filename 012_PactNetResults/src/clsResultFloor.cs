@@ -497,7 +497,7 @@ namespace PactNet.Results
 
             _pMax = OriginalBuilding.MaxWorkersPerSF;
             _floorAreaFeet = OriginalFloor.Area.getValueAs("Square Foot");
-            _costFactor = OriginalFloor.HeightFactor;
+            _costFactor = OriginalFloor.HeightFactor * OriginalFloor.HazmatFactor * OriginalFloor.OccupancyFactor;
 
             IsCollapsed = (bool)SSXML.ReadXML(FloorNode, "IsCollapsed", false, typeof(bool));
             _collapseDeaths = (double)SSXML.ReadXML(FloorNode, "CollapseDeaths", 0.0, typeof(double));

@@ -135,22 +135,22 @@ namespace PactNet.Results
         public void InputXML(XElement ItemGroupNode, clsPerformanceGroup OriginalPG)
         {
             _itemGroupNum = (int)SSXML.ReadXML(ItemGroupNode, "ItemGroupNum", 0, typeof(int));
-            _numUnits = (int)SSXML.ReadXML(ItemGroupNode, "NumUnits", 0, typeof(int));
+            _numUnits = (double)SSXML.ReadXML(ItemGroupNode, "NumUnits", 0.0, typeof(double));
 
             clsFragilityCurve OriginalCurve = OriginalPG.FragilityCurve ;
 
             if (ItemGroupNode.Elements("DSGroup").Any())
             {
                 XElement DamageStateGroupNode = ItemGroupNode.Elements("DSGroup").First();
-                if (OriginalCurve.DamageStates.DSGroupType == clsFragilityCurve.FragTypes.SimultaneousDamageStates)
+                if (OriginalCurve.DamageStates.DSGroupType == clsFragilityCurve.FragTypes.Simultaneous)
                 {
                     _damageStateGroup = new clsResultDSGroupSimultCor(DamageStateGroupNode, OriginalCurve.DamageStates);
                 }
-                else if (OriginalCurve.DamageStates.DSGroupType == clsFragilityCurve.FragTypes.MutuallyExclusiveDamageStates)
+                else if (OriginalCurve.DamageStates.DSGroupType == clsFragilityCurve.FragTypes.MutuallyExclusive)
                 {
                     _damageStateGroup = new clsResultDSGroupMutExCor(DamageStateGroupNode, OriginalCurve.DamageStates);
                 }
-                else if (OriginalCurve.DamageStates.DSGroupType == clsFragilityCurve.FragTypes.SequentialDamageStates)
+                else if (OriginalCurve.DamageStates.DSGroupType == clsFragilityCurve.FragTypes.Sequential)
                 {
                     _damageStateGroup = new clsResultDSGroupSeqCor(DamageStateGroupNode, OriginalCurve.DamageStates);
                 }

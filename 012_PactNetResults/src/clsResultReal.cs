@@ -686,6 +686,13 @@ namespace PactNet.Results
                 this.AllFrags[FragID].IncrementDamageState(FragID, DSID, AllRedTags[tempRedTag]);
             }
         }
+        public double ResidualDriftEDP
+        {
+            get
+            {
+                return this._residualDriftEDP;
+            }
+        }
         public bool ResidualDriftFail
         {
             get

@@ -137,7 +137,7 @@ namespace PactNet.Results {
 			if (!(ParentState.SubStates == null)) {
 				if (ParentState.SubStates.Count() > 0) {
 
-					DSCount = 0;
+					DSCount = 1;
 					foreach (clsFragDamageState ThisSubState in ParentState.SubStates.States) {
 						SubStates = GetSubStates(ThisSubState);
 						foreach (clsResultRealDS ThisRealDS in SubStates) {

@@ -474,9 +474,9 @@ namespace PactNet.Results
                     return GetIntegratedCostResults(TheFloors, TheDirections, ThePGs);
                 case Shared.Globals.ResultViewTypes.Time:
                     return (GetIntegratedTimeResults(TheFloors, TheDirections, ThePGs, IfTimeUseSerial));
-                case Shared.Globals.ResultViewTypes.Injury:
+                case Shared.Globals.ResultViewTypes.Injuries:
                     return GetIntegratedInjuryResults(TheFloors, TheDirections, ThePGs);
-                case Shared.Globals.ResultViewTypes.Death:
+                case Shared.Globals.ResultViewTypes.Deaths:
                     return GetIntegratedDeathResults(TheFloors, TheDirections, ThePGs);
                 case Shared.Globals.ResultViewTypes.Carbon:
                     return GetIntegratedCarbonResults(TheFloors, TheDirections, ThePGs);
@@ -819,7 +819,7 @@ else if (TempReader.Name == "Analysis")
             {
                 try
                 {
-                    using (System.Xml.XmlReader r = System.Xml.XmlReader.Create(FilePathAndName))
+                    using (System.Xml.XmlReader r = System.Xml.XmlReader.Create(FilePathAndName, new System.Xml.XmlReaderSettings { IgnoreWhitespace = true }))
                     {
                         r.MoveToContent();
                         InputXMLStream(r);

@@ -324,6 +324,66 @@ namespace PactNet.Results
 
         }
 
+        internal void CreateCurveArray()
+        {
+            int analysis;
+            int curveIncr_k;
+
+            _allCurvesArray = new double[NumRuns, _numCurveIncrements + 1];
+
+            //Create _allCurvesArray
+
+            //For each analysis
+            for (analysis = 0; analysis < NumRuns; analysis++)
+            {
+                //for each curve increment
+                for (curveIncr_k = 0; curveIncr_k <= _numCurveIncrements; curveIncr_k++)
+                {
+                    //Find the probability at that point                    
+                    _allCurvesArray[analysis, curveIncr_k] = 1 - _allAnalysisViewCurves[analysis].GetCurvePointValue(curveIncr_k);
+
+                }//k
+            }//analysis
+
+            //Find the maximum y value of the new created curve for the graph's maximum y value
+            _maxTotalYValue = 0;
+
+
+            //This function will fill the _IntensityAdjustmentTotals member
+            CalculateIntensityAdjustmentTotals();
+
+            //Take all the curves for each analysis and the intesnity adjustment factors and store it all in the _curveArray array
+            //All curves have the same number of points, so go through each one point at a time
+            int NumCurves = NumRuns;
+
+            _curveArray = new double[_numCurveIncrements + 1];
+
+            for (curveIncr_k = 0; curveIncr_k <= _numCurveIncrements; curveIncr_k++)
+            {
+                double CostValue = 0;
+
+                for (int curveNum = 0; curveNum < NumCurves; curveNum++)
+                {
+                    //Transform the points into Complimentary Cumulative Distribution (CCDF) and EDP intensity
+                    _allCurvesArray[curveNum, curveIncr_k] = _intensityAdjustmentTotals[curveNum] * _allCurvesArray[curveNum, curveIncr_k];
+
+                    CostValue += _allCurvesArray[curveNum, curveIncr_k];
+
+                }//curveNum
+
+                //Assign the total of all of the analysis' intensity adjusted points at this point into the _curveArray
+                //This is Total loss * IntensityAdjustment for each analysis all added up for this point
+                _curveArray[curveIncr_k] = CostValue;
+
+                //Get the max value of the total result curve
+                if (CostValue > _maxTotalYValue)
+                {
+                    _maxTotalYValue = CostValue;
+                }
+
+            }//curveIncr_k
+        } //Create curve array      
+
         public double GetCurvePointValue(int DataPointNum)
         {
             return _curveArray[DataPointNum];
@@ -396,65 +456,6 @@ namespace PactNet.Results
             CreateCurveArray();
         }
 
-        private void CreateCurveArray()
-        {
-            int analysis;
-            int curveIncr_k;
-
-            _allCurvesArray = new double[NumRuns, _numCurveIncrements + 1];
-
-            //Create _allCurvesArray
-
-            //For each analysis
-            for (analysis = 0; analysis < NumRuns; analysis++)
-            {
-                //for each curve increment
-                for (curveIncr_k = 0; curveIncr_k <= _numCurveIncrements; curveIncr_k++)
-                {
-                    //Find the probability at that point                    
-                    _allCurvesArray[analysis, curveIncr_k] = 1 - _allAnalysisViewCurves[analysis].GetCurvePointValue(curveIncr_k);
-
-                }//k
-            }//analysis
-
-            //Find the maximum y value of the new created curve for the graph's maximum y value
-            _maxTotalYValue = 0;
-
-
-            //This function will fill the _IntensityAdjustmentTotals member
-            CalculateIntensityAdjustmentTotals();
-
-            //Take all the curves for each analysis and the intesnity adjustment factors and store it all in the _curveArray array
-            //All curves have the same number of points, so go through each one point at a time
-            int NumCurves = NumRuns;
-
-            _curveArray = new double[_numCurveIncrements + 1];
-
-            for (curveIncr_k = 0; curveIncr_k <= _numCurveIncrements; curveIncr_k++)
-            {
-                double CostValue = 0;
-
-                for (int curveNum = 0; curveNum < NumCurves; curveNum++)
-                {
-                    //Transform the points into Complimentary Cumulative Distribution (CCDF) and EDP intensity
-                    _allCurvesArray[curveNum, curveIncr_k] = _intensityAdjustmentTotals[curveNum] * _allCurvesArray[curveNum, curveIncr_k];
-
-                    CostValue += _allCurvesArray[curveNum, curveIncr_k];
-
-                }//curveNum
-
-                //Assign the total of all of the analysis' intensity adjusted points at this point into the _curveArray
-                //This is Total loss * IntensityAdjustment for each analysis all added up for this point
-                _curveArray[curveIncr_k] = CostValue;
-
-                //Get the max value of the total result curve
-                if (CostValue > _maxTotalYValue)
-                {
-                    _maxTotalYValue = CostValue;
-                }
-
-            }//curveIncr_k
-        } //Create curve array      
 
         #endregion
     }//Class

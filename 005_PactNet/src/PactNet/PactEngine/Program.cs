@@ -17,7 +17,6 @@ using DalvoVel;
 using PactNet.Results;
 using PactNet.Shared;
 using System.ComponentModel;
-using PactNet.Results.Projections;
 using System.Windows.Forms;
 
 
@@ -121,8 +120,9 @@ namespace PactNet.PactEngine
                                 tpath = Environment.CurrentDirectory + "\\";
 
                             // Glob is lazy, so directory errors are raised here, inside this try,
-                            // and end the program before any project runs.
-                            foreach (string s in Glob(tpath + tfilename))
+                            // and end the program before any project runs. Glob splits at DirSep,
+                            // while the split path above is joined with backslashes.
+                            foreach (string s in Glob((tpath + tfilename).Replace('\\', DirSep)))
                             {
                                 projectNames.Add(s);
                             }
@@ -249,6 +249,9 @@ namespace PactNet.PactEngine
                                     {
                                         Application.DoEvents();
                                     }
+                                    // A failed worker reports through the catch below, not as saved.
+                                    if (tempret.Error != null)
+                                        throw tempret.Error;
 
                                 }
                                 Console.WriteLine("Result file saved to " + outFilename);
@@ -377,12 +380,14 @@ namespace PactNet.PactEngine
     {
 
         public bool Done = false;
+        public Exception Error;
         /// <summary>
         /// Sets Done whatever the outcome reported in e, so the polling loop always ends once the
-        /// worker completes.
+        /// worker completes; a failure is kept in Error.
         /// </summary>
         public void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            Error = e.Error;
             Done = true;
         }
     }

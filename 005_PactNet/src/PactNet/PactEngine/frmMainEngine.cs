@@ -254,7 +254,7 @@ namespace PactNet.PactEngine
                 from f in
                     from Floor in CurrentProject.Building.Floors
                     from Direction in Floor.AllDirections
-                    from Fragility in Direction.GetFragilitiesUsed()
+                    from Fragility in Direction.GetFragilitiesUsed(null)
                     select new { Floor = Floor, Direction = Direction, Fragility = Fragility }
                 where f.Fragility.Incomplete == true
                 select f.Fragility.ID
