@@ -8,8 +8,9 @@ export MONO_IOMAP=all
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/nunit.runners/2.6.4/tools/nunit-console.exe"
 xvfb_pid=
 if [ -z "${DISPLAY:-}" ] && command -v Xvfb >/dev/null; then
-  Xvfb :97 -nolisten tcp >/dev/null 2>&1 & xvfb_pid=$!
-  export DISPLAY=:97
+  n=97; while [ -e /tmp/.X$n-lock ]; do n=$((n+1)); done
+  Xvfb :$n -nolisten tcp >/dev/null 2>&1 & xvfb_pid=$!
+  export DISPLAY=:$n
   sleep 1
 fi
 cd build/bin
