@@ -43,6 +43,10 @@ namespace PactNet.FragilityManager
         protected bool _wasError = false;
         
         private ParseErrorInfo() {;}
+        public ParseErrorInfo(object iBaseObject, string iObjectFieldName, bool iUseDefaultValue, object iDefaultValue, string iTableFieldName1, DataRowView iTableRow, ErrorLevels iErrorLevel, string iErrorStringHeader) :
+            this(iBaseObject, iObjectFieldName, iUseDefaultValue, iDefaultValue, iTableFieldName1, iTableRow, iErrorLevel, iErrorStringHeader, "") { ; }
+        public ParseErrorInfo(object iBaseObject, string iObjectFieldName, bool iUseDefaultValue, object iDefaultValue, string iTableFieldName1, DataRowView iTableRow, ErrorLevels iErrorLevel, string iErrorStringHeader, string iPublicErrorString) :
+            this(iBaseObject, iObjectFieldName, iUseDefaultValue, iDefaultValue, iTableFieldName1, iTableRow, iErrorLevel, iErrorStringHeader, iPublicErrorString, "") { ; }
         public ParseErrorInfo(object iBaseObject, string iObjectFieldName, bool iUseDefaultValue, object iDefaultValue, string iTableFieldName1, DataRowView iTableRow, ErrorLevels iErrorLevel, string iErrorStringHeader, string iPublicErrorString, string iResolveString) :
             this(iBaseObject, iObjectFieldName, iUseDefaultValue, iDefaultValue, iTableFieldName1, "", iTableRow, iErrorLevel, iErrorStringHeader, iPublicErrorString, iResolveString) { ; }
         public ParseErrorInfo(object iBaseObject, string iObjectFieldName, bool iUseDefaultValue, object iDefaultValue, string iTableFieldName1, string iTableFieldName2, DataRowView iTableRow, ErrorLevels iErrorLevel, string iErrorStringHeader, string iPublicErrorString, string iResolveString)

@@ -141,7 +141,6 @@ namespace PactNet.FragilityManager {
 			this.Controls.Add(this.txtTypeName);
 			this.Controls.Add(this.btnOK);
 			this.Controls.Add(this.btnCancel);
-			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "frmAddNewEDPType";

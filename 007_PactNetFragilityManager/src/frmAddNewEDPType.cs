@@ -8,7 +8,7 @@ using System;
 using log4net;
 using log4net.Config;
 using PactNet.Fragilities;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 
 namespace PactNet.FragilityManager
 {

@@ -19,7 +19,7 @@ using System.Linq;
 using System.Windows.Forms;
 using PactNet.Fragilities;
 using DalvoVel;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 using PactNet.Shared;
 using log4net;
 
@@ -683,7 +683,7 @@ namespace PactNet.FragilityManager
                         // abbreviations sf, lf and ea.
                         tempErrorList.Add(new ParseErrorInfo(TempFragCurve, "BasicUnit", true,
                             MeasurementType.GetMeasurementType("Each").GetUnit("Each"),
-                           "BasicUnit1", "BasicUnit1", TempRow, ParseErrorInfo.ErrorLevels.MiscWarning, errorString, "Could not parse Unit Type", "Assuming Each"));
+                           "BasicUnit1", "BasicUnit2", TempRow, ParseErrorInfo.ErrorLevels.MiscWarning, errorString, "Could not parse Unit Type", "Assuming Each"));
 
                         tempErrorList.Add(new ParseErrorInfo(TempFragCurve, "CorrelationBool", true,
                             true,
@@ -725,13 +725,13 @@ namespace PactNet.FragilityManager
                         // QualityRatings values come from ConvertFieldToQualityRatings, which
                         // returns Unknown for unrecognized text instead of throwing.
                         tempErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DataQualityString", true,
-                            clsFragilityRating.QualityRatings.Unknown.ToString(), "RatingQuality", TempRow, ParseErrorInfo.ErrorLevels.MinorWarning, errorString, "", ""));
+                            clsFragilityRating.QualityRatings.NA.ToString(), "RatingQuality", TempRow, ParseErrorInfo.ErrorLevels.MinorWarning, errorString, "", ""));
                         tempErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DataRelevanceString", true,
-                            clsFragilityRating.QualityRatings.Unknown.ToString(), "RatingRelevance", TempRow, ParseErrorInfo.ErrorLevels.MinorWarning, errorString, "", ""));
+                            clsFragilityRating.QualityRatings.NA.ToString(), "RatingRelevance", TempRow, ParseErrorInfo.ErrorLevels.MinorWarning, errorString, "", ""));
                         tempErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DocumentationString", true,
-                            clsFragilityRating.QualityRatings.Unknown.ToString(), "RatingDocumentation", TempRow, ParseErrorInfo.ErrorLevels.MinorWarning, errorString, "", ""));
+                            clsFragilityRating.QualityRatings.NA.ToString(), "RatingDocumentation", TempRow, ParseErrorInfo.ErrorLevels.MinorWarning, errorString, "", ""));
                         tempErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "RationalityString", true,
-                            clsFragilityRating.QualityRatings.Unknown.ToString(), "RatingRationality", TempRow, ParseErrorInfo.ErrorLevels.MinorWarning, errorString, "", ""));
+                            clsFragilityRating.QualityRatings.NA.ToString(), "RatingRationality", TempRow, ParseErrorInfo.ErrorLevels.MinorWarning, errorString, "", ""));
                         #endregion
                         #region Parse Damage States
 
@@ -801,6 +801,8 @@ namespace PactNet.FragilityManager
                             else
                                 txtErrorLog.Text += " with no errors\r\n\r\n";
 
+                            // The imported record goes into the library folder (a failed save is reported below as a failed import).
+                            TempFragCurve.Save();
                             // Lets the log and progress bar repaint between rows during a long
                             // import.
                             Application.DoEvents();
@@ -869,7 +871,7 @@ namespace PactNet.FragilityManager
                 // Replaces any states left over from a reset curve. The Seq type set here is
                 // overwritten by ParseDSLevel with whatever group the outer expression names.
                 TempFragCurve.DamageStates = new clsFragDamageStates();
-                TempFragCurve.DamageStates.DSGroupType = clsFragilityCurve.FragTypes.Seq;
+                TempFragCurve.DamageStates.DSGroupType = clsFragilityCurve.FragTypes.Sequential;
                 string DSHeirarchy = TempRow["DSHierarchy"].ToString();
                 // DS1 is always included and DS2 to DS5 only when their median cell is filled in.
                 // For example, medians in DS1, DS2 and DS4 produce "Seq(DS1,DS2,DS4)".
@@ -919,7 +921,7 @@ namespace PactNet.FragilityManager
         public List<ParseErrorInfo> ParseDSLevel(int CurrentActualDS, clsFragDamageStates TempFragCurveDSGroup, System.Data.DataRowView TempRow, string ErrorStringHeader, string DSHeirarchy, string DamageImagePath)
         {
             List<ParseErrorInfo> tempErrorList = new List<ParseErrorInfo>();
-            clsFragilityCurve.FragTypes DSGroupType = clsFragilityCurve.FragTypes.Seq;
+            clsFragilityCurve.FragTypes DSGroupType = clsFragilityCurve.FragTypes.Sequential;
             try
             {
                 // Case-insensitive, and anchored at both ends with a greedy inner match. For
@@ -929,16 +931,16 @@ namespace PactNet.FragilityManager
                 System.Text.RegularExpressions.Match mat = rx.Match(DSHeirarchy);
                 // If the text does not match, the type stays None, no states are added and neither
                 // check below runs, so an empty list is returned with no error.
-                DSGroupType = clsFragilityCurve.FragTypes.None;
+                DSGroupType = clsFragilityCurve.FragTypes.Unknown;
                 string DSName = "DS" + CurrentActualDS.ToString();
                 if (mat.Success)
                 {
                     if (mat.Groups[1].Value.ToLower() == "seq")
-                        DSGroupType = clsFragilityCurve.FragTypes.Seq;
+                        DSGroupType = clsFragilityCurve.FragTypes.Sequential;
                     else if (mat.Groups[1].Value.ToLower() == "mutex")
-                        DSGroupType = clsFragilityCurve.FragTypes.MutEx;
+                        DSGroupType = clsFragilityCurve.FragTypes.MutuallyExclusive;
                     else if (mat.Groups[1].Value.ToLower() == "simul")
-                        DSGroupType = clsFragilityCurve.FragTypes.Simult;
+                        DSGroupType = clsFragilityCurve.FragTypes.Simultaneous;
                     // The group type is set before any AddState call, so the states added next are
                     // created for this group's type. ParseDamageStateInfo then branches on the
                     // runtime type of each state.
@@ -1006,11 +1008,11 @@ namespace PactNet.FragilityManager
                 }
                 // Nested Seq groups are checked as well, since every recursive level reaches this
                 // point.
-                if (DSGroupType == clsFragilityCurve.FragTypes.Seq)
+                if (DSGroupType == clsFragilityCurve.FragTypes.Sequential)
                     tempErrorList.AddRange(this.ExtensiveCheckOfSeqFragility(TempFragCurveDSGroup, ErrorStringHeader));
                 else
 
-                if (DSGroupType == clsFragilityCurve.FragTypes.MutEx)
+                if (DSGroupType == clsFragilityCurve.FragTypes.MutuallyExclusive)
                 {
                     // Uses the Percent values that ParseDamageStateInfo has already applied. That
                     // earlier application is what makes the sum meaningful at this point.
@@ -1229,7 +1231,7 @@ namespace PactNet.FragilityManager
             if (InputField.ToLower().StartsWith("n"))
                 return clsFragStandardConsequence.CurveTypes.Normal;
             else if (InputField.ToLower().StartsWith("l"))
-                return clsFragStandardConsequence.CurveTypes.Lognormal;
+                return clsFragStandardConsequence.CurveTypes.LogNormal;
             else throw new ArgumentException("Consequence curve type could not be parsed");
         }
 
@@ -1254,7 +1256,7 @@ namespace PactNet.FragilityManager
         {
             if (Enum.IsDefined(typeof(clsFragilityRating.QualityRatings), InputField))
                 return (clsFragilityRating.QualityRatings)Enum.Parse(typeof(clsFragilityRating.QualityRatings), InputField);
-            else return clsFragilityRating.QualityRatings.Unknown;
+            else return clsFragilityRating.QualityRatings.NA;
         }
 
         /// <summary>
@@ -1655,7 +1657,7 @@ namespace PactNet.FragilityManager
                 ParseInfo.TableFieldData1 = ParseInfo.TableRow[ParseInfo.TableFieldName1].ToString();
                 if (ParseInfo.TableFieldName2 != null && ParseInfo.TableFieldName2 != "")
                 {
-                    ParseInfo.TableFieldData2 = ParseInfo.TableRow[ParseInfo.TableFieldName1].ToString();
+                    ParseInfo.TableFieldData2 = ParseInfo.TableRow[ParseInfo.TableFieldName2].ToString();
                 }
                 else
                     ParseInfo.TableFieldData2 = "";

@@ -15,7 +15,7 @@ using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DalvoVel;
-using DalvoVel.SSLocalization;
+using static DalvoVel.SSLocalization;
 using PactNet.Fragilities;
 using PactNet.Shared;
 using System.Text.RegularExpressions;
@@ -704,10 +704,9 @@ namespace PactNet.FragilityManager
 
             if (theCell != null)
             {
-                // A cell with no DataType returns its inner text, which for a plain number is the
-                // stored value, such as 0.35. A cell whose DataType is anything other than
-                // SharedString, such as a boolean, inline or formula string, is left as an empty
-                // string.
+                // A cell with no DataType, or any DataType other than SharedString (a boolean or
+                // a formula's string result), returns its stored value, such as 0.35; for a
+                // formula cell that is the cached result, not the formula text.
                 if (theCell.DataType != null)
                 {
                     if (theCell.DataType == CellValues.SharedString)
@@ -735,10 +734,14 @@ namespace PactNet.FragilityManager
                             }
                         }
                     }
+                    else if (theCell.CellValue != null)
+                    {
+                        value = theCell.CellValue.Text;
+                    }
                 }
-                else
+                else if (theCell.CellValue != null)
                 {
-                    value = theCell.InnerText;
+                    value = theCell.CellValue.Text;
                 }
             }
 
@@ -863,7 +866,7 @@ namespace PactNet.FragilityManager
                         // Shorthand SF, LF and EA in BasicUnit1 select a full measurement type and
                         // unit; anything that cannot be resolved falls back to Each and is logged
                         // as a warning.
-                        ErrorList.Add(new ParseErrorInfo(TempFragCurve, "BasicUnit", true, MeasurementType.GetMeasurementType("Each").GetUnit("Each"), "BasicUnit1", "BasicUnit1", TempRow,
+                        ErrorList.Add(new ParseErrorInfo(TempFragCurve, "BasicUnit", true, MeasurementType.GetMeasurementType("Each").GetUnit("Each"), "BasicUnit1", "BasicUnit2", TempRow,
                             ParseErrorInfo.ErrorLevels.MiscWarning, ErrorStringHeader, "Could not parse Unit Type", "Assuming Each"));
                         ErrorList.Add(new ParseErrorInfo(TempFragCurve, "CorrelationBool", true, true, "Correlated", TempRow,
                             ParseErrorInfo.ErrorLevels.MiscWarning, ErrorStringHeader, "Could not parse Correlation", "Assuming Correlated"));
@@ -895,13 +898,13 @@ namespace PactNet.FragilityManager
 
                         // Rating entries are MinorWarning level, so a failure is logged but
                         // neither blocks the import nor marks the record incomplete.
-                        ErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DataQualityString", true, clsFragilityRating.QualityRatings.Poor.ToString(), "RatingQuality", TempRow,
+                        ErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DataQualityString", true, clsFragilityRating.QualityRatings.NA.ToString(), "RatingQuality", TempRow,
                             ParseErrorInfo.ErrorLevels.MinorWarning, ErrorStringHeader));
-                        ErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DataRelevanceString", true, clsFragilityRating.QualityRatings.Poor.ToString(), "RatingRelevance", TempRow,
+                        ErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DataRelevanceString", true, clsFragilityRating.QualityRatings.NA.ToString(), "RatingRelevance", TempRow,
                             ParseErrorInfo.ErrorLevels.MinorWarning, ErrorStringHeader));
-                        ErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DocumentationString", true, clsFragilityRating.QualityRatings.Poor.ToString(), "RatingDocumentation", TempRow,
+                        ErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "DocumentationString", true, clsFragilityRating.QualityRatings.NA.ToString(), "RatingDocumentation", TempRow,
                             ParseErrorInfo.ErrorLevels.MinorWarning, ErrorStringHeader));
-                        ErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "RationalityString", true, clsFragilityRating.QualityRatings.Poor.ToString(), "RatingRationality", TempRow,
+                        ErrorList.Add(new ParseErrorInfo(TempFragCurve.Ratings, "RationalityString", true, clsFragilityRating.QualityRatings.NA.ToString(), "RatingRationality", TempRow,
                             ParseErrorInfo.ErrorLevels.MinorWarning, ErrorStringHeader));
 
                         // The hierarchy parser builds the damage states and parses their fields at
@@ -989,6 +992,8 @@ namespace PactNet.FragilityManager
                             {
                                 txtErrorLog.Text += " with no errors\r\n\r\n";
                             }
+                            // The imported record goes into the library folder (a failed save is reported below as a failed import).
+                            TempFragCurve.Save();
                             // Lets the log and progress bar repaint between records, since the
                             // import blocks the UI thread.
                             Application.DoEvents();
@@ -1069,7 +1074,7 @@ namespace PactNet.FragilityManager
             {
                 //Create the damage state group, set the to be seq type - this will eventually be a cluster of damages states
                 TempFragCurve.DamageStates = new clsFragDamageStates();
-                TempFragCurve.DamageStates.DSGroupType = clsFragilityCurve.FragTypes.Seq;
+                TempFragCurve.DamageStates.DSGroupType = clsFragilityCurve.FragTypes.Sequential;
 
                 //Pull in the heirarchy string from the table
                 string HeirarchyString = TempRow["DSHierarchy"].ToString();
@@ -1146,7 +1151,7 @@ namespace PactNet.FragilityManager
 
                 //Update the damage state group as this level's heirarchy is now known
                 //**************************************************
-                clsFragilityCurve.FragTypes Type = clsFragilityCurve.FragTypes.Simul;
+                clsFragilityCurve.FragTypes Type = clsFragilityCurve.FragTypes.Simultaneous;
                 // Also used after the loop in the MutEx total message, where it holds the label of
                 // the last state processed.
                 string DamageStateID = "DS" + CurrentActualDS.ToString();
@@ -1158,15 +1163,15 @@ namespace PactNet.FragilityManager
                     {
                         // The type is set on the group before any AddState call, and the checks
                         // after the loop use it too.
-                        Type = clsFragilityCurve.FragTypes.Seq;
+                        Type = clsFragilityCurve.FragTypes.Sequential;
                     }
                     else if (m.Groups[1].Value.ToLower() == "mutex")
                     {
-                        Type = clsFragilityCurve.FragTypes.MutEx;
+                        Type = clsFragilityCurve.FragTypes.MutuallyExclusive;
                     }
                     else if (m.Groups[1].Value.ToLower() == "simul")
                     {
-                        Type = clsFragilityCurve.FragTypes.Simul;
+                        Type = clsFragilityCurve.FragTypes.Simultaneous;
                     }
 
                     //update the damage state group
@@ -1263,13 +1268,13 @@ namespace PactNet.FragilityManager
                 } //end success section
 
                 //Check the ordering and overlap of sequential damage states
-                if (Type == clsFragilityCurve.FragTypes.Seq)
+                if (Type == clsFragilityCurve.FragTypes.Sequential)
                 {
                     // Sequential groups are checked for rising medians and overlap once all their
                     // states exist; Simul groups get no check.
                     BackList.AddRange(ExtensiveCheckOfSeqFragility(TempFragCurveDSGroup, ErrorStringHeader));
                 }
-                else if (Type == clsFragilityCurve.FragTypes.MutEx)
+                else if (Type == clsFragilityCurve.FragTypes.MutuallyExclusive)
                 {
                     //Make sure that the probabilites of the damages within this sub section add up to one
                     //**************************************************
@@ -1389,7 +1394,7 @@ namespace PactNet.FragilityManager
             }
             else if (InputField.ToLower().StartsWith("l"))
             {
-                return clsFragStandardConsequence.CurveTypes.Lognormal;
+                return clsFragStandardConsequence.CurveTypes.LogNormal;
             }
             throw (new ArgumentException("Consequence curve type could not be parsed"));
         }
@@ -1449,7 +1454,7 @@ namespace PactNet.FragilityManager
             }
             else
             {
-                return clsFragilityRating.QualityRatings.Poor;
+                return clsFragilityRating.QualityRatings.NA;
             }
         }
 
@@ -1968,7 +1973,7 @@ namespace PactNet.FragilityManager
 
                     if (ParseInfo.TableFieldName2 != null && ParseInfo.TableFieldName2 != "")
                     {
-                        ParseInfo.TableFieldData2 = ParseInfo.TableRow[ParseInfo.TableFieldName1].ToString();
+                        ParseInfo.TableFieldData2 = ParseInfo.TableRow[ParseInfo.TableFieldName2].ToString();
                     }
                     else
                     {
@@ -1998,7 +2003,7 @@ namespace PactNet.FragilityManager
                     }
                     else if (FragilityPropertyType == typeof(int))
                     {
-                        bool TempValue = ConvertFieldToBoolean(ParseInfo.TableFieldData1);
+                        int TempValue = int.Parse(ParseInfo.TableFieldData1);
 
                         ParseInfo.BaseObject.GetType().GetProperty(ParseInfo.ObjectFieldName).SetValue(ParseInfo.BaseObject, TempValue, null);
                     }

@@ -289,7 +289,6 @@ namespace PactNet.PopulationManager
             this.chrtPopulationModel.Location = new System.Drawing.Point(8, 32);
             this.chrtPopulationModel.Name = "chrtPopulationModel";
             this.chrtPopulationModel.Size = new System.Drawing.Size(414, 320);
-            this.chrtPopulationModel.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtPopulationModel.State")));
             this.chrtPopulationModel.TabIndex = 3;
             this.chrtPopulationModel.Text = "nChartControl1";
             // 
