@@ -7,7 +7,7 @@ using DocumentFormat.OpenXml.Wordprocessing;
 
 namespace PactNet.Reporting
 {
-    public class clsProjectReport
+    public partial class clsProjectReport
     {
         internal TableRow GeneratePGTableRow(clsPerformanceGroup PerfGroup)
         {

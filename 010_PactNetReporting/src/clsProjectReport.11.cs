@@ -32,7 +32,7 @@ namespace PactNet.Reporting
         internal List<OpenXmlElement> GetAllFragilityCurveSections()
         {
             var elements = new List<OpenXmlElement>();
-            SortableBindingList<clsFragilityCurve> Fragilities = CurrentProject.Building.GetFragilitiesUsed();
+            SortableBindingList<clsFragilityCurve> Fragilities = CurrentProject.Building.GetFragilitiesUsed(null, null, null);
             foreach (clsFragilityCurve Frag in Fragilities)
             {
                 elements.AddRange(GetOneFragCurveSections(Frag));
@@ -51,7 +51,7 @@ namespace PactNet.Reporting
         internal List<OpenXmlElement> GetUnofficialFragilityCurveSections()
         {
             var elements = new List<OpenXmlElement>();
-            SortableBindingList<clsFragilityCurve> Fragilities = CurrentProject.Building.GetFragilitiesUsed();
+            SortableBindingList<clsFragilityCurve> Fragilities = CurrentProject.Building.GetFragilitiesUsed(null, null, null);
             IEnumerable<clsFragilityCurve> UnOfficals = from Frag in Fragilities where Frag.Official == false select Frag;
             foreach (clsFragilityCurve Frag in UnOfficals)
             {

@@ -19,8 +19,6 @@ namespace PactNet.Reporting
     using W = DocumentFormat.OpenXml.Wordprocessing;
     using Nevron.Chart.WinForm;
     using Nevron.Chart;
-    using Nevron.Presentation;
-    using Nevron.Presentation.Report;
 
     public partial class clsProjectReport
     {

@@ -1,10 +1,5 @@
 using System;
 using System.Linq;
-using Results;
-using Fragilities;
-using BuildingObject;
-using ReportingLibrary;
-using Building;
 using DocumentFormat.OpenXml.Wordprocessing;
 
 namespace PactNet.Reporting

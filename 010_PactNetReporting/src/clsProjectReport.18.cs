@@ -3,25 +3,15 @@ using System.Linq;
 
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
-using DocumentFormat.OpenXml.Math;
 using DocumentFormat.OpenXml.Wordprocessing;
-using DocumentFormat.OpenXml.VariantTypes;
 
-using NRActiveX;
-using NRWinForms;
 using NRChart = Nevron.Chart;
 using NRChartEx = Nevron.Chart.WinForm;
 using NRCommon = Nevron.Chart;
 
-using NRPresent = Nevron.Presentation;
-using NRPresentImp = Nevron.Presentation.Import;
 using System.Drawing;
 using System.Windows.Forms;
 
-using ResultManager;
-using BuildingProject;
-using Fragilities;
-using Results;
 
 using PactNet;
 using PactNet.Reporting;

@@ -29,7 +29,7 @@ namespace PactNet.Reporting
 
             // first column - location
             string LocationText;
-            if (EDPArray.EDPType.Dimension == clsEDPType.DimensionType.TwoStory)
+            if (EDPArray.EDPType.Dimension == clsEDPType.DimensionType.NumLevels)
             {
                 if (FloorNum == EDPArray.NumEntries - 1)
                 {
@@ -40,7 +40,7 @@ namespace PactNet.Reporting
                     LocationText = (FloorNum + 1).ToString() + "-" + (FloorNum + 2).ToString();
                 }
             }
-            else if (EDPArray.EDPType.Dimension == clsEDPType.DimensionType.Floor)
+            else if (EDPArray.EDPType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
             {
                 if (FloorNum == EDPArray.NumEntries - 1)
                 {
@@ -51,7 +51,7 @@ namespace PactNet.Reporting
                     LocationText = "Floor " + (FloorNum + 1).ToString();
                 }
             }
-            else if (EDPArray.EDPType.Dimension == clsEDPType.DimensionType.Building)
+            else if (EDPArray.EDPType.Dimension == clsEDPType.DimensionType.SingleValue)
             {
                 LocationText = "Building";
             }

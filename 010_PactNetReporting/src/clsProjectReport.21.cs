@@ -10,9 +10,7 @@ namespace PactNet.Reporting
     using PactNet;
     using PactNet.Results;
     using PactNet.ResultManager;
-    using PactNet.Forms;
 
-    using ProjectBuilding;
 
     public partial class clsProjectReport
     {

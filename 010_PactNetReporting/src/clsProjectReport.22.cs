@@ -1,15 +1,9 @@
 using System;
 using System.Linq;
-using OpenXmlPowerTools;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Wordprocessing;
-using Nevron.Drawing;
 using Nevron.Chart;
-using Nevron.Gfx;
-using Nevron.Diagram;
-using Results;
-using Fragilities;
 
 namespace PactNet.Reporting
 {

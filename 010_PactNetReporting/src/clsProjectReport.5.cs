@@ -9,16 +9,9 @@ using DocumentFormat.OpenXml.Wordprocessing;
 using A = DocumentFormat.OpenXml.Drawing;
 using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
 using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
-using PactNet.PopMapper;
 using PactNet.ResultManager;
 using PactNet.Results;
 using PactNet.Fragilities;
-using PactNet.Engine;
-using PactNet.DalvoVel;
-using PactNet.DmgDist.clsNonDmgDist;
-using PactNet.DmgDist;
-using PactNet.Initializor;
-using PactNet.Geometry;
 using PactNet;
 
 namespace PactNet.Reporting

@@ -7,14 +7,9 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Drawing.Wordprocessing;
 using DocumentFormat.OpenXml.Wordprocessing;
 using A = DocumentFormat.OpenXml.Drawing;
-using PactNet.OpenXMLUtils;
 using System.Windows.Forms;
 using Nevron.Chart.WinForm;
 using Nevron.Chart;
-using Nevron.Chart.Windows;
-using Nevron.Chart.DataAnalysis;
-using Nevron.Presentation;
-using Nevron.Presentation.Layout;
 
 
 namespace PactNet.Reporting

@@ -1,23 +1,6 @@
 using System;
 using System.Linq;
 using System.Drawing;
-using Fragilities;
-using CERBPT.Results;
-using CERBPT.Management;
-using System.Drawing.Printing;
-
-using BuildingObject;
-using BuildingProject;
-using BuildingCompression;
-
-using BasicDatabase;
-using BusinessBase.Database;
-using System.Data.OleDb;
-
-using static clsDataSets;
-using static clsGlobals;
-using static clsMpPgResources;
-using static clsReportingMaster;
 
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;

@@ -1,6 +1,5 @@
 using PactNet.BuildingProject;
 using DocumentFormat.OpenXml;
-using PactDocUtils;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using A = DocumentFormat.OpenXml.Drawing;
@@ -12,12 +11,9 @@ using Nevron.Chart;
 using NCF = Nevron.Chart.WinForm;
 using PactNet.Fragilities;
 using System.Windows.Forms;
-using PactNet.SystemSettings;
 using System.Drawing;
 using System;
 using System.Linq;
-using PactNet.SystemSettings.Containers;
-using PactNet.SystemSettings.Functions;
 
 
 namespace PactNet.Reporting

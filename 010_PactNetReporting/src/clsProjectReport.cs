@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Collections.Generic;
 using Nevron.Chart;
-using Nevron.Chart.Windows;
-using Nevron.Chart.WinForm.DataVisualization;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
@@ -13,7 +11,6 @@ using PactNet.BuildingProject;
 using PactNet.Results;
 using PactNet.Fragilities;
 using DalvoVel;
-using PactNet.ResultManage;
 
 namespace PactNet.Reporting
 {
@@ -75,7 +72,7 @@ namespace PactNet.Reporting
             {
                 count += 1;
                 Instruction = FieldObject.Instruction.Value;
-                if (OpenXMLUtils.ExtractInfoFromSimpleField(FieldObject, ref TableName, ref FieldName, ref TableSuffix))
+                if (OpenXMLUtils.ExtractInfoFromSimpleField(FieldObject, out TableName, out FieldName, out TableSuffix))
                 {
                     UpdateProgressReport("Field - " + FieldName, count / NumMergeFields);
                     if (FieldName.Contains("Run:"))

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Windows;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.GraphicsCore;
@@ -25,7 +24,7 @@ namespace PactNet.ResultManager
                 NCartesianChart chart = (NCartesianChart)c.Charts[0];
                 NVector3DF v = NevronRoutines.ClientToScalePoint2D(c, chart, (double)e.X, (double)e.Y);
 
-                SetCursorPoint(v.X, 0, Globals.ResultViewTypes.CARBON, false);
+                SetCursorPoint(v.X, 0, Globals.ResultViewTypes.Carbon, false);
             } catch (Exception ex) {
                 Mainlog.Error("CarbonGraphClicked", ex);
             }
@@ -42,7 +41,7 @@ namespace PactNet.ResultManager
                 NCartesianChart chart = (NCartesianChart)c.Charts[0];
                 NVector3DF v = NevronRoutines.ClientToScalePoint2D(c, chart, (double)e.X, (double)e.Y);
 
-                SetCursorPoint(v.X, 0, Globals.ResultViewTypes.ENERGY, false);
+                SetCursorPoint(v.X, 0, Globals.ResultViewTypes.Energy, false);
             } catch (Exception ex) {
                 Mainlog.Error("EnergyGraphClicked", ex);
             }
@@ -74,7 +73,7 @@ namespace PactNet.ResultManager
             double newPercent;
 
             switch (ViewType) {
-                case Globals.ResultViewTypes.COST:
+                case Globals.ResultViewTypes.Cost:
                     ChartControl = chrtCostMain;
                     ResultView = CurrentCostView;
                     DrawPoint = CurrentCostDrawPoint;
@@ -82,7 +81,7 @@ namespace PactNet.ResultManager
                     PointX = txtCostPointAmount;
                     PointY = txtCostPercent;
                     break;
-                case Globals.ResultViewTypes.DOWNTIME:
+                case Globals.ResultViewTypes.Time:
                     ChartControl = chrtTimeMain;
                     ResultView = CurrentTimeView;
                     DrawPoint = CurrentTimeDrawPoint;
@@ -90,7 +89,7 @@ namespace PactNet.ResultManager
                     PointX = txtDowntimePointAmount;
                     PointY = txtDowntimePointPercent;
                     break;
-                case Globals.ResultViewTypes.INJURIES:
+                case Globals.ResultViewTypes.Injuries:
                     ChartControl = chrtInjuryMain;
                     ResultView = CurrentInjuryView;
                     DrawPoint = CurrentInjuryDrawPoint;
@@ -98,7 +97,7 @@ namespace PactNet.ResultManager
                     PointX = txtInjuriesPointAmount;
                     PointY = txtInjuriesPointPercent;
                     break;
-                case Globals.ResultViewTypes.DEATHS:
+                case Globals.ResultViewTypes.Deaths:
                     ChartControl = chrtDeathMain;
                     ResultView = CurrentDeathView;
                     DrawPoint = CurrentDeathDrawPoint;
@@ -106,7 +105,7 @@ namespace PactNet.ResultManager
                     PointX = txtDeathPointAmount;
                     PointY = txtDeathPointPercent;
                     break;
-                case Globals.ResultViewTypes.CARBON:
+                case Globals.ResultViewTypes.Carbon:
                     ChartControl = chrtEnviroCarbonMain;
                     ResultView = CurrentCarbonView;
                     DrawPoint = CurrentCarbonDrawPoint;
@@ -114,7 +113,7 @@ namespace PactNet.ResultManager
                     PointX = txtCarbonPointAmount;
                     PointY = txtCarbonPointPercent;
                     break;
-                case Globals.ResultViewTypes.ENERGY:
+                case Globals.ResultViewTypes.Energy:
                     ChartControl = chrtEnviroEnergyMain;
                     ResultView = CurrentEnergyView;
                     DrawPoint = CurrentEnergyDrawPoint;
@@ -215,7 +214,7 @@ namespace PactNet.ResultManager
                         txtCostPointAmount.Text = CurrentCostDrawPoint.InnerData.X.ToString();
                         return;
                     }
-                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.COST, true);
+                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.Cost, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("Cost error", ex);
@@ -232,7 +231,7 @@ namespace PactNet.ResultManager
                         txtCostPercent.Text = CurrentCostDrawPoint.InnerData.Y.ToString();
                         return;
                     }
-                    SetCursorPoint(0, Val, Globals.ResultViewTypes.COST, true);
+                    SetCursorPoint(0, Val, Globals.ResultViewTypes.Cost, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtCostPercent_KeyDown error", ex);
@@ -254,7 +253,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentInjuryDrawPoint.InnerData.X.ToString();
                         return;
                     }
-                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.INJURIES, true);
+                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.Injuries, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtInjuriesPointAmount_KeyDown", ex);
@@ -271,7 +270,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentInjuryDrawPoint.InnerData.Y.ToString();
                         return;
                     }
-                    SetCursorPoint(0, Val, Globals.ResultViewTypes.INJURIES, true);
+                    SetCursorPoint(0, Val, Globals.ResultViewTypes.Injuries, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtInjuriesPointPercent_KeyDown", ex);
@@ -292,7 +291,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentDeathDrawPoint.InnerData.X.ToString();
                         return;
                     }
-                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.DEATHS, true);
+                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.Deaths, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtDeathPointAmount_KeyDown error", ex);
@@ -309,7 +308,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentDeathDrawPoint.InnerData.Y.ToString();
                         return;
                     }
-                    SetCursorPoint(0, Val, Globals.ResultViewTypes.DEATHS, true);
+                    SetCursorPoint(0, Val, Globals.ResultViewTypes.Deaths, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtDeathPointPercent_KeyDown Error", ex);
@@ -330,7 +329,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentCarbonDrawPoint.InnerData.X.ToString();
                         return;
                     }
-                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.CARBON, true);
+                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.Carbon, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtCarbonPointAmount_KeyDown error", ex);
@@ -347,7 +346,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentCarbonDrawPoint.InnerData.Y.ToString();
                         return;
                     }
-                    SetCursorPoint(0, Val, Globals.ResultViewTypes.CARBON, true);
+                    SetCursorPoint(0, Val, Globals.ResultViewTypes.Carbon, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtCarbonPointPercent_KeyDown Error", ex);
@@ -368,7 +367,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentEnergyDrawPoint.InnerData.X.ToString();
                         return;
                     }
-                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.ENERGY, true);
+                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.Energy, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtEnergyPointAmount_KeyDown error", ex);
@@ -385,7 +384,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentEnergyDrawPoint.InnerData.Y.ToString();
                         return;
                     }
-                    SetCursorPoint(0, Val, Globals.ResultViewTypes.ENERGY, true);
+                    SetCursorPoint(0, Val, Globals.ResultViewTypes.Energy, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtEnergyPointPercent_KeyDown Error", ex);
@@ -406,7 +405,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentTimeDrawPoint.InnerData.X.ToString();
                         return;
                     }
-                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.DOWNTIME, true);
+                    SetCursorPoint(Val, 0, Globals.ResultViewTypes.Time, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtDowntimePointAmount_KeyDown Error", ex);
@@ -423,7 +422,7 @@ namespace PactNet.ResultManager
                         ctrl.Text = CurrentTimeDrawPoint.InnerData.Y.ToString();
                         return;
                     }
-                    SetCursorPoint(0, Val, Globals.ResultViewTypes.DOWNTIME, true);
+                    SetCursorPoint(0, Val, Globals.ResultViewTypes.Time, true);
                 }
             } catch (Exception ex) {
                 Mainlog.Error("txtDowntimePointPercent_KeyDown error", ex);
@@ -627,17 +626,17 @@ namespace PactNet.ResultManager
         public void RedrawRealizationChart(NChartControl RealizationChart, int RunNum)
         {
             ShowProgress("Drawing Realization Chart");
-            if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.COST) {
+            if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.Cost) {
                 DrawAllRealizationsCost(RealizationChart, RunNum);
-            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.DOWNTIME) {
+            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.Time) {
                 DrawAllRealizationsTime(RealizationChart, RunNum, true);
-            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.DEATHS) {
+            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.Deaths) {
                 DrawAllRealizationsDeaths(RealizationChart, RunNum);
-            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.INJURIES) {
+            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.Injuries) {
                 DrawAllRealizationsInjuries(RealizationChart, RunNum);
-            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.CARBON) {
+            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.Carbon) {
                 DrawAllRealizationsCarbon(RealizationChart, RunNum);
-            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.ENERGY) {
+            } else if (CurrentRealizationsGraphDisplay == Globals.ResultViewTypes.Energy) {
                 DrawAllRealizationsEnergy(RealizationChart, RunNum);
             } else {
                 ClearRealizationChart(RealizationChart);
@@ -699,7 +698,7 @@ namespace PactNet.ResultManager
                 DrawHistogram(CostChartControl, CostHistogram);
 
                 //show the current position of the cost point
-                SetCursorPoint(0, 0.5, Globals.ResultViewTypes.COST, true);
+                SetCursorPoint(0, 0.5, Globals.ResultViewTypes.Cost, true);
             } catch (Exception ex) {
                 MessageBox.Show("Error drawing cost chart. Please verify that you have valid cost data. If this error persists, please notify the development team.", "Draw Error", MessageBoxButtons.OK);
                 Mainlog.Error("Error drawing cost chart.", ex);
@@ -756,7 +755,7 @@ namespace PactNet.ResultManager
                 TimeChartControl.Refresh();
 
                 //show the current position of the time point
-                SetCursorPoint(0, 0.5, Globals.ResultViewTypes.DOWNTIME, true);
+                SetCursorPoint(0, 0.5, Globals.ResultViewTypes.Time, true);
             } catch (Exception ex) {
                 MessageBox.Show("Error drawing time chart. Please verify that you have valid time data. If this error persists, please notify the development team.", "Draw Error", MessageBoxButtons.OK);
                 Mainlog.Error("Error drawing time chart.", ex);

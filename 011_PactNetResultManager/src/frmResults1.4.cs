@@ -198,27 +198,27 @@ namespace PactNet.ResultManager
 
             switch (CurveType)
             {
-                case Globals.ResultViewTypes.COST:
+                case Globals.ResultViewTypes.Cost:
                     displayNameOfResultValue = "Costs";
                     yAxisTitle = "Cost (Current U.S. Dollars)";
                     break;
-                case Globals.ResultViewTypes.TIME:
+                case Globals.ResultViewTypes.Time:
                     displayNameOfResultValue = "Time";
                     DrawTimePGsNew(ChartControl, RunNum, XValue, rdoSerial.Checked);
                     return;
-                case Globals.ResultViewTypes.INJURIES:
+                case Globals.ResultViewTypes.Injuries:
                     displayNameOfResultValue = "Injuries";
                     yAxisTitle = "Injuries";
                     break;
-                case Globals.ResultViewTypes.DEATHS:
+                case Globals.ResultViewTypes.Deaths:
                     displayNameOfResultValue = "Deaths";
                     yAxisTitle = "Fatalities";
                     break;
-                case Globals.ResultViewTypes.CARBON:
+                case Globals.ResultViewTypes.Carbon:
                     displayNameOfResultValue = "carbon";
                     yAxisTitle = "Carbon Emissions (kg)";
                     break;
-                case Globals.ResultViewTypes.ENERGY:
+                case Globals.ResultViewTypes.Energy:
                     displayNameOfResultValue = "Energy";
                     yAxisTitle = "Embodied Energy (MJ)";
                     break;
@@ -498,12 +498,12 @@ namespace PactNet.ResultManager
            
 
             allGroups = anAnalysisRun.GetAllDistinctFragilitiesOrGroups(PactNet.Shared.clsUserOptions.FragilityGroupingLevel);
-            allRealizations = anAnalysisRun.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.COST);
+            allRealizations = anAnalysisRun.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.Cost);
 
             anAnalysisRun.RemovePGsOrGroupsWithNoValues(ref allGroups, ref allRealizations, PactNet.Shared.clsUserOptions.FragilityShowMinPercent, PactNet.Shared.clsUserOptions.FragilityAlwaysRemoveZeroResults);
 
             this.DrawRealizationChart3(ChartControl, allGroups, allRealizations, "Total Repair Cost");
-            this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.COST;
+            this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.Cost;
         }
 
         public void DrawAllRealizationsDeaths(NChartControl ChartControl, int Runnum)
@@ -513,12 +513,12 @@ namespace PactNet.ResultManager
 
             var anAnalysisRun = CurrentResults.AnalysisRuns[Runnum];
             allGroups = anAnalysisRun.GetAllDistinctFragilitiesOrGroups(PactNet.Shared.clsUserOptions.FragilityGroupingLevel);
-            allRealizations = anAnalysisRun.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.DEATHS);
+            allRealizations = anAnalysisRun.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.Deaths);
 
             anAnalysisRun.RemovePGsOrGroupsWithNoValues(ref allGroups, ref allRealizations, PactNet.Shared.clsUserOptions.FragilityShowMinPercent, PactNet.Shared.clsUserOptions.FragilityAlwaysRemoveZeroResults);
 
             this.DrawRealizationChart3(ChartControl, allGroups, allRealizations, "Total Fatalities");
-            this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.DEATHS;
+            this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.Deaths;
         }
 
         public void DrawAllRealizationsInjuries(NChartControl ChartControl, int Runnum)
@@ -528,11 +528,11 @@ namespace PactNet.ResultManager
 
             var anAnalysisRun = CurrentResults.AnalysisRuns[Runnum];
             allGroups = anAnalysisRun.GetAllDistinctFragilitiesOrGroups(PactNet.Shared.clsUserOptions.FragilityGroupingLevel);
-            allRealizations = anAnalysisRun.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.INJURIES);
+            allRealizations = anAnalysisRun.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.Injuries);
             anAnalysisRun.RemovePGsOrGroupsWithNoValues(ref allGroups, ref allRealizations, PactNet.Shared.clsUserOptions.FragilityShowMinPercent, PactNet.Shared.clsUserOptions.FragilityAlwaysRemoveZeroResults);
 
             this.DrawRealizationChart3(ChartControl, allGroups, allRealizations, "Total Injuries");
-            this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.INJURIES;
+            this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.Injuries;
         }
 
         public void DrawAllRealizationsTime(NChartControl ChartControl, int Runnum, bool IsSerial)
@@ -542,13 +542,13 @@ namespace PactNet.ResultManager
 
             var anAnalysisRun = CurrentResults.AnalysisRuns[Runnum];
             allGroups = anAnalysisRun.GetAllDistinctFragilitiesOrGroups(PactNet.Shared.clsUserOptions.FragilityGroupingLevel);
-            allRealizations = anAnalysisRun.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.TIME);
+            allRealizations = anAnalysisRun.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.Time);
 
 
             anAnalysisRun.RemovePGsOrGroupsWithNoValues(ref allGroups, ref allRealizations, PactNet.Shared.clsUserOptions.FragilityShowMinPercent, PactNet.Shared.clsUserOptions.FragilityAlwaysRemoveZeroResults);
 
             this.DrawRealizationChart3(ChartControl, allGroups, allRealizations, "Total Repair Time (Days)");
-            this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.TIME;
+            this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.Time;
         }
         #endregion
         

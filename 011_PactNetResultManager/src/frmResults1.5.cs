@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Nevron.Chart.WinForm;
 using Nevron.Chart;
 using Nevron.GraphicsCore;
-using Nevron.System;
 using log4net;
 using log4net.Config;
 using DalvoVel;
@@ -25,10 +24,10 @@ namespace PactNet.ResultManager
 			clsResultAnalysis Results = (clsResultAnalysis)this.CurrentResults.AnalysisRuns[Runnum];
 
 			PGList = Results.GetAllDistinctFragilitiesOrGroups(PactNet.Shared.clsUserOptions.FragilityGroupingLevel);
-			ListOfRealAndPG = Results.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.EnergyMJ);
+			ListOfRealAndPG = Results.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.Energy);
 			Results.RemovePGsOrGroupsWithNoValues(ref PGList, ref ListOfRealAndPG, clsUserOptions.FragilityShowMinPercent, clsUserOptions.FragilityAlwaysRemoveZeroResults);
 			DrawRealizationChart3(ChartControl, PGList, ListOfRealAndPG, "Total Energy");
-			this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.EnergyMJ;
+			this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.Energy;
 		}
 
     public void DrawAllRealizationsCarbon(NChartControl ChartControl, int Runnum)
@@ -38,10 +37,10 @@ namespace PactNet.ResultManager
 			clsResultAnalysis Results = (clsResultAnalysis)this.CurrentResults.AnalysisRuns[Runnum];
 
 			PGList = Results.GetAllDistinctFragilitiesOrGroups(PactNet.Shared.clsUserOptions.FragilityGroupingLevel);
-			ListOfRealAndPG = Results.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.CarbonMetric);
+			ListOfRealAndPG = Results.GetAllRealizationsByGroup(PactNet.Shared.clsUserOptions.FragilityGroupingLevel, Globals.ResultViewTypes.Carbon);
 			Results.RemovePGsOrGroupsWithNoValues(ref PGList, ref ListOfRealAndPG, clsUserOptions.FragilityShowMinPercent, clsUserOptions.FragilityAlwaysRemoveZeroResults);
 			DrawRealizationChart3(ChartControl, PGList, ListOfRealAndPG, "Carbon Emissions");
-			this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.CarbonMetric;
+			this.CurrentRealizationsGraphDisplay = Globals.ResultViewTypes.Carbon;
 		}
 
     public void DrawRealizationChart3(NChartControl ChartControl, IEnumerable<string> PGList, List<clsRealizationWithPGInfo> ListOfRealAndPG, string YAxisTitle)

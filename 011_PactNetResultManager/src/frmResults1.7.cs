@@ -17,22 +17,7 @@ namespace PactNet.ResultManager
 	public partial class frmResults1 : System.Windows.Forms.Form
 	{
 
-		/// <summary>
-		/// Set from outside the form and cleared to null when the form closes.
-		/// </summary>
-		public PactNet.Results.clsResultSet CurrentResults;
 
-		/// <summary>
-		/// Each view pairs with the draw point of the same measure below, and the close handler
-		/// clears the two together.
-		/// </summary>
-		public PactNet.Results.clsResultAnalysisView CurrentCostView;
-		public PactNet.Results.clsResultAnalysisView CurrentTimeView;
-		public PactNet.Results.clsResultAnalysisView CurrentDeathView;
-		public PactNet.Results.clsResultAnalysisView CurrentInjuryView;
-		public PactNet.Results.clsResultAnalysisView CurrentCarbonView;
-		public PactNet.Results.clsResultAnalysisView CurrentEnergyView;
-		public frmResultsTimeBased NewResultsScreen;
 
 //component designer generated code
 		//Form overrides dispose to clean up the component list.
@@ -132,28 +117,52 @@ namespace PactNet.ResultManager
 
 	
 
-        /// <summary>
-        /// Cleared to an empty string when the form closes.
-        /// </summary>
-        public string LastFileNameUsed;
+
+
 
 
 
 
 
 		/// <summary>
-		/// Each draw point is cleared on close alongside the view of the same measure.
+		/// One row per analysis, one column per realization: 1 when the realization has an unsafe
+		/// placard from any of the selected PGs (any PG when none is selected), else 0. Placards
+		/// are counted for the whole building, so only the PG selection applies.
 		/// </summary>
-		public VectorWrapper CurrentCostDrawPoint;
-		public VectorWrapper CurrentTimeDrawPoint;
-		public VectorWrapper CurrentDeathDrawPoint;
-		public VectorWrapper CurrentInjuryDrawPoint;
-        public VectorWrapper CurrentCarbonDrawPoint;
-        public VectorWrapper CurrentEnergyDrawPoint;
-
-
 		private void btnExportReadTags_Click(object sender, System.EventArgs e) {
+			if (!ExportSetup()) return;
 
+			string[] selectedFrags = GetSelectedFragilities();
+			string fname = "RealUnsafePlacards_" + GetExportFragsString(selectedFrags, false) + ".csv";
+			System.IO.StreamWriter fout;
+			try
+			{
+				fout = new System.IO.StreamWriter(PactNet.Shared.Globals.ExportDir() + fname, false);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Unable to create file " + PactNet.Shared.Globals.ExportDir() + fname + ". " + ex.Message);
+				return;
+			}
+
+			fout.WriteLine("Unsafe Placards " + GetExportFragsString(selectedFrags, true));
+			fout.Write("Intensity");
+			for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
+				fout.Write(",Real " + (i + 1).ToString());
+			fout.WriteLine();
+
+			foreach (PactNet.Results.clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+			{
+				fout.Write((ra.RunNum + 1).ToString());
+				for (int i = 0; i < ra.NumRealizations; i++)
+				{
+					System.Collections.Generic.List<string> RedTags = ra.Realizations[i].GetRedTaggedItems();
+					fout.Write(RedTags.Exists(ID => selectedFrags == null || Array.IndexOf(selectedFrags, ID) >= 0) ? ",1" : ",0");
+				}
+				fout.WriteLine();
+			}
+			fout.Close();
+			txtCurrentStatus.Text = "Wrote " + fname;
 		}
 
 

@@ -3,7 +3,6 @@ using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.GraphicsCore;
 using PactNet.Shared;
-using Results;
 using DalvoVel;
 using System.Drawing;
 using System.Windows.Forms;

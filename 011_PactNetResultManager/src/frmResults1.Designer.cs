@@ -287,7 +287,6 @@ namespace PactNet.ResultManager
             this.chrtDeathPGs.Location = new System.Drawing.Point(0, 0);
             this.chrtDeathPGs.Name = "chrtDeathPGs";
             this.chrtDeathPGs.Size = new System.Drawing.Size(335, 254);
-            this.chrtDeathPGs.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtDeathPGs.State")));
             this.chrtDeathPGs.TabIndex = 0;
             this.chrtDeathPGs.Text = "nChartControl1";
             this.chrtDeathPGs.MouseDown += new System.Windows.Forms.MouseEventHandler(this.chrtBars_MouseDown);
@@ -331,7 +330,6 @@ namespace PactNet.ResultManager
             this.chrtDeathMain.Location = new System.Drawing.Point(0, 0);
             this.chrtDeathMain.Name = "chrtDeathMain";
             this.chrtDeathMain.Size = new System.Drawing.Size(335, 224);
-            this.chrtDeathMain.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtDeathMain.State")));
             this.chrtDeathMain.TabIndex = 0;
             this.chrtDeathMain.Text = "nChartControl1";
             // 
@@ -377,7 +375,6 @@ namespace PactNet.ResultManager
             this.chrtInjuryPGs.Location = new System.Drawing.Point(0, 0);
             this.chrtInjuryPGs.Name = "chrtInjuryPGs";
             this.chrtInjuryPGs.Size = new System.Drawing.Size(331, 254);
-            this.chrtInjuryPGs.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtInjuryPGs.State")));
             this.chrtInjuryPGs.TabIndex = 0;
             this.chrtInjuryPGs.Text = "nChartControl1";
             this.chrtInjuryPGs.MouseDown += new System.Windows.Forms.MouseEventHandler(this.chrtBars_MouseDown);
@@ -431,7 +428,6 @@ namespace PactNet.ResultManager
             this.chrtInjuryMain.Location = new System.Drawing.Point(0, 0);
             this.chrtInjuryMain.Name = "chrtInjuryMain";
             this.chrtInjuryMain.Size = new System.Drawing.Size(331, 224);
-            this.chrtInjuryMain.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtInjuryMain.State")));
             this.chrtInjuryMain.TabIndex = 0;
             this.chrtInjuryMain.Text = "nChartControl1";
             // 
@@ -861,7 +857,6 @@ namespace PactNet.ResultManager
             this.chrtRedTags.Location = new System.Drawing.Point(0, 0);
             this.chrtRedTags.Name = "chrtRedTags";
             this.chrtRedTags.Size = new System.Drawing.Size(670, 509);
-            this.chrtRedTags.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtRedTags.State")));
             this.chrtRedTags.TabIndex = 0;
             this.chrtRedTags.Text = "nChartControl1";
             // 
@@ -876,7 +871,6 @@ namespace PactNet.ResultManager
             this.chrtRealizations.Location = new System.Drawing.Point(8, 32);
             this.chrtRealizations.Name = "chrtRealizations";
             this.chrtRealizations.Size = new System.Drawing.Size(655, 468);
-            this.chrtRealizations.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtRealizations.State")));
             this.chrtRealizations.TabIndex = 4;
             this.chrtRealizations.Text = "NChartControl1";
             this.chrtRealizations.MouseDown += new System.Windows.Forms.MouseEventHandler(this.chrtRealizations_MouseDown);
@@ -890,7 +884,6 @@ namespace PactNet.ResultManager
             this.chrtCostPGs.Location = new System.Drawing.Point(0, 0);
             this.chrtCostPGs.Name = "chrtCostPGs";
             this.chrtCostPGs.Size = new System.Drawing.Size(670, 171);
-            this.chrtCostPGs.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtCostPGs.State")));
             this.chrtCostPGs.TabIndex = 0;
             this.chrtCostPGs.Text = "NChartControl1";
             this.chrtCostPGs.MouseDown += new System.Windows.Forms.MouseEventHandler(this.chrtBars_MouseDown);
@@ -966,7 +959,6 @@ namespace PactNet.ResultManager
             this.chrtCostMain.Location = new System.Drawing.Point(0, 0);
             this.chrtCostMain.Name = "chrtCostMain";
             this.chrtCostMain.Size = new System.Drawing.Size(670, 306);
-            this.chrtCostMain.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtCostMain.State")));
             this.chrtCostMain.TabIndex = 0;
             this.chrtCostMain.Text = "NChartControl2";
             // 
@@ -1182,7 +1174,6 @@ namespace PactNet.ResultManager
             this.chrtTimePGs.Location = new System.Drawing.Point(0, 0);
             this.chrtTimePGs.Name = "chrtTimePGs";
             this.chrtTimePGs.Size = new System.Drawing.Size(542, 171);
-            this.chrtTimePGs.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtTimePGs.State")));
             this.chrtTimePGs.TabIndex = 0;
             this.chrtTimePGs.Text = "NChartControl3";
             this.chrtTimePGs.MouseDown += new System.Windows.Forms.MouseEventHandler(this.chrtTimeBar_MouseDown);
@@ -1196,7 +1187,6 @@ namespace PactNet.ResultManager
             this.chrtTimeMain.Location = new System.Drawing.Point(0, 0);
             this.chrtTimeMain.Name = "chrtTimeMain";
             this.chrtTimeMain.Size = new System.Drawing.Size(542, 334);
-            this.chrtTimeMain.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtTimeMain.State")));
             this.chrtTimeMain.TabIndex = 0;
             this.chrtTimeMain.Text = "NChartControl4";
             // 
@@ -1261,7 +1251,6 @@ namespace PactNet.ResultManager
             this.chrtEnviroCarbonPGs.Location = new System.Drawing.Point(0, 0);
             this.chrtEnviroCarbonPGs.Name = "chrtEnviroCarbonPGs";
             this.chrtEnviroCarbonPGs.Size = new System.Drawing.Size(335, 254);
-            this.chrtEnviroCarbonPGs.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtEnviroCarbonPGs.State")));
             this.chrtEnviroCarbonPGs.TabIndex = 0;
             this.chrtEnviroCarbonPGs.Text = "nChartControl1";
             this.chrtEnviroCarbonPGs.MouseDown += new System.Windows.Forms.MouseEventHandler(this.chrtBars_MouseDown);
@@ -1305,7 +1294,6 @@ namespace PactNet.ResultManager
             this.chrtEnviroCarbonMain.Location = new System.Drawing.Point(0, 0);
             this.chrtEnviroCarbonMain.Name = "chrtEnviroCarbonMain";
             this.chrtEnviroCarbonMain.Size = new System.Drawing.Size(335, 224);
-            this.chrtEnviroCarbonMain.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtEnviroCarbonMain.State")));
             this.chrtEnviroCarbonMain.TabIndex = 0;
             this.chrtEnviroCarbonMain.Text = "nChartControl1";
             // 
@@ -1351,7 +1339,6 @@ namespace PactNet.ResultManager
             this.chrtEnviroEnergyPGs.Location = new System.Drawing.Point(0, 0);
             this.chrtEnviroEnergyPGs.Name = "chrtEnviroEnergyPGs";
             this.chrtEnviroEnergyPGs.Size = new System.Drawing.Size(331, 254);
-            this.chrtEnviroEnergyPGs.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtEnviroEnergyPGs.State")));
             this.chrtEnviroEnergyPGs.TabIndex = 0;
             this.chrtEnviroEnergyPGs.Text = "nChartControl1";
             this.chrtEnviroEnergyPGs.MouseDown += new System.Windows.Forms.MouseEventHandler(this.chrtBars_MouseDown);
@@ -1405,7 +1392,6 @@ namespace PactNet.ResultManager
             this.chrtEnviroEnergyMain.Location = new System.Drawing.Point(0, 0);
             this.chrtEnviroEnergyMain.Name = "chrtEnviroEnergyMain";
             this.chrtEnviroEnergyMain.Size = new System.Drawing.Size(331, 224);
-            this.chrtEnviroEnergyMain.State = ((Nevron.Chart.WinForm.NState)(resources.GetObject("chrtEnviroEnergyMain.State")));
             this.chrtEnviroEnergyMain.TabIndex = 0;
             this.chrtEnviroEnergyMain.Text = "nChartControl1";
             // 
@@ -1958,5 +1944,143 @@ namespace PactNet.ResultManager
             this.PerformLayout();
 
         }
+
+        private System.Windows.Forms.TabPage tabCasualties;
+        private DalvoVel.SSSplitContainer spltCasualties;
+        private DalvoVel.SSSplitContainer spltDeaths;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.TextBox txtDeathPointPercent;
+        private System.Windows.Forms.TextBox txtDeathPointAmount;
+        private System.Windows.Forms.Label label5;
+        private DalvoVel.SSSplitContainer spltInjuries;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.TextBox txtInjuriesPointPercent;
+        private System.Windows.Forms.TextBox txtInjuriesPointAmount;
+        private System.Windows.Forms.TabPage tabPropViewer;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.GroupBox groupBox5;
+        private System.Windows.Forms.Button btnResidualDrift;
+        private System.Windows.Forms.Button btnExportCollapse;
+        private System.Windows.Forms.GroupBox groupBox4;
+        private System.Windows.Forms.Button btnExportRealEnergy;
+        private System.Windows.Forms.Button btnExportRealCarbon;
+        private System.Windows.Forms.Button btnExportRealTags;
+        private System.Windows.Forms.Button btnExportRealInjuries;
+        private System.Windows.Forms.Button btnExportRealTime;
+        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.Label label13;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.ListBox lstExportPGs;
+        private System.Windows.Forms.ListBox lstExportDirections;
+        private System.Windows.Forms.ListBox lstExportFloors;
+        private System.Windows.Forms.Button btnExportRealCosts;
+        private System.Windows.Forms.GroupBox groupBox3;
+        private System.Windows.Forms.Button btnExportEnergy;
+        private System.Windows.Forms.Button btnExportCarbon;
+        private System.Windows.Forms.Button btnExportEDPs;
+        private System.Windows.Forms.Button btnExportLongLeads;
+        private System.Windows.Forms.Button btnExportDS;
+        private System.Windows.Forms.GroupBox groupBox2;
+        private System.Windows.Forms.RadioButton rdoFewerFiles;
+        private System.Windows.Forms.RadioButton rdoManyFiles;
+        private System.Windows.Forms.Button btnExportRedTags;
+        private System.Windows.Forms.Button btnExportCosts;
+        private System.Windows.Forms.Button btnExportInjuries;
+        private System.Windows.Forms.Button btnExportTimes;
+        private System.Windows.Forms.Button btnExportDeaths;
+        private System.Windows.Forms.Label lvlExportDir;
+        private System.Windows.Forms.Button btnDrilldown;
+        private System.Windows.Forms.Button btnTime;
+        private System.Windows.Forms.Label Label2;
+        private System.Windows.Forms.TabPage tabRedTag;
+        private System.Windows.Forms.SplitContainer spltCost;
+        private System.Windows.Forms.TextBox txtCostPercent;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.TextBox txtCostPointAmount;
+        private System.Windows.Forms.TabPage tabCost;
+        private System.Windows.Forms.TabControl tabcMain;
+        private System.Windows.Forms.TabPage tabTime;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.TextBox txtDowntimePointPercent;
+        private System.Windows.Forms.TextBox txtDowntimePointAmount;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.RadioButton rdoParallel;
+        private System.Windows.Forms.RadioButton rdoSerial;
+        private System.Windows.Forms.DataGridView dgvLongLeads;
+        private System.Windows.Forms.DataGridViewTextBoxColumn dgvcolLongLeadFragID;
+        private System.Windows.Forms.DataGridViewTextBoxColumn dgvcolLongLeadPercent;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.SplitContainer spltTime;
+        private System.Windows.Forms.TabPage tabEnvironmental;
+        private DalvoVel.SSSplitContainer spltEnvironmental;
+        private DalvoVel.SSSplitContainer spltEnvironmentalEnergy;
+        private System.Windows.Forms.Label label15;
+        private System.Windows.Forms.TextBox txtCarbonPointPercent;
+        private System.Windows.Forms.TextBox txtCarbonPointAmount;
+        private System.Windows.Forms.Label label16;
+        private DalvoVel.SSSplitContainer spltEnvironmentalCarbon;
+        private System.Windows.Forms.Label label17;
+        private System.Windows.Forms.Label label18;
+        private System.Windows.Forms.TextBox txtEnergyPointPercent;
+        private System.Windows.Forms.TextBox txtEnergyPointAmount;
+        private System.Windows.Forms.TabPage tabRealizations;
+        private System.Windows.Forms.Button btnEnergy;
+        private System.Windows.Forms.Button btnCarbon;
+        private System.Windows.Forms.Button btnInjuries;
+        private System.Windows.Forms.Button btnDeaths;
+        private System.Windows.Forms.Button btnCost;
+        private System.Windows.Forms.ComboBox cboAnalysis;
+        private System.Windows.Forms.MenuStrip mnuMain;
+        private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem recentResultsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem pageSetupToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem printToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem printPreviewToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem editToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem copyToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
+        private System.Windows.Forms.ToolStripMenuItem selectAllToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem toolsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem optionsToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem mnuitmMainOptionsCursormode;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem mnurdoMainOptionsCursormodeCurve;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem mnurdoMainOptionsCursormodeBuckets;
+        private System.Windows.Forms.ToolStripMenuItem pGGroupingLevelToolStripMenuItem;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem mnuGroupingLevel6;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem mnuGroupingLevel4;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem mnuGroupingLevel3;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem mnuGroupingLevel2;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem mnuGroupingLevel1;
+        private System.Windows.Forms.ToolStripMenuItem minimumPGRequiredToolStripMenuItem;
+        private System.Windows.Forms.ToolStripTextBox tstxtMinFragPercent;
+        private System.Windows.Forms.ToolStripMenuItem alwaysRemovePGsWithZeroResultsToolStripMenuItem;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem tsbRemoveZeroTrue;
+        private DalvoVel.SSControlMods.ToolStripRadioButtonMenuItem tsbRemoveZeroFalse;
+        private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem contentsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem indexToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem searchToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
+        private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+        private System.Windows.Forms.OpenFileDialog openFileDialog1;
+        private System.Windows.Forms.TextBox txtCurrentStatus;
+        private System.Windows.Forms.SaveFileDialog saveFileDialog1;
+        private System.Windows.Forms.Button btnTimeBased;
+        private System.Windows.Forms.RadioButton rdoLinear;
+        private System.Windows.Forms.RadioButton rdoLinearBreaks;
+        private System.Windows.Forms.GroupBox grpScaleBreaks;
+        private System.Windows.Forms.PrintDialog printDialog1;
+        private System.Windows.Forms.PrintPreviewDialog printPreviewDialog1;
+        private System.Windows.Forms.ContextMenuStrip mnuGraphRightClick;
+        private System.Windows.Forms.ToolStripMenuItem mnuitemCopyToClip;
+
     }
 }

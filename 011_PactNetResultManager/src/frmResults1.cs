@@ -517,7 +517,7 @@ namespace PactNet.ResultManager
 				var Ctrl = chrtCostMain;
 				var CartChrt = (NCartesianChart)chrtCostMain.Charts[0];
 				var pt = NevronRoutines.ClientToScalePoint2D(Ctrl, CartChrt, e.X, e.Y);
-				SetCursorPoint(pt.X, 0, Globals.ResultViewTypes.Costs, false);
+				SetCursorPoint(pt.X, 0, Globals.ResultViewTypes.Cost, false);
 			}
 			catch (Exception ex)
 			{

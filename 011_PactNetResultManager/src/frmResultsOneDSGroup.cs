@@ -132,6 +132,22 @@ namespace PactNet.ResultManager
 
         }
 
+        /// <summary>
+        /// Shows the random numbers drawn for the group (one per state when simultaneous) and marks
+        /// the states that occurred.
+        /// </summary>
+        private void FillDSCalculations()
+        {
+            clsResultDSGroupSimultCor SimultGroup = this.CurrentResultDSGroup as clsResultDSGroupSimultCor;
+            foreach (DataGridViewRow Row in this.dgvDSInfo.Rows)
+            {
+                int DSNum = int.Parse(Row.Cells[0].Value.ToString());
+                Row.Cells[6].Value = (SimultGroup == null ? this.CurrentResultDSGroup.DSRand : SimultGroup.AllSDSRands[DSNum - 1]).ToString("0.000");
+                if (this.CurrentResultDSGroup.ActualResultDamageState.Any(DS => DS.DSNum == DSNum))
+                    Row.Cells[7].Value = "Yes";
+            }
+        }
+
         private void dgvDSInfo_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             // Ignores clicks while the form is filling and clicks on the header row, whose index
