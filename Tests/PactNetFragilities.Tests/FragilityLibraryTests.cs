@@ -110,10 +110,9 @@ namespace PactNet.Fragilities.Tests
         {
             clsElementCodes.LoadElementDescriptions(Globals.DataFiles() + "\\ElementLibraryCodes.xml");
             Assert.AreEqual("", clsElementCodes.GetElementCodeDescription("Collapse"));
-            TreeView Tree = new TreeView();
-            Utilities.FragilityFillTreeNode(Tree, Library);
+            TreeNode Top = new TreeNode("Fragility Specifications");
+            Utilities.FragilityFirstTreeNodeFill("", Top, Library);
 
-            TreeNode Top = Tree.Nodes[0];
             CollectionAssert.AreEqual(new[] { "B", "C", "D" }, Top.Nodes.Cast<TreeNode>().Select(n => n.Name));
             TreeNode Partitions = Utilities.FindNode(Top, "C1011");
             Assert.AreEqual("C1011 - Fixed partitions", Partitions.Text);
@@ -121,7 +120,7 @@ namespace PactNet.Fragilities.Tests
             Assert.AreEqual("C10", Partitions.Parent.Parent.Name);
             foreach (clsFragilityCurve Curve in Library.FragilityCurves)
             {
-                Assert.AreEqual(1, Tree.Nodes.Find(Curve.ID, true).Length, Curve.ID);
+                Assert.AreEqual(1, Top.Nodes.Find(Curve.ID, true).Length, Curve.ID);
             }
 
             TreeNode NonDirectional = new TreeNode();
