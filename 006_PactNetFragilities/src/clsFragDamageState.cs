@@ -135,10 +135,10 @@ namespace PactNet.Fragilities
     }
 
     /// <summary>
-    /// A state of a mutually exclusive group: Percent is its probability (0-1) given the group occurs; the group's add up to 1
+    /// A state of a mutually exclusive or simultaneous group, given by its probability (Percent, 0-1) given the group occurs
     /// </summary>
     [Serializable()]
-    public class clsFragMutExDamageState : clsFragDamageState
+    public abstract class clsFragPercentDamageState : clsFragDamageState
     {
         private double _percent;
 
@@ -160,27 +160,18 @@ namespace PactNet.Fragilities
     }
 
     /// <summary>
-    /// A state of a simultaneous group: Percent is its own probability (0-1) given the group occurs, independent of the others
+    /// A state of a mutually exclusive group: the group's Percents add up to 1
     /// </summary>
     [Serializable()]
-    public class clsFragSimultDamageState : clsFragDamageState
+    public class clsFragMutExDamageState : clsFragPercentDamageState
     {
-        private double _percent;
+    }
 
-        public double Percent
-        {
-            get { return _percent; }
-            set { if (_percent != value) { _percent = value; MarkDirty("Percent"); } }
-        }
-
-        protected override void OutputValuesXML(XElement DamageStateNode)
-        {
-            DamageStateNode.Add(new XElement("Percent", Percent));
-        }
-
-        protected override void InputValuesXML(XElement DamageStateNode)
-        {
-            Percent = (double)SSXML.ReadXML(DamageStateNode, "Percent", 0.0);
-        }
+    /// <summary>
+    /// A state of a simultaneous group: its Percent is independent of the others
+    /// </summary>
+    [Serializable()]
+    public class clsFragSimultDamageState : clsFragPercentDamageState
+    {
     }
 }
