@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 
 namespace DalvoVel
 {
@@ -68,12 +69,10 @@ namespace DalvoVel
         private void SortItems(Comparison<T> comparison)
         {
             List<T> items = (List<T>)this.Items;
-            // a stable sort keeps equal items in the order they were in
-            List<T> sorted = new List<T>(items);
-            int[] order = new int[sorted.Count];
-            for (int i = 0; i < order.Length; i++) order[i] = i;
-            Array.Sort(order, (a, b) => { int c = comparison(sorted[a], sorted[b]); return c != 0 ? c : a.CompareTo(b); });
-            for (int i = 0; i < order.Length; i++) items[i] = sorted[order[i]];
+            // OrderBy is stable: equal items keep the order they were in
+            List<T> sorted = items.OrderBy(x => x, Comparer<T>.Create(comparison)).ToList();
+            items.Clear();
+            items.AddRange(sorted);
             OnListChanged(new ListChangedEventArgs(ListChangedType.Reset, -1));
         }
     }
