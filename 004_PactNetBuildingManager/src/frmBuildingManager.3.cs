@@ -424,7 +424,7 @@ namespace PactNet.BuildingManager
             string StoryName = null;
             for (i = NumLevels - 1; i >= 0; i--)
             {
-                if (TheType.Dimension == clsEDPType.DimensionType.Story)
+                if (TheType.Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     if (i == NumLevels - 1)
                     {
@@ -435,7 +435,7 @@ namespace PactNet.BuildingManager
                         StoryName = "Floor " + (i + 1).ToString() + "-" + (i + 2).ToString() + " (" + TheType.DefaultUnits.getAs(TheSystem).Abbr + ")";
                     }
                 }
-                else if (TheType.Dimension == clsEDPType.DimensionType.Floor)
+                else if (TheType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     if (i == NumLevels - 1)
                     {
@@ -446,7 +446,7 @@ namespace PactNet.BuildingManager
                         StoryName = "Floor " + (i + 1).ToString() + " (" + TheType.DefaultUnits.getAs(TheSystem).Abbr + ")";
                     }
                 }
-                else if (TheType.Dimension == clsEDPType.DimensionType.Building)
+                else if (TheType.Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     //analyzes maximums over whole building
                     StoryName = "Building (" + TheType.DefaultUnits.getAs(TheSystem).Abbr + ")";
@@ -527,7 +527,7 @@ namespace PactNet.BuildingManager
 
             for (i = NumLevels - 1; i >= 0; i--)
             {
-                if (TheType.Dimension == clsEDPType.DimensionType.Story)
+                if (TheType.Dimension == clsEDPType.DimensionType.NumLevels)
                 {
                     if (i == NumLevels - 1)
                     {
@@ -538,7 +538,7 @@ namespace PactNet.BuildingManager
                         StoryName = "Level " + (i + 1).ToString() + "-" + (i + 2).ToString() + " (" + TheType.DefaultUnits.getAs(TheSystem).Abbr + ")";
                     }
                 }
-                else if (TheType.Dimension == clsEDPType.DimensionType.Floor)
+                else if (TheType.Dimension == clsEDPType.DimensionType.NumLevelsPlusOne)
                 {
                     if (i == NumLevels - 1)
                     {
@@ -549,7 +549,7 @@ namespace PactNet.BuildingManager
                         StoryName = "Level " + (i + 1).ToString() + " (" + TheType.DefaultUnits.getAs(TheSystem).Abbr + ")";
                     }
                 }
-                else if (TheType.Dimension == clsEDPType.DimensionType.Building)
+                else if (TheType.Dimension == clsEDPType.DimensionType.SingleValue)
                 {
                     //analyzes maximums over whole building
                     StoryName = "Building (" + TheType.DefaultUnits.getAs(TheSystem).Abbr + ")";

@@ -110,7 +110,7 @@ namespace PactNet.BuildingManager
             int i = 0;
             int r;
             string lbl;
-            if (rundata.RunType == clsEDPInput.RunTypes.EDP)
+            if (rundata.RunType == clsEDPInput.RunTypes.NonLinear)
             {
                 // One per EQ
                 for (i = 0; i < NumEQ ; i++)
@@ -186,7 +186,7 @@ namespace PactNet.BuildingManager
             double newval;
             string EDPName = (string)cboEDPType.SelectedItem;
             SSLocalization.Unit pUnit = edps.EDPType.DefaultUnits;
-            if (currentrun.RunType == clsEDPInput.RunTypes.EDP)
+            if (currentrun.RunType == clsEDPInput.RunTypes.NonLinear)
             {
                 if (double.TryParse(this.dgvResidualDrift[Col, Row].Value.ToString(), out newval))
                 {

@@ -266,7 +266,7 @@ namespace PactNet.BuildingManager
                         Cursor = Cursors.Default;
                         return;
                     }
-                    if ((tempFC2.EDPType.Dimension != PactNet.Fragilities.clsEDPType.DimensionType.Directional) && tempFloor.IsRoof) {
+                    if ((tempFC2.EDPType.Dimension != PactNet.Fragilities.clsEDPType.DimensionType.NumLevelsPlusOne) && tempFloor.IsRoof) {
                         Cursor = Cursors.Default;
                         MessageBox.Show("You can not put a fragility with a demand type of " + tempFC2.EDPType.TypeName + " on the roof.");
                         return;
@@ -358,7 +358,7 @@ namespace PactNet.BuildingManager
                 }
                 PactNet.BuildingProject.clsBuildingFloor tempFloor = (PactNet.BuildingProject.clsBuildingFloor)(bsFloorsPGs.Current);
                 //check to see if it is a roof PG and a floor EDP was selected
-                if ((tempFC.EDPType.Dimension != PactNet.Fragilities.clsEDPType.DimensionType.Directional) && tempFloor.IsRoof) {
+                if ((tempFC.EDPType.Dimension != PactNet.Fragilities.clsEDPType.DimensionType.NumLevelsPlusOne) && tempFloor.IsRoof) {
                     MessageBox.Show("You can not put a fragility with a demand type of " + tempFC.EDPType.TypeName + " on the roof.");
                     return;
                 }
@@ -533,9 +533,9 @@ namespace PactNet.BuildingManager
                     {
                         tempEDPType = AllEDPKeys[key];
                         numLevels = CurrentProject.Building.NumFloors;
-                        if (tempEDPType.Dimension == PactNet.Fragilities.clsEDPType.DimensionType.Directional) {
+                        if (tempEDPType.Dimension == PactNet.Fragilities.clsEDPType.DimensionType.NumLevelsPlusOne) {
                             numLevels = CurrentProject.Building.NumFloors + 1;
-                        } else if (tempEDPType.Dimension == PactNet.Fragilities.clsEDPType.DimensionType.NonDirectional) {
+                        } else if (tempEDPType.Dimension == PactNet.Fragilities.clsEDPType.DimensionType.SingleValue) {
                             numLevels = 1;
                         }
 

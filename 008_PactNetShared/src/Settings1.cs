@@ -14,6 +14,17 @@ namespace PactNet.Shared
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono's settings provider writes a setting still at its default value as an empty value, which then
+        /// reads back as "" (an unknown measure system); setting each one to its own value stores it as it is.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty Property in Properties)
+                this[Property.Name] = this[Property.Name];
+            base.Save();
+        }
+
         [UserScopedSetting()]
         [DefaultSettingValue("Imperial")]
         public string DefaultMeasureSystem

@@ -69,7 +69,7 @@ namespace PactNet.Reporting
             table.Append(this.GenerateCollapeModeTableGrid(AllColumnWidths));
             table.Append(this.GenerateCollapeModeTableHeaderRow(AllColumnWidths));
             table.Append(this.GenerateCollapeModeTableRow2(AllCollapse, AllColumnWidths));
-            table.Append(GenerateCollapeModeTableRow3(TableWidth));
+            table.Append(GenerateCollapeModeTableRow3(TableWidth, AllColumnWidths.Length));
 
             for (int i = CurrentProject.Building.NumFloors - 1; i >= 0; i--)
             {

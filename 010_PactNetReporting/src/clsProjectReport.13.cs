@@ -14,7 +14,7 @@ namespace PactNet.Reporting
     public partial class clsProjectReport
     {
 //////////////////////////////////////////////////////////////////////////////////////////////////////////////////////
-        internal TableRow GenerateCollapeModeTableRow3(int FullWidth)
+        internal TableRow GenerateCollapeModeTableRow3(int FullWidth, int NumColumns)
         {
             
                 TableRow tr2 = new TableRow();
@@ -22,7 +22,7 @@ namespace PactNet.Reporting
                 TableCell tc1 = new TableCell();
                 TableCellProperties tcp1 = new TableCellProperties();
                 TableCellWidth tcw1 = new TableCellWidth() { Width = FullWidth.ToString(), Type = TableWidthUnitValues.Dxa };
-                GridSpan gridSpan1 = new GridSpan() { Val = 4 };
+                GridSpan gridSpan1 = new GridSpan() { Val = NumColumns };
                 Shading shading2 = new Shading() { Val = ShadingPatternValues.Clear, Color = "auto", Fill = "auto" };
 
                 tcp1.Append(tcw1);

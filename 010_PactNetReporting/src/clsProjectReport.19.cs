@@ -152,7 +152,7 @@ namespace PactNet.Reporting
             clsEDPArray Drifts = OneAnalysis.ResidualDriftEDPs;
             for (int FloorOn = Drifts.NumEntries - 1; FloorOn >= 0; FloorOn--)
             {
-                Table1.Append(GetResidualDriftTableRow(Drifts, ColumnWidths));
+                Table1.Append(GetResidualDriftTableRow(Drifts, FloorOn, ColumnWidths));
             }
 
             return Table1;

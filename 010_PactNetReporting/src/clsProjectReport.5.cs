@@ -42,7 +42,7 @@ namespace PactNet.Reporting
 
             runProperties5.Append(fontSize22);
             Text text3 = new Text();
-            text3.Text = "Peak Number of Occupants per Square Foot:";
+            text3.Text = "Peak Number of Occupants per 1000 Square Feet:";
 
             run5.Append(runProperties5);
             run5.Append(text3);

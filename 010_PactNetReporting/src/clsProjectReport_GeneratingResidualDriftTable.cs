@@ -120,7 +120,7 @@ namespace PactNet.Reporting
             return tr;
         }
 
-        internal TableRow GetResidualDriftTableRow(clsEDPArray EDPArray, int[] AllColumnWidths)
+        internal TableRow GetResidualDriftTableRow(clsEDPArray EDPArray, int FloorNum, int[] AllColumnWidths)
         {
             TableRow tr = new TableRow();
 
@@ -161,7 +161,7 @@ namespace PactNet.Reporting
 
                 Text txt = new Text()
                 {
-                    Text = EDPArray.GetValue(i, 0).Value.ToString()
+                    Text = EDPArray.GetValue(i, FloorNum).Value.ToString()
                 };
 
                 r.Append(rp);

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using OpenXmlUtilities;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
@@ -11,16 +10,10 @@ using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
 using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
 using ws = DocumentFormat.OpenXml.Office.Word;
 using System.Windows.Forms;
-using System.IO.Packaging;
 using PactNet;
 using PactNet.Results;
-using PactNet.BuildingInformation;
-using PactNet.ExternalResults;
 using System.Xml;
-using SpreadsheetLight;
-using PactNet.Chart;
 using Nevron.Chart;
-using Family;
 
 namespace PactNet.Reporting
 {

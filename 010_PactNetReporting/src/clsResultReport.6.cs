@@ -6,13 +6,10 @@ using System.IO;
 using Nevron.Chart;
 using Nevron.Chart.WinForm;
 using Nevron.GraphicsCore;
-using Nevron.Presentation;
 
 using PactNet.Shared;
 using PactNet.Results;
-using PactNet.Events;
 using PactNet.Fragilities;
-using PactNet.NewGeometry;
 using PactNet.ResultManager;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Office2010.Word;
@@ -67,12 +64,12 @@ namespace PactNet.Reporting {
             if (GetDeaths) {
                 toRet.Add(OpenXMLUtils.GenerateParagraph(20, OneAnalysis.RunName + " - Casualties", null, new OpenXmlElement[]{new Bold()}));
                 InjDeathView = OneAnalysis.ReturnDeathView(null, null, null);
-                ViewType = Globals.ResultViewTypes.resultDeaths;
+                ViewType = Globals.ResultViewTypes.Deaths;
             }
             else {
                 toRet.Add(OpenXMLUtils.GenerateParagraph(20, OneAnalysis.RunName + " - Injuries", null, new OpenXmlElement[]{new Bold()}));
                 InjDeathView = OneAnalysis.ReturnInjuryView(null, null, null);
-                ViewType = Globals.ResultViewTypes.resultInjuries;
+                ViewType = Globals.ResultViewTypes.Injuries;
             }
             toRet.Add(OpenXMLUtils.GenerateBlankLine(20));
             clsResultAnalysisViewHistogram InjDeathHist = InjDeathView.GetHistogram(400, false, 1).ReturnPercentages().ReturnCumulative();

@@ -10,7 +10,6 @@ using System.Drawing.Imaging;
 
 using Nevron.Chart.WinForm;
 using Nevron.Chart;
-using Nevron.Presentation;
 
 namespace PactNet.Reporting
 {

@@ -10,25 +10,16 @@ namespace PactNet.Reporting
     using DocumentFormat.OpenXml.Packaging;
     using DocumentFormat.OpenXml.Wordprocessing;
 
-    using PactNet.BuildingModel;
     using PactNet.Results;
     using PactNet.Fragilities;
     using PactNet.Shared;
 
-    public class clsResultReport
+    public partial class clsResultReport
     {
         //------------------------------------------------------------------------
         //         UI / Data Form Associations                
         //------------------------------------------------------------------------       
         public delegate void ProgressReportEventHandler(string Description, double progress);
-
-        public ResultManager.frmResultsTimeBased TimeBasedResultForm;  
- 
-        public WordprocessingDocument FullWordFile;
-        public int ImagePixelWidth;
-        public int ImagePixelHeight;
-        public double ImageInchWidth;
-        public double ImageInchHeight;
 
         internal List<OpenXmlElement> GenerateTimeBased(clsResultSet CurrentResultset)
         {
@@ -36,19 +27,19 @@ namespace PactNet.Reporting
 
             //Generate the probability numbers
             ResultOXMLElements.Add(DalvoVel.GenerateValuePairStrings(
-                indent: 20, TextName: "Annualized probability of collapse:",
-                fHyperLinkToIndex: 4, TextValue: CurrentResultset.GetIntegratedCollapse().ToString()
+                20, "Annualized probability of collapse:",
+                4, CurrentResultset.GetIntegratedCollapse().ToString()
                 ));
             ResultOXMLElements.Add(DalvoVel.GenerateValuePairStrings(
-                indent: 20, TextName: "Annualized probability of unsafe placard:",
-                fHyperLinkToIndex: 4, TextValue: CurrentResultset.GetIntegratedRedTag().ToString()
+                20, "Annualized probability of unsafe placard:",
+                4, CurrentResultset.GetIntegratedRedTag().ToString()
                 ));
             ResultOXMLElements.Add(DalvoVel.GenerateValuePairStrings(
-                indent: 20, TextName: "Annualized probability of complete loss due to residual drift:",
-                fHyperLinkToIndex: 1, TextValue: CurrentResultset.GetIntegratedResidualDrift().ToString()
+                20, "Annualized probability of complete loss due to residual drift:",
+                1, CurrentResultset.GetIntegratedResidualDrift().ToString()
                 ));        
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(indent: 20));
+            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
             
             //---------------------------------------------------
             //Generate the Integrated - Cost histogram 
@@ -72,7 +63,7 @@ namespace PactNet.Reporting
             Paragraph CostParagraph = DalvoVel.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage1", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(CostParagraph);
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(indent: 20));
+            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
             
             //---------------------------------------------------
             //Generate the Integrated - Serial Time histogram 
@@ -97,7 +88,7 @@ namespace PactNet.Reporting
             Paragraph TimeSerialParagraph = DalvoVel.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage2", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(TimeSerialParagraph);
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(indent: 20));
+            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
 
 
             //---------------------------------------------------
@@ -124,7 +115,7 @@ namespace PactNet.Reporting
                 FullWordFile, CostMemoryStream, "TimeBasedImage3", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(TimeParallelParagraph);
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(indent: 20));
+            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
 
             //---------------------------------------------------
             //Generate the Integrated - Death count histogram 
@@ -149,7 +140,7 @@ namespace PactNet.Reporting
             Paragraph DeathParagraph = DalvoVel.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage4", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(DeathParagraph);
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(indent: 20));
+            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
 
             //---------------------------------------------------
             //Generate the Integrated - Injury count histogram 

@@ -80,7 +80,7 @@ namespace PactNet.Reporting
             {
                 FieldText = FieldList[i].Instruction.Value;
 
-                if (OpenXMLUtils.ExtractInfoFromSimpleField(FieldList[i], ref DatabaseText, ref FieldName, ref FieldText))
+                if (OpenXMLUtils.ExtractInfoFromSimpleField(FieldList[i], out DatabaseText, out FieldName, out FieldText))
                 {
                     if (FieldName.Contains("Special:"))
                     {
@@ -231,8 +231,8 @@ namespace PactNet.Reporting
 
             ListOfAdditions.Add(OpenXMLUtils.GenerateBlankLine(20));
 
-            clsResultAnalysisView CostView = OneAnalysis.ReturnCostView();
-            clsResultAnalysisViewHistogram CostPercentCumulative = CostView.GetHistogram(400).ReturnPercentages().ReturnCumulative();
+            clsResultAnalysisView CostView = OneAnalysis.ReturnCostView(null, null, null);
+            clsResultAnalysisViewHistogram CostPercentCumulative = CostView.GetHistogram(400, false, 1).ReturnPercentages().ReturnCumulative();
 
 
             double MedianCost = CostPercentCumulative.GetCurveAmountValue(0.5);

@@ -1,0 +1,119 @@
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using NUnit.Framework;
+using PactNet.BuildingProject;
+using PactNet.Shared;
+
+namespace PactNet.BuildingManager.Tests
+{
+    /// <summary>The building manager window on the shipped non-linear sample project.</summary>
+    [TestFixture]
+    public class BuildingManagerFormTests
+    {
+        static readonly string TempDir = Path.GetTempPath();
+        frmBuildingManager Form;
+
+        [SetUp]
+        public void OpenTheSample()
+        {
+            string Bin = Path.GetDirectoryName(typeof(BuildingManagerFormTests).Assembly.Location);
+            typeof(Globals).GetField("DataFileRootCached", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Bin);
+            clsUserOptions.ForceNoSave = true;
+            Form = new frmBuildingManager();
+            Form.Show();
+            Form.LoadProject(Globals.Projects() + "\\SampleNonLinear.xml");
+        }
+
+        [TearDown]
+        public void CloseWithoutSaving()
+        {
+            Form.CurrentProject.MarkClean();
+            Form.Close();
+        }
+
+        T Find<T>(string Name) where T : Control
+        {
+            return (T)Form.Controls.Find(Name, true)[0];
+        }
+
+        [Test]
+        public void Open_ShowsTheProjectFloorsAndThePerformanceGroupsOfTheChosenFloorAndDirection()
+        {
+            Assert.AreEqual("Sample office, non-linear", Find<TextBox>("ProjectIDTextBox").Text);
+            Assert.AreEqual("3", Find<TextBox>("txtNumStories").Text);
+            DataGridView Floors = Find<DataGridView>("dgvBuildingInfoFloorDefaults");
+            Assert.AreEqual(4, Floors.Rows.Count);
+            Assert.AreEqual("Roof", Floors[1, 3].FormattedValue);
+
+            DataGridView PGs = Find<DataGridView>("dgvPerfGroups");
+            clsBuildingFloor Floor1 = Form.CurrentProject.Building.Floors[0];
+            Assert.AreEqual(Floor1.GetDirection(0).PerformanceGroups.Count, PGs.Rows.Count);
+            Assert.AreEqual("B1044.101", PGs["FragID", 0].Value);
+            Assert.AreEqual("Slender concrete shear wall panel", PGs["FragilityName", 0].Value);
+            Assert.AreEqual("Story Drift Ratio", PGs["DefaultDP", 0].Value);
+
+            Find<RadioButton>("rdoPerfNonDir").Checked = true;
+            Assert.AreEqual(Floor1.GetDirection(2).PerformanceGroups[0].FragilityID, PGs["FragID", 0].Value);
+            Find<BindingNavigator>("navFloorsPGs").BindingSource.MoveNext();
+            Assert.AreEqual(Form.CurrentProject.Building.Floors[1].GetDirection(2).PerformanceGroups.Count, PGs.Rows.Count);
+        }
+
+        [Test]
+        public void GridEdits_ReachTheProject_AndSaveKeepsThem()
+        {
+            DataGridView PGs = Find<DataGridView>("dgvPerfGroups");
+            PGs["PGQuantities", 0].Value = "7";
+            PGs["QuantityBeta", 0].Value = "2";
+            DataGridView EDPs = Find<DataGridView>("dgvAnalysisSet");
+            EDPs[1, 2].Value = "0.005";
+            TextBox ProjectID = Find<TextBox>("ProjectIDTextBox");
+            ProjectID.Text = "Edited";
+            ProjectID.DataBindings["Text"].WriteValue();
+            Assert.IsTrue(Form.CurrentProject.IsDirty);
+
+            Assert.IsTrue(Form.SaveCurrentProject(TempDir, "BuildingManagerSave.xml"));
+            clsProject Saved = new clsProject();
+            Saved.LoadProject(TempDir, "BuildingManagerSave.xml");
+            clsPerformanceGroup PG = Saved.Building.Floors[0].GetDirection(0).PerformanceGroups[0];
+            Assert.AreEqual(7, PG.Quantity);
+            Assert.AreEqual(0.2, PG.QuantityUncertainty);
+            Assert.AreEqual("Edited", Saved.ProjectID);
+            Assert.AreEqual(0.005, Saved.AllRuns.AllRuns[0].GetDirection(0).GetEDPData(0, 0, "Story Drift Ratio", DalvoVel.SSLocalization.GetUnit("Radian")), 1e-12);
+            Assert.IsFalse(Form.Text.EndsWith("*"));
+        }
+
+        [Test]
+        public void AnalysisResultsCsv_ExportThenImport_RestoresTheDemands()
+        {
+            clsRun Run = Form.CurrentProject.AllRuns.AllRuns[1];
+            DalvoVel.SSLocalization.Unit Radian = DalvoVel.SSLocalization.GetUnit("Radian");
+            double Drift = Run.GetDirection(1).GetEDPData(2, 1, "Story Drift Ratio", Radian);
+            string Csv = TempDir + "BuildingManagerResults.csv";
+            Form.WriteAnalysisResultsToCSV(Csv);
+
+            Run.GetDirection(1).SetEDPData(2, 1, "Story Drift Ratio", 0.5, Radian);
+            Form.ReadAnalysisResultsFromCSV(Csv);
+            Assert.AreEqual(Drift, Run.GetDirection(1).GetEDPData(2, 1, "Story Drift Ratio", Radian), 1e-12);
+        }
+
+        [Test]
+        public void HazardRanges_SpreadTheIntensitiesOverTheRange_OnTheLogLogLine()
+        {
+            clsRuns Runs = Form.CurrentProject.AllRuns;
+            frmHazardCurveRanges Ranges = new frmHazardCurveRanges(Runs);
+            Ranges.Show();
+            Ranges.Controls["txtSAMin"].Text = "0.1";
+            Ranges.Controls["txtSAMax"].Text = "1.3";
+            Ranges.Controls["txtMAFEMin"].Text = "0.1";
+            Ranges.Controls["txtMAFEMax"].Text = "0.001";
+            ((Button)Ranges.Controls["btnOk"]).PerformClick();
+
+            Assert.IsTrue(Ranges.RunsChanged);
+            Assert.AreEqual(new[] { 0.3, 0.7, 1.1 }, new[] { Runs.AllRuns[0].SA, Runs.AllRuns[1].SA, Runs.AllRuns[2].SA });
+            Assert.AreEqual(0.1 * System.Math.Pow(7, System.Math.Log(0.01) / System.Math.Log(13)), Runs.AllRuns[1].MAFE, 1e-12);
+            Assert.AreEqual("", Runs.ValidateHazardCurve());
+            Assert.AreEqual(3, Find<DataGridView>("dgvHazardCurve").Rows.Count);
+        }
+    }
+}
