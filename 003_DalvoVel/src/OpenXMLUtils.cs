@@ -481,7 +481,7 @@ namespace DalvoVel {
         }
 
         /// <summary>
-        /// Adds the image stream to the document as a PNG image part
+        /// Adds the image stream to the document as a JPEG image part (the chart exports are JPEG)
         /// </summary>
         /// <param name="FullDoc"></param>
         /// <param name="ImageStream"></param>
@@ -489,7 +489,7 @@ namespace DalvoVel {
         
         private static string InsertImageIntoDocument(DocumentFormat.OpenXml.Packaging.WordprocessingDocument FullDoc, Stream ImageStream) {
             // Create a unique document image
-            ImagePart imagePart = FullDoc.MainDocumentPart.AddImagePart(ImagePartType.Png);
+            ImagePart imagePart = FullDoc.MainDocumentPart.AddImagePart(ImagePartType.Jpeg);
             // Add the bytes of the document image
             imagePart.FeedData(ImageStream);
             // Get the ID of the image part

@@ -97,7 +97,7 @@ namespace PactNet.Reporting
         internal Table GenerateIndentedTable(int ExtraIndent, int[] Widths)
         {
             TableProperties tableProp = GenerateStoryDataTableProperties();
-            tableProp.Append(new TableIndentation() { Width = ExtraIndent, Type = TableWidthUnitValues.Dxa });
+            tableProp.TableIndentation = new TableIndentation() { Width = ExtraIndent, Type = TableWidthUnitValues.Dxa };
             return new Table(tableProp, GenerateReportTableGrid(Widths));
         }
 
