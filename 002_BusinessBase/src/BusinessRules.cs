@@ -41,24 +41,15 @@ namespace BusinessRules
         public abstract bool ValidateRule(object domainObject);
 
         /// <summary>
+        /// Reads the rule's property from the record as a number (a measurement gives its value) and tests it.
         /// A rule named after a property the record does not have (an old rule) never fails.
         /// </summary>
-        protected bool HasProperty(object domainObject)
+        protected bool TestPropertyValue(object domainObject, Func<double, bool> Test)
         {
-            return domainObject.GetType().GetProperty(_propertyName) != null;
-        }
-
-        /// <summary>
-        /// Reads the rule's property from the record as a number; a measurement gives its value.
-        /// </summary>
-        protected double GetPropertyValue(object domainObject)
-        {
-            object value = domainObject.GetType().GetProperty(_propertyName).GetValue(domainObject, null);
-            if (value is SSLocalization.Measurement)
-            {
-                return ((SSLocalization.Measurement)value).Value;
-            }
-            return Convert.ToDouble(value);
+            PropertyInfo Property = domainObject.GetType().GetProperty(_propertyName);
+            if (Property == null) return true;
+            object value = Property.GetValue(domainObject, null);
+            return Test(value is SSLocalization.Measurement ? ((SSLocalization.Measurement)value).Value : Convert.ToDouble(value));
         }
     }
 
@@ -95,7 +86,7 @@ namespace BusinessRules
 
         public override bool ValidateRule(object domainObject)
         {
-            return !HasProperty(domainObject) || GetPropertyValue(domainObject) > _limit;
+            return TestPropertyValue(domainObject, value => value > _limit);
         }
     }
 
@@ -112,7 +103,7 @@ namespace BusinessRules
 
         public override bool ValidateRule(object domainObject)
         {
-            return !HasProperty(domainObject) || GetPropertyValue(domainObject) >= _limit;
+            return TestPropertyValue(domainObject, value => value >= _limit);
         }
     }
 
@@ -131,9 +122,7 @@ namespace BusinessRules
 
         public override bool ValidateRule(object domainObject)
         {
-            if (!HasProperty(domainObject)) return true;
-            double value = GetPropertyValue(domainObject);
-            return value >= _low && value <= _high;
+            return TestPropertyValue(domainObject, value => value >= _low && value <= _high);
         }
     }
 }
