@@ -814,10 +814,11 @@ namespace PactNet.FragilityManager
                             try
                             {
                                 // Only a curve that was reset for overwriting is reloaded. A curve
-                                // created by NewFragility is not removed; the row is only reported
-                                // as failed.
+                                // created by NewFragility is taken out of the library again.
                                 if (overWritingAnother && TempFragCurve != null)
                                     TempFragCurve.Reload();
+                                else if (TempFragCurve != null)
+                                    clsFragilityCurveLibraries.CurrentLibrary.FragilityCurves.Remove(TempFragCurve);
                             }
                             catch
                             {
@@ -830,12 +831,14 @@ namespace PactNet.FragilityManager
                     {
                         // Catches exceptions thrown outside the individual parse helpers, such as
                         // a library lookup or NewFragility failing, and tries the same reload
-                        // before logging.
+                        // (or removal of a new curve) before logging.
                         string errorString2 = TempRow["ID"].ToString() + " Failed to import";
                         try
                         {
                             if (overWritingAnother && TempFragCurve != null)
                                 TempFragCurve.Reload();
+                            else if (TempFragCurve != null)
+                                clsFragilityCurveLibraries.CurrentLibrary.FragilityCurves.Remove(TempFragCurve);
                         }
                         catch
                         {

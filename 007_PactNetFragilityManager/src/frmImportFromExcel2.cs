@@ -70,9 +70,8 @@ namespace PactNet.FragilityManager
                 //Open the docment and load into a DataSet
                 using (SpreadsheetDocument theDoc = SpreadsheetDocument.Open(txtFileName.Text, false))
                 {
-                    // Data rows are expected from spreadsheet row 9 onward. The cost and
-                    // environmental loops skip rows whose RowIndex is below 9, while the
-                    // performance loop uses skip - 2 as a count of Row elements to pass over.
+                    // Data rows are expected from spreadsheet row 9 onward. All three sheet
+                    // loops skip rows whose RowIndex is below 9.
                     int skip = 9;
                     DataSet ds = new DataSet();
 
@@ -355,8 +354,7 @@ namespace PactNet.FragilityManager
                     // theSheet.Id then throws; the outer catch reports it as "Could not open
                     // spreadsheet".
                     WorksheetPart theSheetPerformance = (WorksheetPart)wbPart.GetPartById(theSheet.Id);
-                    // Counts Row elements visited, not spreadsheet row numbers, because the skip
-                    // test below compares it directly.
+                    // Holds the spreadsheet row number of the row being read.
                     int LoopIndex = 0;
                     foreach (Row theRow in theSheetPerformance.Worksheet.Descendants<Row>())
                     {
@@ -368,11 +366,10 @@ namespace PactNet.FragilityManager
                             // ID test below passes, so skipped and blank rows leave nothing
                             // behind.
                             DataRow datarow = ImportTable.NewRow();
-                            // Passes over the first seven Row elements (skip - 2 = 7) in the
-                            // sheet's XML. Rows with no element in the XML are not counted, so how
-                            // many rows are skipped follows what the sheet stores rather than its
-                            // row numbers.
-                            if (LoopIndex < skip - 2)
+                            // RowIndex is the spreadsheet row number, so rows 1 to 8 are skipped
+                            // whatever the XML holds.
+                            LoopIndex = (int)theRow.RowIndex.Value;
+                            if (LoopIndex < skip)
                             {
                                 LoopIndex += 1;
                                 continue;
@@ -407,8 +404,7 @@ namespace PactNet.FragilityManager
                     Sheet theSheetRepair = wbPart.Workbook.Descendants<Sheet>().
                       Where(s => s.Name == "COST DATA").FirstOrDefault();
 
-                    // Same pattern as the performance sheet, but rows are skipped by their
-                    // RowIndex attribute.
+                    // Same pattern as the performance sheet.
                     WorksheetPart theSheetRepairData = (WorksheetPart)wbPart.GetPartById(theSheetRepair.Id);
                     LoopIndex = 0;
                     foreach (Row theRow in theSheetRepairData.Worksheet.Descendants<Row>())
@@ -1011,8 +1007,12 @@ namespace PactNet.FragilityManager
                                 {
                                     // Reload restores an overwritten record from disc after the
                                     // failed parse has partly refilled it; a newly created record
-                                    // is not reloaded.
+                                    // is taken out of the library, as it was not saved.
                                     TempFragCurve.Reload();
+                                }
+                                else if (TempFragCurve != null)
+                                {
+                                    clsFragilityCurveLibraries.CurrentLibrary.FragilityCurves.Remove(TempFragCurve);
                                 }
                             }
                             catch
@@ -1025,13 +1025,18 @@ namespace PactNet.FragilityManager
                     catch (Exception Ex1)
                     {
                         // Exceptions outside the per-entry handling, for example from the library
-                        // lookup or NewFragility, end here and are logged with their message.
+                        // lookup, NewFragility or Save, end here and are logged with their message;
+                        // a new record is taken out of the library again.
                         CatchErrorString = TempRow["ID"].ToString() + " Failed to import";
                         try
                         {
                             if (OverwriteFlag && TempFragCurve != null)
                             {
                                 TempFragCurve.Reload();
+                            }
+                            else if (TempFragCurve != null)
+                            {
+                                clsFragilityCurveLibraries.CurrentLibrary.FragilityCurves.Remove(TempFragCurve);
                             }
                         }
                         catch

@@ -73,14 +73,15 @@ namespace PactNet.FragilityManager.Tests
             Sheets.AppendChild(new Sheet { Id = Book.GetIdOfPart(Part), SheetId = (uint)Sheets.Count() + 1, Name = Name });
         }
 
-        static Dictionary<int, Dictionary<int, string>> Sheet(params Dictionary<int, string>[] DataRows)
+        /// <summary>Heading rows 1 to 7 (and column titles in row 8 when Headings is 8), then the data rows from row 9.</summary>
+        static Dictionary<int, Dictionary<int, string>> Sheet(int Headings, params Dictionary<int, string>[] DataRows)
         {
-            var Rows = Enumerable.Range(1, 7).ToDictionary(r => r, r => new Dictionary<int, string> { { 1, "Heading " + r } });
+            var Rows = Enumerable.Range(1, Headings).ToDictionary(r => r, r => new Dictionary<int, string> { { r == 8 ? 6 : 1, r == 8 ? "ID" : "Heading " + r } });
             for (int i = 0; i < DataRows.Length; i++) Rows.Add(9 + i, DataRows[i]);
             return Rows;
         }
 
-        static string Workbook()
+        static string Workbook(string DS2Median = "0.01", int Headings = 7)
         {
             string File = Path.Combine(Dir, "Fragilities.xlsx");
             using (SpreadsheetDocument Doc = SpreadsheetDocument.Create(File, SpreadsheetDocumentType.Workbook))
@@ -90,16 +91,16 @@ namespace PactNet.FragilityManager.Tests
                 Book.AddNewPart<SharedStringTablePart>().SharedStringTable = new SharedStringTable();
                 Sheets Sheets = Book.Workbook.AppendChild(new Sheets());
                 // performance: ID, Name, BasicUnit1/2, EDP, DS1-2 description, medians (DS2 a formula), dispersions, directional, DS2 casualties
-                AddSheet(Book, Sheets, "PERFORMANCE DATA", Sheet(
+                AddSheet(Book, Sheets, "PERFORMANCE DATA", Sheet(Headings,
                     new Dictionary<int, string> { { 6, "B1035.001" }, { 7, "Bolted joint" }, { 11, "Area" }, { 12, "Square Foot" }, { 13, "Story Drift Ratio" },
                         { 31, "Cracking" }, { 32, "Fracture" }, { 41, "0.01" }, { 42, "=AO9*2|0.02" }, { 46, "0.4" }, { 47, "0.5" }, { 52, "yes" },
                         { 68, "yes" }, { 73, "12 Square Foot" }, { 79, "0.1" }, { 80, "0.3" }, { 89, "0.01" }, { 90, "0.4" } },
-                    new Dictionary<int, string> { { 6, "B1035.002" }, { 13, "Story Drift Ratio" }, { 41, "0.02" }, { 42, "0.01" } }));
+                    new Dictionary<int, string> { { 6, "B1035.002" }, { 13, "Story Drift Ratio" }, { 41, "0.02" }, { 42, DS2Median } }));
                 // cost: DS1 lognormal, 5 to 20 units at 1000 each ("copy")
-                AddSheet(Book, Sheets, "COST DATA", Sheet(
+                AddSheet(Book, Sheets, "COST DATA", Sheet(Headings,
                     new Dictionary<int, string> { { 6, "B1035.001" }, { 11, "Lognormal" }, { 13, "0.3" }, { 14, "5" }, { 15, "1000" }, { 19, "copy" }, { 21, "20" } },
                     new Dictionary<int, string> { { 6, "B1035.002" } }));
-                AddSheet(Book, Sheets, "ENV DATA", Sheet(new Dictionary<int, string> { { 6, "B1035.001" }, { 23, "12.5" } }, new Dictionary<int, string> { { 6, "B1035.002" } }));
+                AddSheet(Book, Sheets, "ENV DATA", Sheet(Headings, new Dictionary<int, string> { { 6, "B1035.001" }, { 23, "12.5" } }, new Dictionary<int, string> { { 6, "B1035.002" } }));
             }
             return File;
         }
@@ -148,6 +149,24 @@ namespace PactNet.FragilityManager.Tests
             Assert.IsFalse(Directory.Exists(Path.Combine(Library, "B1035.002")));
 
             StringAssert.Contains("B1035.001 Failed to import.\r\n\tFragility already exists", Import(File));
+        }
+
+        [Test]
+        public void Import_Again_ImportsARecordRejectedBefore_OnceCorrected()
+        {
+            StringAssert.Contains("B1035.002 Failed to import", Import(Workbook()));
+            StringAssert.Contains("B1035.002 imported", Import(Workbook("0.03")));
+        }
+
+        [Test]
+        public void Import_ReadsTheRowsUnderColumnTitlesInRow8()
+        {
+            // Closes a message box (such as "not the same size"), which stops the import, so the test fails rather than waits.
+            using (Timer Closer = new Timer { Interval = 2000, Enabled = true })
+            {
+                Closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(F => F.Modal).ToList().ForEach(F => F.Close());
+                StringAssert.Contains("B1035.001 imported", Import(Workbook(Headings: 8)));
+            }
         }
 
         [Test]
