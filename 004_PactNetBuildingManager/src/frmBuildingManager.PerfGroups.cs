@@ -119,6 +119,19 @@ namespace PactNet.BuildingManager
             }
         }
 
+        /// <summary>
+        /// Mono's grid removes the selected rows on Delete without raising UserDeletingRow, so the key
+        /// raises it here for a selected row. The refill leaves no row selected for the grid to remove.
+        /// </summary>
+        private void dgvPerfGroups_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Delete && dgvPerfGroups.SelectedRows.Count > 0)
+            {
+                dgvPerfGroups_UserDeletingRow(dgvPerfGroups, new DataGridViewRowCancelEventArgs(dgvPerfGroups.SelectedRows[0]));
+                FillPerfGroups();
+            }
+        }
+
         private void dgvPerfGroups_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             var cb = e.Control as DataGridViewComboBoxEditingControl;
