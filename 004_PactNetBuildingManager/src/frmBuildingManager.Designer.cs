@@ -32,7 +32,7 @@ namespace PactNet.BuildingManager
                 }
 
                 PactNet.BuildingProject.clsPerformanceGroup tempPG = tempDirection.PerformanceGroups[cell.RowIndex];
-                string tempVal = cb.EditingControlFormattedValue.ToString();
+                string tempVal = cb.GetEditingControlFormattedValue(DataGridViewDataErrorContexts.Formatting).ToString();
                 if (tempVal != tempPG.EDPGroupName) {
                     if (tempVal == "Create New Special EDP")
                     {
