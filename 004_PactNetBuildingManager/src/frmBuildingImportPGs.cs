@@ -83,7 +83,7 @@ namespace PactNet.BuildingManager
                 var FloorNum = CurrentFloor;
                 //Check floor number
                 if (chkAddDirInfo.Checked && !Int32.TryParse(row.Cells[7].Value.ToString(), out FloorNum)) FloorNum = CurrentFloor;
-                foreach (clsPopulationPercent PopPercent in CurrentProject.Building.GetFloor(FloorNum).PopulationPercents)
+                foreach (clsPopulationPercent PopPercent in CurrentProject.Building.GetFloor(FloorNum - 1).PopulationPercents)
                 {
                     // Names compare case-insensitively, so "office" matches "Office".
                     if (PopPercent.PopulationModel.Name.ToLower() == PopModel.ToLower())
@@ -260,14 +260,14 @@ namespace PactNet.BuildingManager
                 }
                 // The default population model is the first one listed on the floor, or an empty
                 // name if the floor has none.
-                if (CurrentProject.Building.GetFloor(FloorNum).PopulationPercents.Count > 0)
-                    PopModelName = CurrentProject.Building.GetFloor(FloorNum).PopulationPercents[0].PopulationModel.Name;
+                if (CurrentProject.Building.GetFloor(FloorNum - 1).PopulationPercents.Count > 0)
+                    PopModelName = CurrentProject.Building.GetFloor(FloorNum - 1).PopulationPercents[0].PopulationModel.Name;
                 //Check pop model
                 if (tabbed.GetUpperBound(0) >= ColNumPopID)
                 {
                     var PopModelID = tabbed[ColNumPopID, j];
                     var found = false;
-                    foreach (clsPopulationPercent PopPercent in CurrentProject.Building.GetFloor(FloorNum).PopulationPercents)
+                    foreach (clsPopulationPercent PopPercent in CurrentProject.Building.GetFloor(FloorNum - 1).PopulationPercents)
                     {
                         // Matching ignores case, and the stored name replaces the pasted one, so
                         // the grid shows the model's own spelling; if several names match, the

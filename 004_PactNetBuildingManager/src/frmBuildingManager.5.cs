@@ -320,6 +320,7 @@ namespace PactNet.BuildingManager
                             // building.
                             MessageBox.Show("Error creating PGs, aborting:" + L.Message);
                         }
+                        FillPerfGroups();
                     }
                 }
             }
