@@ -452,6 +452,7 @@ namespace PactNet.BuildingManager
                 if (FrmHaz.RunsChanged)
                 {
                     DrawHazardCurve(this.chrtHazardCurve, currentRuns);
+                    bsClsRuns.ResetBindings(false);
                 } 
                 FrmHaz.Dispose();
             }
