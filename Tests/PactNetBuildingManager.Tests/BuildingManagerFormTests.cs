@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -35,6 +37,25 @@ namespace PactNet.BuildingManager.Tests
         T Find<T>(string Name) where T : Control
         {
             return (T)Form.Controls.Find(Name, true)[0];
+        }
+
+        /// <summary>Runs Act on the next window of type T the program opens with ShowDialog, once it waits for the user.</summary>
+        static void WhenShown<T>(Action<T> Act) where T : Form
+        {
+            EventHandler Idle = null;
+            Idle = (s, e) =>
+            {
+                T Dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (Dialog == null) return;
+                Application.Idle -= Idle;
+                Act(Dialog);
+            };
+            Application.Idle += Idle;
+        }
+
+        static void Raise(object Control, string Method, EventArgs Args)
+        {
+            Control.GetType().GetMethod(Method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Control, new object[] { Args });
         }
 
         [Test]
@@ -84,6 +105,52 @@ namespace PactNet.BuildingManager.Tests
         }
 
         [Test]
+        public void DeleteKey_OnASelectedRow_RemovesTheGroupFromTheProject()
+        {
+            DataGridView PGs = Find<DataGridView>("dgvPerfGroups");
+            var Groups = Form.CurrentProject.Building.Floors[0].GetDirection(0).PerformanceGroups;
+            clsPerformanceGroup Deleted = Groups[2];
+            PGs.Rows[2].Selected = true;
+            Raise(PGs, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+            CollectionAssert.DoesNotContain(Groups, Deleted);
+            Assert.AreEqual(2, PGs.Rows.Count);
+        }
+
+        [Test]
+        public void DemandCombo_CreateNewSpecialEdp_NamesTheGroupsDemand()
+        {
+            DataGridView PGs = Find<DataGridView>("dgvPerfGroups");
+            PGs.CurrentCell = PGs["DefaultDP", 1];
+            PGs.BeginEdit(true);
+            var Combo = (ComboBox)PGs.EditingControl;
+            Combo.SelectedItem = "Create New Special EDP";
+            WhenShown<frmEDPGroupNameCreate>(Dialog => { Dialog.Controls["txtCustomName"].Text = "Wall Drift"; ((Button)Dialog.Controls["btnOk"]).PerformClick(); });
+            Raise(Combo, "OnSelectionChangeCommitted", EventArgs.Empty);
+            Assert.AreEqual("Wall Drift", Form.CurrentProject.Building.Floors[0].GetDirection(0).PerformanceGroups[1].EDPGroupName);
+        }
+
+        [Test]
+        public void ImportFromClipboard_UsesTheFloorsPopulation_AndShowsTheNewGroup()
+        {
+            Clipboard.SetText("C1011.101\t5\t0.2\ttrue");
+            string Population = null;
+            WhenShown<frmBuildingImportPGs>(Dialog => { Population = (string)((DataGridView)Dialog.Controls["dgvPerfGroups"])[4, 0].Value; ((Button)Dialog.Controls["btnOk"]).PerformClick(); });
+            Find<TabControl>("tabMain").SelectedTab = Find<TabPage>("tabPerfGroups");
+            Find<Button>("btnImportFromClipboard").PerformClick();
+            Assert.AreEqual("Retail", Population);
+            Assert.AreEqual("C1011.101", Find<DataGridView>("dgvPerfGroups")["FragID", 3].Value);
+        }
+
+        [Test]
+        public void FillFromDefaults_AddsTheGroupsOfTheTypicalAndFloorDefaults()
+        {
+            Find<TabControl>("tabMain").SelectedTab = Find<TabPage>("tabPerfGroups");
+            Find<Button>("btnFillPGDefaults").PerformClick();
+            Assert.AreEqual("C1011.101", Find<DataGridView>("dgvPerfGroups")["FragID", 3].Value);
+            Assert.AreEqual("Commercial Office", Form.CurrentProject.Building.Floors[1].GetDirection(0).PerformanceGroups[3].PopulationModelName);
+        }
+
+        [Test]
         public void AnalysisResultsCsv_ExportThenImport_RestoresTheDemands()
         {
             clsRun Run = Form.CurrentProject.AllRuns.AllRuns[1];
@@ -101,16 +168,19 @@ namespace PactNet.BuildingManager.Tests
         public void HazardRanges_SpreadTheIntensitiesOverTheRange_OnTheLogLogLine()
         {
             clsRuns Runs = Form.CurrentProject.AllRuns;
-            frmHazardCurveRanges Ranges = new frmHazardCurveRanges(Runs);
-            Ranges.Show();
-            Ranges.Controls["txtSAMin"].Text = "0.1";
-            Ranges.Controls["txtSAMax"].Text = "1.3";
-            Ranges.Controls["txtMAFEMin"].Text = "0.1";
-            Ranges.Controls["txtMAFEMax"].Text = "0.001";
-            ((Button)Ranges.Controls["btnOk"]).PerformClick();
+            WhenShown<frmHazardCurveRanges>(Ranges =>
+            {
+                Ranges.Controls["txtSAMin"].Text = "0.1";
+                Ranges.Controls["txtSAMax"].Text = "1.3";
+                Ranges.Controls["txtMAFEMin"].Text = "0.1";
+                Ranges.Controls["txtMAFEMax"].Text = "0.001";
+                ((Button)Ranges.Controls["btnOk"]).PerformClick();
+            });
+            Find<TabControl>("tabMain").SelectedTab = Find<TabPage>("tabHazardCurve");
+            Find<Button>("btnHazardEnterRanges").PerformClick();
 
-            Assert.IsTrue(Ranges.RunsChanged);
             Assert.AreEqual(new[] { 0.3, 0.7, 1.1 }, new[] { Runs.AllRuns[0].SA, Runs.AllRuns[1].SA, Runs.AllRuns[2].SA });
+            Assert.AreEqual("1.3", Find<TextBox>("txtHazardSAMax").Text);
             Assert.AreEqual(0.1 * System.Math.Pow(7, System.Math.Log(0.01) / System.Math.Log(13)), Runs.AllRuns[1].MAFE, 1e-12);
             Assert.AreEqual("", Runs.ValidateHazardCurve());
             Assert.AreEqual(3, Find<DataGridView>("dgvHazardCurve").Rows.Count);
