@@ -612,13 +612,14 @@ namespace PactNet.Results
 				_actualDamageStates.Add(NewDamageState);
 				
 			}
+			EDP = (double)DalvoVel.SSXML.ReadXML(DSGroup, "EDP", (double)0, typeof(double));
 		}
 		
 		public virtual XElement OutputXML()
 		{
 			XElement RetNode = new XElement("DSGroup", (from TempObject in _actualDamageStates
 			                                            select TempObject.OutputXML()
-			                                           ), new XElement("DSRand", _dSRand));
+			                                           ), new XElement("DSRand", _dSRand), new XElement("EDP", _EDP));
 			return RetNode;
 		}
 	}

@@ -104,11 +104,16 @@ namespace PactNet.ResultManager.Tests
             }
         }
 
+        static clsResultPG DamagedPG(clsResultSet Set)
+        {
+            return Set.AnalysisRuns.Last().Realizations.SelectMany(R => R.Floors).SelectMany(F => F.Directions)
+                .SelectMany(D => D.PGs).First(P => P.NumUnitsDamaged > 0);
+        }
+
         [Test]
         public void DamageStateWindowMarksTheStatesThatOccurred()
         {
-            clsResultPG PG = Results.AnalysisRuns.Last().Realizations.SelectMany(R => R.Floors).SelectMany(F => F.Directions)
-                .SelectMany(D => D.PGs).First(P => P.NumUnitsDamaged > 0);
+            clsResultPG PG = DamagedPG(Results);
             clsResultItemGroup Group = PG.ItemGroups.First(G => G.NumUnitsDamaged > 0);
             using (frmResultsOneDSgroup Form = new frmResultsOneDSgroup(Group.DamageGroup, Results.AllUniqueFragilities.GetCurveByID(PG.FragilityID).DamageStates, ""))
             {
@@ -116,6 +121,21 @@ namespace PactNet.ResultManager.Tests
                 DataGridView Grid = Get<DataGridView>(Form, "dgvDSInfo");
                 var Marked = Grid.Rows.Cast<DataGridViewRow>().Where(R => (string)R.Cells[7].Value == "Yes").Select(R => Convert.ToInt32(R.Cells[0].Value));
                 CollectionAssert.AreEquivalent(Group.DamageGroup.ActualResultDamageState.Select(S => S.DSNum), Marked);
+            }
+        }
+
+        [Test]
+        public void DamageStateWindowShowsTheEDPOfAGroupLoadedFromXml()
+        {
+            using (frmResults1 Form = Open(XmlFile))
+            {
+                clsResultPG PG = DamagedPG(Form.CurrentResults);
+                using (frmResultsOneDSgroup Window = new frmResultsOneDSgroup(PG.ItemGroups.First(G => G.NumUnitsDamaged > 0).DamageGroup, Results.AllUniqueFragilities.GetCurveByID(PG.FragilityID).DamageStates, ""))
+                {
+                    Window.Show();
+                    double EDP = DamagedPG(Results).ItemGroups.First(G => G.NumUnitsDamaged > 0).DamageGroup.EDP;
+                    Assert.AreEqual(EDP.ToString("#0.00###"), Get<Label>(Window, "lblItemgrpEDPValue").Text);
+                }
             }
         }
     }
