@@ -625,11 +625,6 @@ namespace PactNet.ResultManager
             ShowProgress("Drawing Carbon Main");
             try
             {
-                if (!CurrentResults.MasterProject.Building.CollapseModes.UseCollapse)
-                {
-                    CarbonMainChart.Charts[0].Series.Clear();
-                }
-                else
                 {
                     CurrentCarbonView = CurrentResults.AnalysisRuns[RunNum].ReturnCarbonView(null, null, null);
 
@@ -666,11 +661,6 @@ namespace PactNet.ResultManager
             ShowProgress("Drawing Energy Main");
             try
             {
-                if (!CurrentResults.MasterProject.Building.CollapseModes.UseCollapse)
-                {
-                    EnergyMainChart.Charts[0].Series.Clear();
-                }
-                else
                 {
                     CurrentEnergyView = CurrentResults.AnalysisRuns[RunNum].ReturnEnergyView(null, null, null);
 

@@ -138,5 +138,18 @@ namespace PactNet.ResultManager.Tests
                 }
             }
         }
+
+        [Test]
+        public void EnvironmentalFiguresShowWithCollapseSwitchedOff()
+        {
+            string NoCollapse = Path.Combine(Dir, "NoCollapse_results.xml");
+            File.WriteAllText(NoCollapse, File.ReadAllText(XmlFile).Replace("<UseCollapse>true</UseCollapse>", "<UseCollapse>false</UseCollapse>"));
+            using (frmResults1 Form = Open(NoCollapse))
+            {
+                clsResultReal[] Reals = Results.AnalysisRuns[0].Realizations.ToArray();
+                Assert.That(double.Parse(Get<TextBox>(Form, "txtCarbonPointAmount").Text), Is.InRange(Reals.Min(R => R.GetTotalECarbon(null, null, null)), Reals.Max(R => R.GetTotalECarbon(null, null, null))));
+                Assert.That(double.Parse(Get<TextBox>(Form, "txtEnergyPointAmount").Text), Is.InRange(Reals.Min(R => R.GetTotalEEnergy(null, null, null)), Reals.Max(R => R.GetTotalEEnergy(null, null, null))));
+            }
+        }
     }
 }
