@@ -268,7 +268,6 @@ namespace PactNet.ResultManager
 				PrintForm.PrinterSettings = printDialog1.PrinterSettings;
 				printPreviewDialog1.Document = PrintForm;
 				printPreviewDialog1.ShowDialog();
-				printPreviewDialog1.Dispose();
 			}
 			catch (Exception ex)
 			{
