@@ -15,6 +15,8 @@ namespace PactNet.ResultManager
     {
         public void LoadProjectResults(String FilePathAndName, clsResultSet.IOEventHandler ReportCallBack = null)
         {
+            clsResultSet PreviousResults = CurrentResults;
+            String PreviousFileName = LastFileNameUsed;
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -35,17 +37,19 @@ namespace PactNet.ResultManager
                     CurrentResults.LoadXMLProject2(FilePathAndName);
                 }
 
-                clsUserOptions.AddToRecentResultList(FilePathAndName);
-
                 this.LastFileNameUsed = FilePathAndName;
 
                 ResultsChanged();
+                clsUserOptions.AddToRecentResultList(FilePathAndName);
                 ShowCurrentResults();
             }
             catch (Exception e)
             {
                 Mainlog.Error("Error loading file", e);
                 MessageBox.Show("Error loading file: " + e.Message);
+                CurrentResults = PreviousResults;
+                this.LastFileNameUsed = PreviousFileName;
+                ResultsChanged();
             }
             finally
             {

@@ -151,5 +151,22 @@ namespace PactNet.ResultManager.Tests
                 Assert.That(double.Parse(Get<TextBox>(Form, "txtEnergyPointAmount").Text), Is.InRange(Reals.Min(R => R.GetTotalEEnergy(null, null, null)), Reals.Max(R => R.GetTotalEEnergy(null, null, null))));
             }
         }
+
+        [Test]
+        public void FileThatIsNoResultLeavesTheShownResultsAndTheRecentList()
+        {
+            using (frmResults1 Form = Open(XmlFile))
+            {
+                clsResultSet Shown = Form.CurrentResults;
+                string Recent = string.Join(",", clsUserOptions.GetRecentResultList());
+                Timer CloseMessage = new Timer { Interval = 200 };
+                CloseMessage.Tick += (S, E) => { foreach (Form Box in Application.OpenForms.Cast<Form>().Where(F => F.Modal).ToArray()) Box.Close(); };
+                CloseMessage.Start();
+                Form.LoadProjectResults(Globals.Projects() + "\\SampleNonLinear.xml");
+                CloseMessage.Dispose();
+                Assert.AreSame(Shown, Form.CurrentResults);
+                Assert.AreEqual(Recent, string.Join(",", clsUserOptions.GetRecentResultList()));
+            }
+        }
     }
 }
