@@ -104,11 +104,16 @@ namespace PactNet.ResultManager.Tests
             }
         }
 
+        static clsResultPG DamagedPG(clsResultSet Set)
+        {
+            return Set.AnalysisRuns.Last().Realizations.SelectMany(R => R.Floors).SelectMany(F => F.Directions)
+                .SelectMany(D => D.PGs).First(P => P.NumUnitsDamaged > 0);
+        }
+
         [Test]
         public void DamageStateWindowMarksTheStatesThatOccurred()
         {
-            clsResultPG PG = Results.AnalysisRuns.Last().Realizations.SelectMany(R => R.Floors).SelectMany(F => F.Directions)
-                .SelectMany(D => D.PGs).First(P => P.NumUnitsDamaged > 0);
+            clsResultPG PG = DamagedPG(Results);
             clsResultItemGroup Group = PG.ItemGroups.First(G => G.NumUnitsDamaged > 0);
             using (frmResultsOneDSgroup Form = new frmResultsOneDSgroup(Group.DamageGroup, Results.AllUniqueFragilities.GetCurveByID(PG.FragilityID).DamageStates, ""))
             {
@@ -116,6 +121,51 @@ namespace PactNet.ResultManager.Tests
                 DataGridView Grid = Get<DataGridView>(Form, "dgvDSInfo");
                 var Marked = Grid.Rows.Cast<DataGridViewRow>().Where(R => (string)R.Cells[7].Value == "Yes").Select(R => Convert.ToInt32(R.Cells[0].Value));
                 CollectionAssert.AreEquivalent(Group.DamageGroup.ActualResultDamageState.Select(S => S.DSNum), Marked);
+            }
+        }
+
+        [Test]
+        public void DamageStateWindowShowsTheEDPOfAGroupLoadedFromXml()
+        {
+            using (frmResults1 Form = Open(XmlFile))
+            {
+                clsResultPG PG = DamagedPG(Form.CurrentResults);
+                using (frmResultsOneDSgroup Window = new frmResultsOneDSgroup(PG.ItemGroups.First(G => G.NumUnitsDamaged > 0).DamageGroup, Results.AllUniqueFragilities.GetCurveByID(PG.FragilityID).DamageStates, ""))
+                {
+                    Window.Show();
+                    double EDP = DamagedPG(Results).ItemGroups.First(G => G.NumUnitsDamaged > 0).DamageGroup.EDP;
+                    Assert.AreEqual(EDP.ToString("#0.00###"), Get<Label>(Window, "lblItemgrpEDPValue").Text);
+                }
+            }
+        }
+
+        [Test]
+        public void EnvironmentalFiguresShowWithCollapseSwitchedOff()
+        {
+            string NoCollapse = Path.Combine(Dir, "NoCollapse_results.xml");
+            File.WriteAllText(NoCollapse, File.ReadAllText(XmlFile).Replace("<UseCollapse>true</UseCollapse>", "<UseCollapse>false</UseCollapse>"));
+            using (frmResults1 Form = Open(NoCollapse))
+            {
+                clsResultReal[] Reals = Results.AnalysisRuns[0].Realizations.ToArray();
+                Assert.That(double.Parse(Get<TextBox>(Form, "txtCarbonPointAmount").Text), Is.InRange(Reals.Min(R => R.GetTotalECarbon(null, null, null)), Reals.Max(R => R.GetTotalECarbon(null, null, null))));
+                Assert.That(double.Parse(Get<TextBox>(Form, "txtEnergyPointAmount").Text), Is.InRange(Reals.Min(R => R.GetTotalEEnergy(null, null, null)), Reals.Max(R => R.GetTotalEEnergy(null, null, null))));
+            }
+        }
+
+        [Test]
+        public void FileThatIsNoResultLeavesTheShownResultsAndTheRecentList()
+        {
+            using (frmResults1 Form = Open(XmlFile))
+            {
+                clsResultSet Shown = Form.CurrentResults;
+                string Recent = string.Join(",", clsUserOptions.GetRecentResultList());
+                Timer CloseMessage = new Timer { Interval = 200 };
+                CloseMessage.Tick += (S, E) => { foreach (Form Box in Application.OpenForms.Cast<Form>().Where(F => F.Modal).ToArray()) Box.Close(); };
+                CloseMessage.Start();
+                Form.LoadProjectResults(Globals.Projects() + "\\SampleNonLinear.xml");
+                CloseMessage.Dispose();
+                Assert.AreSame(Shown, Form.CurrentResults);
+                Assert.AreEqual(Recent, string.Join(",", clsUserOptions.GetRecentResultList()));
             }
         }
     }
