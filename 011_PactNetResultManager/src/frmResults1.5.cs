@@ -517,6 +517,10 @@ namespace PactNet.ResultManager
 		{
 			DialogResult TestResult = DialogResult.Yes;
 
+			// A canceled run hands over no result set: what is shown stays.
+			if (NewResultSet == null)
+				return;
+
 			if (this.CurrentResults != null)
 			{
 				TestResult = MessageBox.Show("New Result Set detected, do you want to view it?", "New Result set created", MessageBoxButtons.YesNo);

@@ -75,6 +75,32 @@ namespace PactNet.ResultManager.Tests
         }
 
         [Test]
+        public void StartHandsEachEngineCalculationToTheViewer()
+        {
+            clsResultSet Calculated = null, Shown = null;
+            int Analyses = 0;
+            EventHandler Idle = null;
+            Idle = (sender, e) =>
+            {
+                Application.Idle -= Idle;
+                PactEngine.frmMainEngine Engine = Application.OpenForms.OfType<PactEngine.frmMainEngine>().Single();
+                Engine.LoadProject(Globals.Projects() + "\\SampleNonLinear.xml");
+                Engine.Calculate();
+                Calculated = Engine.CurrentResults;
+                Engine.Close();
+                frmResults1 Viewer = Application.OpenForms.OfType<frmResults1>().Single();
+                Shown = Viewer.CurrentResults;
+                Analyses = Get<ComboBox>(Viewer, "cboAnalysis").Items.Count;
+                Viewer.Close();
+            };
+            Application.Idle += Idle;
+            typeof(frmResults1).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] });
+            Assert.IsNotNull(Calculated);
+            Assert.AreSame(Calculated, Shown);
+            Assert.AreEqual(Calculated.AnalysisRuns.Count, Analyses);
+        }
+
+        [Test]
         public void RealizationExportsWriteOneRowPerAnalysisAndOneColumnPerRealization()
         {
             using (frmResults1 Form = Open(XmlFile))
