@@ -48,7 +48,7 @@ namespace PactNet.PactEngine
         }
 
         /// <summary>
-        /// Null until the first Calculate, and set back to null when a run is canceled;
+        /// Null until the first Calculate, and set back to null when a run is canceled or fails;
         /// SaveResults_Click and SaveFile refuse to save while it is null.
         /// </summary>
         public clsResultSet CurrentResults;
@@ -665,6 +665,8 @@ namespace PactNet.PactEngine
             }
             catch (Exception ex)
             {
+                // A failed run, such as one with a seed that is not a number, leaves no result set.
+                this.CurrentResults = null;
                 string Message1 = "Calculation failed. Please check all input data and retry. If the problem persists, please email the log file and the original project file (if possible) to the developer. \r\nError: " + ex.Message;
 
                 // In batch mode the error is written to the console and rethrown, so the logging
@@ -889,11 +891,16 @@ namespace PactNet.PactEngine
         }
 
         /// <summary>
-        /// Opens, through the shell, the export folder that Calculate names in this label's text.
+        /// Opens the export folder that Calculate names in this label's text: the full path gives
+        /// the real folder, and as Mono's shell opens no folder, Linux hands it to xdg-open.
         /// </summary>
         private void lblExportLocation_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start(PactNet.Shared.Globals.ExportDir());
+            string Folder = Path.GetFullPath(PactNet.Shared.Globals.ExportDir());
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + Folder + "\"");
+            else
+                System.Diagnostics.Process.Start(Folder);
         }
     }
 }
