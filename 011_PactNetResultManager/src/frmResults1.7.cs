@@ -168,9 +168,13 @@ namespace PactNet.ResultManager
 
 
         private void lvlExportDir_Click(object sender, System.EventArgs e) {
-            // The shell opens the path returned by ExportDir in its default handler, a window for
-            // a folder; Process.Start throws if that path cannot be opened.
-            System.Diagnostics.Process.Start(PactNet.Shared.Globals.ExportDir());
+            // The full path gives the real folder; as Mono's shell opens no folder, Linux hands it
+            // to xdg-open. Process.Start throws if the folder cannot be handed on.
+            string Folder = System.IO.Path.GetFullPath(PactNet.Shared.Globals.ExportDir());
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + Folder + "\"");
+            else
+                System.Diagnostics.Process.Start(Folder);
         }
     }
 
