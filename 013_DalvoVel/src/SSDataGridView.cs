@@ -66,6 +66,28 @@ namespace DalvoVel
             }
         }
 
+        /// <summary>
+        /// Mono's grid commits a typed value without raising CellParsing, so a value the cell cannot take as typed
+        /// ends here as a commit error. The CellParsing handlers then get the typed text, as .NET gives it them
+        /// during the commit; a value they parse is stored, the edit ends and the grid keeps the focus.
+        /// </summary>
+        protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+        {
+            if ((e.Context & DataGridViewDataErrorContexts.Commit) != 0 && IsCurrentCellInEditMode)
+            {
+                DataGridViewCellParsingEventArgs args = new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, CurrentCell.EditedFormattedValue, CurrentCell.ValueType, CurrentCell.InheritedStyle);
+                OnCellParsing(args);
+                if (args.ParsingApplied)
+                {
+                    CancelEdit();
+                    CurrentCell.Value = args.Value;
+                    Focus();
+                    return;
+                }
+            }
+            base.OnDataError(displayErrorDialogIfNoHandler, e);
+        }
+
         private void SetCellText(DataGridViewCell cell, string text)
         {
             DataGridViewCellParsingEventArgs args = new DataGridViewCellParsingEventArgs(cell.RowIndex, cell.ColumnIndex, text, cell.ValueType, cell.InheritedStyle);

@@ -84,6 +84,58 @@ namespace PactNet.BuildingManager.Tests
         }
 
         [Test]
+        public void FloorsGrid_TypedStoryHeightAndArea_ReachTheProjectAndTheSavedFile()
+        {
+            Find<TabControl>("tabMain").SelectedIndex = 1;
+            DataGridView Floors = Find<DataGridView>("dgvBuildingInfoFloorDefaults");
+            foreach (var Typed in new[] { new { Column = 2, Text = "14" }, new { Column = 3, Text = "22000" } })
+            {
+                Floors.CurrentCell = Floors[Typed.Column, 1];
+                Floors.BeginEdit(true);
+                Floors.EditingControl.Text = Typed.Text;
+                Floors.EndEdit();
+                Assert.IsFalse(Floors.IsCurrentCellInEditMode);
+            }
+            Assert.IsTrue(Form.SaveCurrentProject(TempDir, "BuildingManagerFloors.xml"));
+            clsProject Saved = new clsProject();
+            Saved.LoadProject(TempDir, "BuildingManagerFloors.xml");
+            Assert.AreEqual(14, Saved.Building.Floors[1].Height.getValueAs("Foot"));
+            Assert.AreEqual(22000, Saved.Building.Floors[1].Area.getValueAs("Square Foot"));
+        }
+
+        [Test]
+        public void MetricOption_ShowsTheBuildingBoxesInMetric_AndLeavingThemChangesNothing()
+        {
+            clsUserOptions.MeasureSystem = DalvoVel.SSLocalization.StandardSystems.Metric;
+            try
+            {
+                TextBox Area = Find<TextBox>("txtTypicalFloorArea");
+                Assert.AreEqual("929.0304", Area.Text);
+                Area.DataBindings["Text"].WriteValue();
+                Assert.AreEqual(10000, Form.CurrentProject.Building.TypicalFloorArea.getValueAs("Square Foot"), 1e-6);
+            }
+            finally
+            {
+                clsUserOptions.MeasureSystem = DalvoVel.SSLocalization.StandardSystems.Imperial;
+            }
+        }
+
+        [Test]
+        public void PopulationTab_ShowsTheBuildingAndFloorMix()
+        {
+            DataGridView Building = Find<DataGridView>("dgvTypicalPopulationPercents"), Floor = Find<DataGridView>("dgvFloorPopulationPercents");
+            Assert.Greater(Building.Width, 300);
+            Assert.Greater(Floor.Width, 300);
+            Assert.AreEqual("Commercial Office", Building[0, 0].FormattedValue);
+        }
+
+        [Test]
+        public void ResidualDriftGrid_ShowsItsLabelColumn()
+        {
+            Assert.Greater(Find<DataGridView>("dgvResidualDrift").Columns[0].Width, 100);
+        }
+
+        [Test]
         public void AnalysisResultsCsv_ExportThenImport_RestoresTheDemands()
         {
             clsRun Run = Form.CurrentProject.AllRuns.AllRuns[1];
