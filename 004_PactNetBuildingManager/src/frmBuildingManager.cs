@@ -430,6 +430,8 @@ namespace PactNet.BuildingManager
 
 				bsClsProject.ResetCurrentItem();
 				bsClsBuilding.ResetCurrentItem();
+				// Mono's ResetCurrentItem leaves the bound text boxes as they are; read them again in the new units, as .NET does
+				foreach (Binding b in bsClsBuilding.CurrencyManager.Bindings) b.ReadValue();
 				bsBuildingSpecFloorDefaults.ResetBindings(false);
 				FillAnalysisGrid();
 				FillPerfGroups();
