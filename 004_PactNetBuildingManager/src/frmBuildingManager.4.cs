@@ -158,6 +158,8 @@ namespace PactNet.BuildingManager
                 
                 
             }
+            // the label column sizes to its text, which Mono's grid does not do when the row's values are set
+            dgvResidualDrift.AutoResizeColumn(0);
             ResidualDriftFilling = false;
         }
 
