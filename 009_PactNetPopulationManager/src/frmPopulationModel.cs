@@ -387,7 +387,10 @@ namespace PactNet.PopulationManager
             CurrentModel = CurrentPopulationModel;
 
             // Adding a second binding for the same "Text" property throws, so the old bindings are
-            // removed before the boxes are bound to the new model.
+            // removed before the boxes are bound to the new model. Mono leaves a removed binding
+            // hooked to its box, so the old ones are first set to write and read nothing.
+            foreach (Control Box in new Control[] { txtPeakOccupants, txtOccupancyTemplateName, txtPopulationDispersion })
+                foreach (Binding Old in Box.DataBindings) { Old.DataSourceUpdateMode = DataSourceUpdateMode.Never; Old.ControlUpdateMode = ControlUpdateMode.Never; }
             txtPeakOccupants.DataBindings.Clear();
             txtOccupancyTemplateName.DataBindings.Clear();
             txtPopulationDispersion.DataBindings.Clear();

@@ -57,6 +57,17 @@ namespace PactNet.PopulationManager.Tests
         }
 
         [Test]
+        public void AChangeAfterAnotherModelIsShown_ReachesThatModelAlone()
+        {
+            clsPopulationModel Retail = clsPopulationModel.GetDefaultModel("Retail").Clone();
+            Form.ShowPopulationModel(Retail);
+            Find<TextBox>("txtPeakOccupants").Text = "7";
+            Form.ValidateChildren();
+            Assert.AreEqual(7, Retail.PeakOccupantsPer1000SF);
+            Assert.AreEqual(4, Model.PeakOccupantsPer1000SF);
+        }
+
+        [Test]
         public void Graph_PlotsTheWeekdayDay_ThenTheWholeYear()
         {
             NChartControl Chart = Find<NChartControl>("chrtPopulationModel");
