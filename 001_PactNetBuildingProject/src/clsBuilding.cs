@@ -131,8 +131,8 @@ namespace PactNet.BuildingProject
         public void SetNewFloorDefaults(int NewFloorIndex)
         {
             clsBuildingFloor TmpFloor = _floors[NewFloorIndex];
-            TmpFloor.Height = TypicalFloorHeight;
-            TmpFloor.Area = TypicalFloorArea;
+            TmpFloor.Height = new Measurement(TypicalFloorHeight.Value, TypicalFloorHeight.MUnit);
+            TmpFloor.Area = new Measurement(TypicalFloorArea.Value, TypicalFloorArea.MUnit);
             if (!TmpFloor.IsRoof)
             {
                 TmpFloor.FragilityDefaults = this.FragilityDefaults.Clone();

@@ -79,6 +79,8 @@ namespace PactNet.BuildingProject.Tests
             clsRun Run = Project.AllRuns.AllRuns[0];
             Assert.AreEqual(6, Project.Building.Floors.Count());
             Assert.IsTrue(Project.Building.Floors[5].IsRoof);
+            Assert.AreEqual(0, Project.Building.Floors[5].Height.Value, "the roof has no story height");
+            Assert.AreEqual(13, Project.Building.Floors[4].Height.Value);
             Assert.AreEqual(5, Run.GetDirection(1).NumLevels("Story Drift Ratio"));
             Assert.AreEqual(6, Run.GetDirection(0).NumLevels("Acceleration"));
             Assert.AreEqual(5, Project.Building.CollapseModes.NumFloors);
