@@ -88,6 +88,21 @@ namespace DalvoVel
             base.OnDataError(displayErrorDialogIfNoHandler, e);
         }
 
+        /// <summary>
+        /// Mono takes the cell to move to before it ends the edit, so a CellValueChanged handler that fills the rows
+        /// again leaves it on a cell of a removed row. The edit is ended first, as .NET ends it before it moves, and
+        /// the move is dropped where the rows no longer reach.
+        /// </summary>
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (rowIndex >= 0 && IsCurrentCellInEditMode && (columnIndex != CurrentCell.ColumnIndex || rowIndex != CurrentCell.RowIndex))
+            {
+                EndEdit();
+                if (IsCurrentCellInEditMode || rowIndex >= RowCount || columnIndex >= ColumnCount) return false;
+            }
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+        }
+
         private void SetCellText(DataGridViewCell cell, string text)
         {
             DataGridViewCellParsingEventArgs args = new DataGridViewCellParsingEventArgs(cell.RowIndex, cell.ColumnIndex, text, cell.ValueType, cell.InheritedStyle);

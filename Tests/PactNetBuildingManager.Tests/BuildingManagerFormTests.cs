@@ -121,12 +121,20 @@ namespace PactNet.BuildingManager.Tests
         }
 
         [Test]
-        public void PopulationTab_ShowsTheBuildingAndFloorMix()
+        public void PopulationTab_ShowsAndEditsTheBuildingAndFloorMix()
         {
             DataGridView Building = Find<DataGridView>("dgvTypicalPopulationPercents"), Floor = Find<DataGridView>("dgvFloorPopulationPercents");
             Assert.Greater(Building.Width, 300);
             Assert.Greater(Floor.Width, 300);
             Assert.AreEqual("Commercial Office", Building[0, 0].FormattedValue);
+
+            Find<TabControl>("tabMain").SelectedIndex = 2;
+            Building.CurrentCell = Building[1, 0];
+            Building.BeginEdit(true);
+            Building.EditingControl.Text = "0.7";
+            Building.CurrentCell = Building[1, 1];
+            Assert.AreEqual(0.7, Form.CurrentProject.Building.DefaultPopulationPercents[0].Percent);
+            Assert.AreEqual("Unoccupied", Building[0, 0].FormattedValue);
         }
 
         [Test]
