@@ -501,6 +501,9 @@ namespace PactNet.PopulationManager
             ClearPopulationGrids();
             ClearPopulationGraph();
 
+            // as in ShowPopulationModel, Mono leaves the removed bindings hooked to the boxes
+            foreach (Control Box in new Control[] { txtPeakOccupants, txtOccupancyTemplateName, txtPopulationDispersion })
+                foreach (Binding Old in Box.DataBindings) { Old.DataSourceUpdateMode = DataSourceUpdateMode.Never; Old.ControlUpdateMode = ControlUpdateMode.Never; }
             txtPeakOccupants.DataBindings.Clear();
             txtOccupancyTemplateName.DataBindings.Clear();
             txtPopulationDispersion.DataBindings.Clear();

@@ -59,12 +59,15 @@ namespace PactNet.PopulationManager.Tests
         [Test]
         public void AChangeAfterAnotherModelIsShown_ReachesThatModelAlone()
         {
-            clsPopulationModel Retail = clsPopulationModel.GetDefaultModel("Retail").Clone();
+            clsPopulationModel Cleared = clsPopulationModel.GetDefaultModel("Retail").Clone(), Retail = Cleared.Clone();
+            Form.ShowPopulationModel(Cleared);
+            Form.ClearAllInfo();
             Form.ShowPopulationModel(Retail);
             Find<TextBox>("txtPeakOccupants").Text = "7";
             Form.ValidateChildren();
             Assert.AreEqual(7, Retail.PeakOccupantsPer1000SF);
             Assert.AreEqual(4, Model.PeakOccupantsPer1000SF);
+            Assert.AreEqual(2.8, Cleared.PeakOccupantsPer1000SF);
         }
 
         [Test]
