@@ -66,6 +66,43 @@ namespace DalvoVel
             }
         }
 
+        /// <summary>
+        /// Mono's grid commits a typed value without raising CellParsing, so a value the cell cannot take as typed
+        /// ends here as a commit error. The CellParsing handlers then get the typed text, as .NET gives it them
+        /// during the commit; a value they parse is stored, the edit ends and the grid keeps the focus.
+        /// </summary>
+        protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+        {
+            if ((e.Context & DataGridViewDataErrorContexts.Commit) != 0 && IsCurrentCellInEditMode)
+            {
+                DataGridViewCellParsingEventArgs args = new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, CurrentCell.EditedFormattedValue, CurrentCell.ValueType, CurrentCell.InheritedStyle);
+                OnCellParsing(args);
+                if (args.ParsingApplied)
+                {
+                    CancelEdit();
+                    CurrentCell.Value = args.Value;
+                    Focus();
+                    return;
+                }
+            }
+            base.OnDataError(displayErrorDialogIfNoHandler, e);
+        }
+
+        /// <summary>
+        /// Mono takes the cell to move to before it ends the edit, so a CellValueChanged handler that fills the rows
+        /// again leaves it on a cell of a removed row. The edit is ended first, as .NET ends it before it moves, and
+        /// the move is dropped where the rows no longer reach.
+        /// </summary>
+        protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress, bool validateCurrentCell, bool throughMouseClick)
+        {
+            if (rowIndex >= 0 && IsCurrentCellInEditMode && (columnIndex != CurrentCell.ColumnIndex || rowIndex != CurrentCell.RowIndex))
+            {
+                EndEdit();
+                if (IsCurrentCellInEditMode || rowIndex >= RowCount || columnIndex >= ColumnCount) return false;
+            }
+            return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
+        }
+
         private void SetCellText(DataGridViewCell cell, string text)
         {
             DataGridViewCellParsingEventArgs args = new DataGridViewCellParsingEventArgs(cell.RowIndex, cell.ColumnIndex, text, cell.ValueType, cell.InheritedStyle);
