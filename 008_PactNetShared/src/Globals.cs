@@ -30,6 +30,19 @@ namespace PactNet.Shared
         {
             return GetDataFileRoot() + "\\Exports\\";
         }
+        /// <summary>
+        /// Opens the export directory in the desktop's file viewer: the full path gives the real
+        /// folder, and as Mono's shell opens no folder, Linux hands it to xdg-open. Throws if the
+        /// folder cannot be handed on.
+        /// </summary>
+        public static void OpenExportDir()
+        {
+            string Folder = Path.GetFullPath(ExportDir());
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + Folder + "\"");
+            else
+                System.Diagnostics.Process.Start(Folder);
+        }
         public static string DataFiles()
         {
             return GetDataFileRoot() + "\\DataFiles";

@@ -387,10 +387,8 @@ namespace PactNet.PopulationManager
             CurrentModel = CurrentPopulationModel;
 
             // Adding a second binding for the same "Text" property throws, so the old bindings are
-            // removed before the boxes are bound to the new model. Mono leaves a removed binding
-            // hooked to its box, so the old ones are first set to write and read nothing.
-            foreach (Control Box in new Control[] { txtPeakOccupants, txtOccupancyTemplateName, txtPopulationDispersion })
-                foreach (Binding Old in Box.DataBindings) { Old.DataSourceUpdateMode = DataSourceUpdateMode.Never; Old.ControlUpdateMode = ControlUpdateMode.Never; }
+            // removed before the boxes are bound to the new model.
+            StopOldBindings();
             txtPeakOccupants.DataBindings.Clear();
             txtOccupancyTemplateName.DataBindings.Clear();
             txtPopulationDispersion.DataBindings.Clear();
@@ -496,14 +494,22 @@ namespace PactNet.PopulationManager
             this.GridFilling = false;
         }
 
+        /// <summary>
+        /// Mono leaves a removed binding hooked to its box, so before the boxes' bindings are
+        /// cleared they are set to write and read nothing.
+        /// </summary>
+        private void StopOldBindings()
+        {
+            foreach (Control Box in new Control[] { txtPeakOccupants, txtOccupancyTemplateName, txtPopulationDispersion })
+                foreach (Binding Old in Box.DataBindings) { Old.DataSourceUpdateMode = DataSourceUpdateMode.Never; Old.ControlUpdateMode = ControlUpdateMode.Never; }
+        }
+
         public void ClearAllInfo()
         {
             ClearPopulationGrids();
             ClearPopulationGraph();
 
-            // as in ShowPopulationModel, Mono leaves the removed bindings hooked to the boxes
-            foreach (Control Box in new Control[] { txtPeakOccupants, txtOccupancyTemplateName, txtPopulationDispersion })
-                foreach (Binding Old in Box.DataBindings) { Old.DataSourceUpdateMode = DataSourceUpdateMode.Never; Old.ControlUpdateMode = ControlUpdateMode.Never; }
+            StopOldBindings();
             txtPeakOccupants.DataBindings.Clear();
             txtOccupancyTemplateName.DataBindings.Clear();
             txtPopulationDispersion.DataBindings.Clear();

@@ -168,13 +168,7 @@ namespace PactNet.ResultManager
 
 
         private void lvlExportDir_Click(object sender, System.EventArgs e) {
-            // The full path gives the real folder; as Mono's shell opens no folder, Linux hands it
-            // to xdg-open. Process.Start throws if the folder cannot be handed on.
-            string Folder = System.IO.Path.GetFullPath(PactNet.Shared.Globals.ExportDir());
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-                System.Diagnostics.Process.Start("xdg-open", "\"" + Folder + "\"");
-            else
-                System.Diagnostics.Process.Start(Folder);
+            PactNet.Shared.Globals.OpenExportDir();
         }
     }
 

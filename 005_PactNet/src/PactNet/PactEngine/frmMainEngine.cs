@@ -891,16 +891,11 @@ namespace PactNet.PactEngine
         }
 
         /// <summary>
-        /// Opens the export folder that Calculate names in this label's text: the full path gives
-        /// the real folder, and as Mono's shell opens no folder, Linux hands it to xdg-open.
+        /// Opens the export folder that Calculate names in this label's text.
         /// </summary>
         private void lblExportLocation_Click(object sender, EventArgs e)
         {
-            string Folder = Path.GetFullPath(PactNet.Shared.Globals.ExportDir());
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-                System.Diagnostics.Process.Start("xdg-open", "\"" + Folder + "\"");
-            else
-                System.Diagnostics.Process.Start(Folder);
+            PactNet.Shared.Globals.OpenExportDir();
         }
     }
 }
