@@ -276,12 +276,12 @@ namespace PactNet.BuildingProject
         {
             get
             {
-                return new Measurement(MaxWorkersPerSF, "Square Foot");
+                return new Measurement(MaxWorkersPerSF, "Per Square Foot");
             }
             set
             {
                 double tmp = 0;
-                tmp = value.getValueAs("Square Foot");
+                tmp = value.getValueAs("Per Square Foot");
                 MaxWorkersPerSF = tmp;
             }
         }

@@ -142,7 +142,7 @@ namespace PactNet.Reporting
                     }
                     else
                     {
-                        NewField = "Linear";
+                        NewField = "Non-Linear";
                     }
 
                     OpenXMLUtils.ReplaceMergeFieldWithText(RootElement, FieldName, NewField);

@@ -103,6 +103,27 @@ namespace DalvoVel
             return base.SetCurrentCellAddressCore(columnIndex, rowIndex, setAnchorCellAddress, validateCurrentCell, throughMouseClick);
         }
 
+        /// <summary>
+        /// When a binding source gets a shorter list, Mono refills the rows at the old position before its currency manager
+        /// moves into the new list, and fails on a row that is gone. The position is moved into the list first, as .NET does.
+        /// </summary>
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            BindingSource Source = DataSource as BindingSource;
+            if (Source != null)
+            {
+                Source.CurrencyManager.MetaDataChanged -= KeepPositionInList;
+                Source.CurrencyManager.MetaDataChanged += KeepPositionInList;
+            }
+            base.OnDataSourceChanged(e);
+        }
+
+        private static void KeepPositionInList(object sender, EventArgs e)
+        {
+            CurrencyManager Manager = (CurrencyManager)sender;
+            if (Manager.Position >= Manager.Count) Manager.Refresh();
+        }
+
         private void SetCellText(DataGridViewCell cell, string text)
         {
             DataGridViewCellParsingEventArgs args = new DataGridViewCellParsingEventArgs(cell.RowIndex, cell.ColumnIndex, text, cell.ValueType, cell.InheritedStyle);

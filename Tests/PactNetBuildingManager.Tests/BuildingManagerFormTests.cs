@@ -188,6 +188,44 @@ namespace PactNet.BuildingManager.Tests
         }
 
         [Test]
+        public void MetricOption_MaxWorkersBoxShowsAndTakesWorkersPerSquareMeter()
+        {
+            Find<TabControl>("tabMain").SelectedIndex = 1;
+            clsUserOptions.MeasureSystem = DalvoVel.SSLocalization.StandardSystems.Metric;
+            try
+            {
+                TextBox Workers = Find<TextBox>("MaxWorkersPerSFTextBox");
+                Assert.AreEqual(0.01076, double.Parse(Workers.Text), 1e-5);
+                Workers.Text = "0.02";
+                Workers.DataBindings["Text"].WriteValue();
+                Assert.AreEqual(0.00186, Form.CurrentProject.Building.MaxWorkersPerSF, 1e-5);
+            }
+            finally
+            {
+                clsUserOptions.MeasureSystem = DalvoVel.SSLocalization.StandardSystems.Imperial;
+                Form.LoadProject(Globals.Projects() + "\\SampleNonLinear.xml");   // the box's imperial text would change the project on close
+            }
+        }
+
+        [Test]
+        public void NewProject_AfterTheRoofRowWasCurrent_ShowsTheNewBuilding()
+        {
+            Find<TabControl>("tabMain").SelectedIndex = 1;
+            DataGridView Floors = Find<DataGridView>("dgvBuildingInfoFloorDefaults");
+            Floors.CurrentCell = Floors[1, 3];
+            try
+            {
+                Form.NewCurrentProject();
+                Assert.AreEqual(2, Floors.Rows.Count);
+                Assert.AreEqual("1", Find<TextBox>("txtNumStories").Text);
+            }
+            finally
+            {
+                Form.LoadProject(Globals.Projects() + "\\SampleNonLinear.xml");   // a new project counts as changed; the sample closes without asking
+            }
+        }
+
+        [Test]
         public void PopulationTab_ShowsAndEditsTheBuildingAndFloorMix()
         {
             DataGridView Building = Find<DataGridView>("dgvTypicalPopulationPercents"), Floor = Find<DataGridView>("dgvFloorPopulationPercents");

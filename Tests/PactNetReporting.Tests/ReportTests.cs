@@ -54,7 +54,7 @@ namespace PactNet.Reporting.Tests
             {
                 Body Body = Doc.MainDocumentPart.Document.Body;
                 StringAssert.Contains("Project: " + Project.ProjectID, Body.InnerText);
-                StringAssert.Contains("Assessment: Intensity, Linear analysis, loss threshold 40%", Body.InnerText);
+                StringAssert.Contains("Assessment: Intensity, Non-Linear analysis, loss threshold 40%", Body.InnerText);
                 Table[] Tables = Body.Elements<Table>().ToArray();
                 Assert.AreEqual(Project.Building.NumFloors + 2, Tables[0].Elements<TableRow>().Count(), "story table: header and a row per floor and roof");
                 Table PGs = Tables.Single(T => T.InnerText.StartsWith("NISTR No"));

@@ -5,6 +5,7 @@
  * the data root's Reports folder. Start from build/bin (the result viewer window it loads the
  * results into needs a display):
  *   MONO_IOMAP=all xvfb-run -a mono ReportsExample.exe project.xml results.xml [output folder]
+ * A missing output folder or a result file that does not load is told on the console, with exit code 2 or 3.
  */
 using System;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using PactNet.BuildingProject;
 using PactNet.Fragilities;
 using PactNet.Reporting;
 using PactNet.ResultManager;
+using PactNet.Results;
 using PactNet.Shared;
 
 namespace PactNet.Examples
@@ -30,6 +32,11 @@ namespace PactNet.Examples
                 return 1;
             }
             string Output = Path.GetFullPath(args.Length > 2 ? args[2] : ".");
+            if (!Directory.Exists(Output))
+            {
+                Console.WriteLine("No such output folder: " + Output);
+                return 2;
+            }
             Logger.SetupLogger();
 
             // What the building manager loads at start, then the project as its File > Open loads it.
@@ -42,12 +49,23 @@ namespace PactNet.Examples
             Project.LoadProject(ProjectPath + "\\", ProjectName);
             Write("ProjectReport.docx", Output, Doc => { clsProjectReport Report = new clsProjectReport(Project, Doc); Report.UpdateAllFields(); return Report.ConversionErrors; });
 
-            // The results, opened in the result viewer's window as File > Open Result does.
+            // The results, read as File > Open Result reads them, then handed to the result viewer's window
+            // as a calculation hands them (its own load would stop on a message box nobody sees).
             using (frmResults1 ResultsForm = new frmResults1())
             using (frmResultsTimeBased TimeBasedForm = new frmResultsTimeBased())
             {
                 ResultsForm.Show();
-                ResultsForm.LoadProjectResults(Path.GetFullPath(args[1]));
+                try
+                {
+                    clsResultSet Results = new clsResultSet();
+                    Results.LoadXMLProject2(Path.GetFullPath(args[1]));
+                    ResultsForm.SetResultSet(Results);
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine("Could not show the results of " + args[1] + ": " + (ex.InnerException ?? ex).Message);
+                    return 3;
+                }
                 Write("ResultReport.docx", Output, Doc => { clsResultReport Report = new clsResultReport(ResultsForm, TimeBasedForm, Doc, null); Report.UpdateAllBodyFields(); return Report.ConversionErrors; });
             }
             return 0;
