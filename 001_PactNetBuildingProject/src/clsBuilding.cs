@@ -349,6 +349,7 @@ namespace PactNet.BuildingProject
                     if (value < 0)
                     { throw new ArgumentException("Replacement Embodied Energy can not be less than 0"); }
                     _replacementEnergy = value;
+                    MarkDirty();
                 }
             }
         }
@@ -367,6 +368,7 @@ namespace PactNet.BuildingProject
                     if (value < 0)
                     { throw new ArgumentException("Replacement Embodied Carbon can not be less than 0"); }
                     _replacementCarbon = value;
+                    MarkDirty();
                 }
             }
         }
@@ -869,7 +871,7 @@ namespace PactNet.BuildingProject
             {
                 Floor = new clsBuildingFloor();
                 Floor.InputXMLold(BuildingObject);
-                Floor.FloorNum = _floors.Count();
+                Floor.FloorNum = _floors.Count() - 1;
                 Floor.IsRoof = true;
                 _floors[_floors.Count() - 1] = Floor;
             }
