@@ -111,7 +111,7 @@ namespace PactNet.BuildingProject
         {
             get
             {
-                if (_eDPGroupName == string.Empty)
+                if (string.IsNullOrEmpty(_eDPGroupName))
                 {
                     return _EDPType.TypeName;
                 }
@@ -206,7 +206,7 @@ namespace PactNet.BuildingProject
 
         public Measurement GetValue(int EQNum, int LevelNum)
         {
-            if (EQNum >= NumEQs | NumEQs < 0)
+            if (EQNum >= NumEQs | EQNum < 0)
             {
                 throw new System.ArgumentException("Earthquake Number is not valid");
             }
@@ -229,7 +229,7 @@ namespace PactNet.BuildingProject
         /// <returns></returns>
         public double GetValue(int EQNum, int LevelNum, Unit UnitType)
         {
-            if (EQNum >= NumEQs | NumEQs < 0)
+            if (EQNum >= NumEQs | EQNum < 0)
             {
                 throw new System.ArgumentException("Earthquake Number is not valid");
             }
@@ -262,7 +262,7 @@ namespace PactNet.BuildingProject
         {
             double TempValue = 0.0;
 
-            if (EQNum >= NumEQs | NumEQs < 0)
+            if (EQNum >= NumEQs | EQNum < 0)
             {
                 throw new System.ArgumentException("Earthquake Number is not valid");
             }
@@ -305,8 +305,8 @@ namespace PactNet.BuildingProject
                 return;
             }
             _mainArray = ReadCSVString(CSVString);
-            NumEntries = _mainArray.GetUpperBound(1)+1;
-            NumEQs = _mainArray.GetUpperBound(0) +1;
+            _numEntries = _mainArray.GetUpperBound(1)+1;
+            _numEQs = _mainArray.GetUpperBound(0) +1;
             MarkDirty();
         }
 
