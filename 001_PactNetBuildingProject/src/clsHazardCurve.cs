@@ -207,7 +207,7 @@ namespace PactNet.BuildingProject
             int pCountMax = 0;
 
             pCount = FindIndexOf(clsHazardPoint.PointTypes.AnalysisPoint, AnalysisNum);
-            if (pCount == 0) throw new ArgumentException("No point number " + AnalysisNum);
+            if (pCount == -1) throw new ArgumentException("No point number " + AnalysisNum);
 
             //Find the minimum and max points - if index is not found calculation for either min or max is -1
             if (AnalysisNum == 0)
@@ -222,6 +222,8 @@ namespace PactNet.BuildingProject
 
             if (pCountMax == -1)
                 pCountMax = FindIndexOf(clsHazardPoint.PointTypes.IMMaxPoint, 0);
+
+            if (pCountMin == -1 | pCountMax == -1) throw new ArgumentException("No bounding points for point number " + AnalysisNum);
 
             return PointsToSlope(GetPoint(pCountMin).SA, GetPoint(pCountMax).SA, GetPoint(pCountMin).MAFE, GetPoint(pCountMax).MAFE);
         }
@@ -250,7 +252,7 @@ namespace PactNet.BuildingProject
                 //First make sure there is a point defined for IM Min and IM Max defined!
                 lIMMinCount = lHazards.FindIndexOf(clsHazardPoint.PointTypes.IMMinPoint, 0);
                 lIMMaxCount = lHazards.FindIndexOf(clsHazardPoint.PointTypes.IMMaxPoint, 0);
-                if ((lIMMinCount == 0) | (lIMMaxCount == 0))
+                if ((lIMMinCount == -1) | (lIMMaxCount == -1))
                 {
                     this.Description += "You must set a minimum and maximum IM point.\r\n";
                 }
