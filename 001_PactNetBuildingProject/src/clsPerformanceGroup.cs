@@ -186,7 +186,7 @@ namespace PactNet.BuildingProject
             clsPerformanceGroup PGToCompare = null;
             if (!(obj is clsPerformanceGroup))
             {
-                throw new ArgumentException("CompareTo.Obj", "Object is not a Performance Group");
+                throw new ArgumentException("Object is not a Performance Group", "obj");
             }
             PGToCompare =(clsPerformanceGroup) obj;
             if (this.FragilityCurve == null & PGToCompare.FragilityCurve == null)
@@ -227,7 +227,7 @@ namespace PactNet.BuildingProject
             strReadFlag = SSXML.ReadXML(FQNode, "Correlation", "").ToString();
             if (!string.IsNullOrEmpty(strReadFlag))
             {
-                Correlation = double.Parse(strReadFlag);
+                Correlation = double.Parse(strReadFlag, System.Globalization.CultureInfo.InvariantCulture);
             }
              _populationModelName = (string)SSXML.ReadXML(FQNode, "PopulationModelName", "");
             if(_populationModelName=="")
