@@ -117,7 +117,7 @@ namespace PactNet.BuildingProject
             else
             {
                 lAllMAFEPoints = GetAllMAFEPoints();
-                return DalvoVel.SSGraphing.SplineInterpolate(lAllMAFEPoints, AnalysisNum + 1 - 0.5);
+                return Math.Exp((Math.Log(lAllMAFEPoints[AnalysisNum]) + Math.Log(lAllMAFEPoints[AnalysisNum + 1])) / 2.0);
             }
 
 
