@@ -73,7 +73,7 @@ namespace BusinessBase
 
         private void CreateBusinessbaseChildrenCacheList()
         {
-            _childrenCacheList = new List<PropertyInfo>();
+            List<PropertyInfo> childrenCacheList = new List<PropertyInfo>();
             // Scans the public members of the runtime type, so properties declared in subclasses
             // are found. A property counts as a child when its declared type implements
             // IBusinessBase, matched by the interface's full name.
@@ -96,17 +96,19 @@ namespace BusinessBase
 
                     if (!Excluded)
                     {
-                        _childrenCacheList.Add((PropertyInfo)property);
+                        childrenCacheList.Add((PropertyInfo)property);
                     }
                 }
             }
+            _childrenCacheList = childrenCacheList;
         }
 
         private void TempChildObject_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             OnPropertyChanged(e.PropertyName);
         }
-        private List<PropertyInfo> _childrenCacheList;
+        private volatile List<PropertyInfo> _childrenCacheList;
+        private static readonly System.Object _childrenCacheLock = new System.Object();
 
         /// <summary>
         /// Builds the child-property list once per instance and reuses it. Property values are
@@ -114,7 +116,7 @@ namespace BusinessBase
         /// </summary>
         private List<PropertyInfo> GetChildrenBusinessBaseObjects()
         {
-            System.Object lockThis = new System.Object();
+            System.Object lockThis = _childrenCacheLock;
             if (_childrenCacheList == null)
             {
                 lock (lockThis)
@@ -266,6 +268,7 @@ namespace BusinessBase
             // copy is then loaded from this object's own XML through InputXML and flagged new and
             // dirty, so it is treated as an unsaved record.
             T obj = (T)MemberwiseClone();
+            ((clsBusinessBase<T>)(object)obj).PropertyChangedEvent = null;
             ((IBusinessBase)obj).InputXML(OutputXML());
             ((IBusinessBase)obj).MarkNew();
             ((IBusinessBase)obj).MarkDirty();
