@@ -51,12 +51,16 @@ namespace DalvoVel {
                 NewElementList.Add(fieldChar);
 
                 OpenXmlElement Current = fieldChar;
+                int Depth = 1;
                 while ((Current = Current.NextSibling()) != null) {
                     NewElementList.Add(Current);
 
                     if (Current.Elements<FieldChar>().FirstOrDefault() != null) {
                         FieldChar MergeFieldEnd = Current.Elements<FieldChar>().FirstOrDefault();
-                        if (MergeFieldEnd.FieldCharType == FieldCharValues.End) {
+                        if (MergeFieldEnd.FieldCharType == FieldCharValues.Begin) {
+                            Depth++;
+                        }
+                        if (MergeFieldEnd.FieldCharType == FieldCharValues.End && --Depth == 0) {
                             elementsInBetween.Add(NewElementList);
                             break;
                         }
@@ -67,7 +71,10 @@ namespace DalvoVel {
             }
 
             //Combine elements to a single SimpleField element, and copy over existing text fields from the first available item
+            //Process inner fields before the fields that contain them
+            elementsInBetween.Reverse();
             foreach (List<OpenXmlElement> innerElements in elementsInBetween) {
+                innerElements.RemoveAll(el => el.Parent == null);
 
                 IEnumerable<FieldCode> FieldData = new List<FieldCode>();
                 FieldData = innerElements.Select(fr => fr.Descendants<FieldCode>().FirstOrDefault());
