@@ -65,13 +65,23 @@ namespace PactNet.BuildingManager
 
             if (MyOpenFileDialog.ShowDialog() == DialogResult.OK)
             {
-                SSString.SplitPathFileName(MyOpenFileDialog.FileName, out FileFolder, out FileNameTemp);
-                CurrentProject.SaveProjectToFile(FileFolder, FileNameTemp);
-                clsUserOptions.AddToRecentBuildingProject(FileFolder + FileNameTemp);
-                FillRecentProjects();
-                UpdateFormText();
-                MyOpenFileDialog.Dispose();
-                return true;
+                try
+                {
+                    SSString.SplitPathFileName(MyOpenFileDialog.FileName, out FileFolder, out FileNameTemp);
+                    CurrentProject.SaveProjectToFile(FileFolder, FileNameTemp);
+                    clsUserOptions.AddToRecentBuildingProject(FileFolder + FileNameTemp);
+                    FillRecentProjects();
+                    UpdateFormText();
+                    MyOpenFileDialog.Dispose();
+                    return true;
+                }
+                catch(Exception ex)
+                {
+                    Mainlog.Error("Error saving project", ex);
+                    MessageBox.Show("Error saving the current project to " + MyOpenFileDialog.FileName + ". " + ex.Message);
+                    MyOpenFileDialog.Dispose();
+                    return false;
+                }
             }
             MyOpenFileDialog.Dispose();
             return false;
@@ -384,10 +394,10 @@ namespace PactNet.BuildingManager
                 {
                     tslContentsFloorName.Text = "(" + CurrentFloor.FloorName + ")";
                     tslPopFloorName.Text = "(" + CurrentFloor.FloorName + ")";
-                }
 
-                FillFloorPopulationPercents();
-                FillDefaultsGrid(dgvNonStructFloorDefaults, CurrentFloor.FragilityDefaults);
+                    FillFloorPopulationPercents();
+                    FillDefaultsGrid(dgvNonStructFloorDefaults, CurrentFloor.FragilityDefaults);
+                }
             }
             catch(Exception ex)
             {
@@ -401,6 +411,7 @@ namespace PactNet.BuildingManager
             try
             {
                 var CurrentFloor = (clsBuildingFloor)((BindingSource)sender).Current;
+                if (CurrentFloor == null) { return; }
                 FillFloorPopulationPercents();
                 FillDefaultsGrid(dgvNonStructFloorDefaults, CurrentFloor.FragilityDefaults);
                 FillPerfGroups();
