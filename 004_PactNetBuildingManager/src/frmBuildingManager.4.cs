@@ -213,7 +213,7 @@ namespace PactNet.BuildingManager
            
 
             MessageBox.Show("Value must be a number");
-            this.dgvResidualDrift[Col, Row].Value = edps.GetValue(Col - 1, 0).Value.ToString();
+            this.dgvResidualDrift[Col, Row].Value = (currentrun.RunType != clsEDPInput.RunTypes.NonLinear && Col != 1) ? edps.DispersionValue.ToString() : edps.GetValue(Col - 1, 0).Value.ToString();
         }
 
 
@@ -587,7 +587,7 @@ namespace PactNet.BuildingManager
                 MyPrintDoc.PrinterSettings = printDialog1.PrinterSettings;
                 printPreviewDialog1.Document = MyPrintDoc;
                 printPreviewDialog1.ShowDialog();
-                printPreviewDialog1.Dispose();
+                MyPrintDoc.Dispose();
             }
             catch (Exception ex)
             {
