@@ -615,6 +615,8 @@ namespace PactNet.BuildingManager
             //Determine if it is the correct file type
             if (mydataAll[0].ToUpper().Contains("SIMPLIFIED")) {
                 CurrentProject.AllRuns.IsSimplifiedAnalysis = true;
+            } else {
+                CurrentProject.AllRuns.IsSimplifiedAnalysis = false;
             }
 
             //Determine what the first column label is
