@@ -715,8 +715,14 @@ namespace PactNet.PactEngine
                 {
                     var serializer = new BinaryFormatter();
                     Stream stream = new FileStream(FilePathAndName, FileMode.Create, FileAccess.Write, FileShare.None);
-                    serializer.Serialize(stream, CurrentResults);
-                    stream.Close();
+                    try
+                    {
+                        serializer.Serialize(stream, CurrentResults);
+                    }
+                    finally
+                    {
+                        stream.Close();
+                    }
 
                     serializer = null;
                     stream = null;
@@ -774,6 +780,8 @@ namespace PactNet.PactEngine
         /// </summary>
         public void SaveProjectToXMLFile(string SaveFilePathAndName)
         {
+            if (backgroundWorker1 != null && backgroundWorker1.IsBusy)
+                throw new InvalidOperationException("An XML save is already in progress.");
             CurrentSaveFilePathAndName = SaveFilePathAndName;
             backgroundWorker1 = new BackgroundWorker();
 
@@ -799,6 +807,8 @@ namespace PactNet.PactEngine
         /// </summary>
         public void SaveProjectToXMLFile(string SaveFilePathAndName, RunWorkerCompletedEventHandler CompletedHandler)
         {
+            if (backgroundWorker1 != null && backgroundWorker1.IsBusy)
+                throw new InvalidOperationException("An XML save is already in progress.");
             CurrentSaveFilePathAndName = SaveFilePathAndName;
             backgroundWorker1 = new BackgroundWorker();
 
@@ -886,7 +896,8 @@ namespace PactNet.PactEngine
                 Mainlog.Warn("Error in frmEngine cleanup" + ex.Message);
             }
 
-            this.txtMisc.Text = "Saving complete";
+            if (e.Error == null)
+                this.txtMisc.Text = "Saving complete";
             GC.Collect();
         }
 
