@@ -181,7 +181,7 @@ namespace PactNet.Fragilities
                     RetColor = FragilityColorNodes(CurrentNode, ColorParentNode, ListAndColor);
                     if ((ColorParentNode == false))
                     {
-                        RetColor = ParentColor;
+                        RetColor = System.Drawing.Color.Black;
                     }
                 }
                 if ((RetColor != System.Drawing.Color.Black))
