@@ -109,7 +109,7 @@ namespace PactNet.Fragilities
                 {
                     throw new ArgumentException("Can not set: Variable not a constant");
                 }
-                this._variable = value.ToString();
+                this.Variable = value.ToString();
             }
         }
 
