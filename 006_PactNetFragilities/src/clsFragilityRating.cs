@@ -131,24 +131,24 @@ namespace PactNet.Fragilities
         public string DataQualityString
         {
             get { return GetRatingString(_dataQuality); }
-            set { _dataQuality = GetEnumFromString(value); }
+            set { DataQuality = GetEnumFromString(value); }
         }
 
         public string DataRelevanceString
         {
             get { return GetRatingString(_dataRelevance); }
-            set { _dataRelevance = GetEnumFromString(value); }
+            set { DataRelevance = GetEnumFromString(value); }
         }
         public string DocumentationString
         {
             get { return GetRatingString(_documentation); }
-            set { _documentation = GetEnumFromString(value); }
+            set { Documentation = GetEnumFromString(value); }
         }
 
         public string RationalityString
         {
             get { return GetRatingString(_rationality); }
-            set { _rationality = GetEnumFromString(value); }
+            set { Rationality = GetEnumFromString(value); }
         }
 
         private string GetRatingString(QualityRatings ThisQualityRating)
