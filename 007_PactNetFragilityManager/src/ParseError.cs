@@ -97,6 +97,7 @@ namespace PactNet.FragilityManager
                     Result = "Warning: ";
                     break;
                 case ErrorLevels.OverlapWarning:
+                case ErrorLevels.MinorWarning:
                     Result = "Warning: ";
                     break;
                 default:
