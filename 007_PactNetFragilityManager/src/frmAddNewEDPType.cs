@@ -49,6 +49,7 @@ namespace PactNet.FragilityManager
                     System.Windows.Forms.MessageBox.Show("Sorry, edit not allowed for this type");
                     Mainlog.Error("Edit attempted for non-user defined EDPType " + value.TypeName);
                     this.Close();
+                    return;
                 }
                 this.Text = "Edit Demand Parameter";
                 this.CurrentEDPType = value;
