@@ -29,6 +29,10 @@ namespace PactNet.Shared
                 {
                     CustomLogErrorHandler.LastErrorMessage = "Error writing to logfile :\r\n" + message + ":\r\n" + e.Message + ":\r\n" + errorCode.ToString();;
                 }
+                else
+                {
+                    CustomLogErrorHandler.LastErrorMessage = "Error writing to logfile :\r\n" + message + ":\r\n" + errorCode.ToString();
+                }
             }
         }
     }
