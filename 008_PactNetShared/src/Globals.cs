@@ -291,12 +291,11 @@ namespace PactNet.Shared
         {
             int r, c;
             StringBuilder outputstring = new StringBuilder(MatrixToWrite.RowCount * MatrixToWrite.ColumnCount * 20);
-            string parent = Filename.Substring(0, Filename.LastIndexOf('\\'));
+            string parent = Path.GetDirectoryName(Path.GetFullPath(Filename));
             if (!Directory.Exists(parent))
             {
                 Directory.CreateDirectory(parent);
             }
-            StreamWriter strm = File.CreateText(Filename);
             if (IncludeHeaders)
             {
                 for (c = 0; c < MatrixToWrite.ColumnCount; c++)
@@ -321,8 +320,15 @@ namespace PactNet.Shared
                 }
                 outputstring.AppendLine();
             }
-            strm.Write(outputstring.ToString());
-            strm.Close();
+            StreamWriter strm = File.CreateText(Filename);
+            try
+            {
+                strm.Write(outputstring.ToString());
+            }
+            finally
+            {
+                strm.Close();
+            }
         }
 
         /// <summary>
@@ -353,7 +359,7 @@ namespace PactNet.Shared
         /// <param name="StringInfo">String info to write</param>
         public static void WriteStringToFile(string Filename, string StringInfo)
         {
-            string parent = Filename.Substring(0, Filename.LastIndexOf('\\'));
+            string parent = Path.GetDirectoryName(Path.GetFullPath(Filename));
             if (!Directory.Exists(parent))
             {
                 Directory.CreateDirectory(parent);
