@@ -97,8 +97,8 @@ namespace PactNet.Shared
             {
                 try
                 {
-                    MessageBox.Show("Fatal Non-UI Error.", "Fatal Non-UI Error. Could not write the error to the event log. Reason: "
-                        + ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    MessageBox.Show("Fatal Non-UI Error. Could not write the error to the event log. Reason: "
+                        + ex.Message, "Fatal Non-UI Error.", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
                 finally
                 {
@@ -129,8 +129,8 @@ namespace PactNet.Shared
             {
                 try
                 {
-                    MessageBox.Show("Fatal Non-UI Error", "Fatal Non-UI Error. Could not write the error to the event log. Reason: "
-                        + exc.Message, MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    MessageBox.Show("Fatal Non-UI Error. Could not write the error to the event log. Reason: "
+                        + exc.Message, "Fatal Non-UI Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 }
                 finally
                 {
