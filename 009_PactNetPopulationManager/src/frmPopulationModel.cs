@@ -445,7 +445,7 @@ namespace PactNet.PopulationManager
         {
             // CheckedChanged fires both for the button that loses its check and for the one that
             // gains it; redrawing only for the checked one gives a single redraw per switch.
-            if (((RadioButton)sender).Checked)
+            if (((RadioButton)sender).Checked && CurrentModel != null)
             {
                 this.DrawPopulationGraph(CurrentModel);
             }
@@ -676,6 +676,7 @@ namespace PactNet.PopulationManager
             Graph.Series.Clear();
 
             //Range Selection
+            Graph.RangeSelections.Clear();
             var rangeSelection1 = new NRangeSelection();
             // Snaps the vertical edges of a range selection to the y axis's minimum and maximum,
             // so a selection chooses only a span of hours.
@@ -749,6 +750,7 @@ namespace PactNet.PopulationManager
             Series.UseXValues = true;
 
             //Range Selection
+            GraphControl.Controller.Tools.Clear();
             GraphControl.Controller.Tools.Add(new NSelectorTool());
             GraphControl.Controller.Tools.Add(new NAxisScrollTool());
             GraphControl.Controller.Tools.Add(new NDataZoomTool());
@@ -758,7 +760,7 @@ namespace PactNet.PopulationManager
 
         private void dgvPopMonth_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
-            if (this.GridFilling)
+            if (this.GridFilling || CurrentModel == null)
             {
                 return;
             }
@@ -828,7 +830,7 @@ namespace PactNet.PopulationManager
         /// </summary>
         private void dgvPopHour_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
-            if (this.GridFilling)
+            if (this.GridFilling || CurrentModel == null)
             {
                 return;
             }
