@@ -59,7 +59,7 @@ namespace PactNet.Reporting
 
             for (int i = 0; i < AllCollapse.NumModes; i++)
             {
-                AllColumnWidths[i + 1] = TableWidth / AllCollapse.NumModes;
+                AllColumnWidths[i + 1] = (TableWidth - AllColumnWidths[0]) / AllCollapse.NumModes;
             }
 
             // Create an empty table.
