@@ -92,8 +92,8 @@ namespace PactNet.Reporting
                             }
                         }
                         
-                        catch {
-                            //do nothing
+                        catch (Exception ex) {
+                            this.ConversionErrors.Add(new ApplicationException(string.Format("Trouble evaluating field {0}, error: {1}", FieldName, ex.Message), ex));
                         }
                         
                     }
