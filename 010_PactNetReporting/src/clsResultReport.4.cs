@@ -67,6 +67,7 @@ namespace PactNet.Reporting
             var PicResult = new MemoryStream();
             tempChart.ImageExporter.SaveToStream(PicResult, new NSize(ImagePixelWidth, ImagePixelHeight),
                 new NResolution(75, 75), new NJpegImageFormat());
+            tempChart.Dispose();
             PicResult.Position = 0;
             Paragraph ImageParagraph =
                 OpenXMLUtils.InsertImageParagraph(FullWordFile, PicResult, "DowntimeImage1", ImageInchWidth, ImageInchHeight);
@@ -78,6 +79,7 @@ namespace PactNet.Reporting
             PicResult = new MemoryStream();
             tempChart2.ImageExporter.SaveToStream(PicResult, new NSize(ImagePixelWidth, ImagePixelHeight),
                 new NResolution(75, 75), new NJpegImageFormat());
+            tempChart2.Dispose();
             PicResult.Position = 0;
             Paragraph ImageParagraph2 =
                 OpenXMLUtils.InsertImageParagraph(FullWordFile, PicResult, "DowntimeImage2", ImageInchWidth, ImageInchHeight);
