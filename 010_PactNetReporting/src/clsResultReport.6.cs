@@ -93,6 +93,8 @@ namespace PactNet.Reporting {
                 FeedbackStr.Position = 0;
                 Paragraph P11 = OpenXMLUtils.InsertImageParagraph(FullWordFile, FeedbackStr, "CasualtyImage1", ImageInchWidth, ImageInchHeight);
                 toRet.Add(P11);
+                FeedbackStr.Dispose();
+                LineChartImage.Dispose();
 
                 NChartControl BarChartImage = new NChartControl();
                 ResultForm.DrawPGBarsNew(BarChartImage, ViewType, OneAnalysis.RunNum, MedianLoss);
@@ -101,6 +103,8 @@ namespace PactNet.Reporting {
                 FeedbackStr.Position = 0;
                 Paragraph P12 = OpenXMLUtils.InsertImageParagraph(FullWordFile, FeedbackStr, "CasualtyImage2", ImageInchWidth, ImageInchHeight);
                 toRet.Add(P12);
+                FeedbackStr.Dispose();
+                BarChartImage.Dispose();
 
                 toRet.Add(OpenXMLUtils.GenerateBlankLine(20));
                 clsRealizationWithPGInfo MedianResult = OneAnalysis.GetInterpolatedValues(ViewType, MedianLoss);
