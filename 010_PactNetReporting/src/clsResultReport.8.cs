@@ -70,6 +70,7 @@ namespace PactNet.Reporting
             clsResultSetView TimeSerialIntegratedResultView = CurrentResultset.GetIntegratedTimeResults(null, null, null, true);
             clsResultSetViewCurve TimeSerialIntegratedResultViewCurve =
                 TimeSerialIntegratedResultView.GetHistogram(clsUserOptions.DefaultHistogramBins);
+            CostChartControl.Dispose();
             CostChartControl = new Nevron.Chart.WinForm.NChartControl();
             string TimeUnitString = "Repair Time (Total Days) -- Using Serial";
             
@@ -96,6 +97,7 @@ namespace PactNet.Reporting
             clsResultSetView TimeParallelIntegratedResultView = CurrentResultset.GetIntegratedTimeResults(null, null, null, false);
             clsResultSetViewCurve TimeParallelIntegratedResultViewCurve =
                 TimeParallelIntegratedResultView.GetHistogram(clsUserOptions.DefaultHistogramBins);
+            CostChartControl.Dispose();
             CostChartControl = new Nevron.Chart.WinForm.NChartControl();
             TimeUnitString = "Repair Time (Total Days) -- Using Parallel";
             
@@ -120,6 +122,7 @@ namespace PactNet.Reporting
             //---------------------------------------------------
             //Generate the Integrated - Death count histogram 
             clsResultSetView IntegratedDeathResultView = CurrentResultset.GetIntegratedDeathResults(null, null, null);
+            CostChartControl.Dispose();
             CostChartControl = new Nevron.Chart.WinForm.NChartControl();
             clsResultSetViewCurve IntegratedDeathResultViewCurve =
                 IntegratedDeathResultView.GetHistogram(clsUserOptions.DefaultHistogramBins);
@@ -144,6 +147,7 @@ namespace PactNet.Reporting
 
             //---------------------------------------------------
             //Generate the Integrated - Injury count histogram 
+            CostChartControl.Dispose();
             CostChartControl = new Nevron.Chart.WinForm.NChartControl();
             clsResultSetView IntegratedInjuryResultView = CurrentResultset.GetIntegratedInjuryResults(null, null, null);
             clsResultSetViewCurve IntegratedInjuryResultViewCurve =
@@ -163,6 +167,7 @@ namespace PactNet.Reporting
 
             Paragraph InjuryParagraph = DalvoVel.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage5", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(InjuryParagraph);
+            CostChartControl.Dispose();
 
 
             return ResultOXMLElements;
@@ -244,7 +249,7 @@ namespace PactNet.Reporting
                     else
                     {
                         ThisCellProps.TableCellWidth.Type = TableWidthUnitValues.Pct;
-                        ThisCellProps.TableCellWidth.Width = (1.0 / TextValues.Length * 50).ToString();
+                        ThisCellProps.TableCellWidth.Width = (5000 / TextValues.Length).ToString();
                     }
                     Shading cellShading = new Shading()
                     {
