@@ -483,7 +483,7 @@ namespace PactNet.ResultManager
             catch (Exception ex)
             {
                 Mainlog.Error("ncCurve_MouseDown error", ex);
-                MessageBox.Show("Error changing chart. ", ex.Message);
+                MessageBox.Show("Error changing chart. " + ex.Message);
             }
         }
         #endregion
