@@ -298,7 +298,7 @@ namespace PactNet.ResultManager
 			catch (System.Exception ex)
 			{
 				Mainlog.Error("ncRealizations_MouseDown error", ex);
-				MessageBox.Show("Error changing chart. ", ex.Message);
+				MessageBox.Show(ex.Message, "Error changing chart. ");
 			}
 		}
 
