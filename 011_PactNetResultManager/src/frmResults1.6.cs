@@ -25,10 +25,14 @@ namespace PactNet.ResultManager
                 if (FilePathAndName.ToLower().EndsWith(".bin"))
                 {
                     Stream s = File.OpenRead(FilePathAndName);
-
-                    CurrentResults = SSSerializing.Deserialize<clsResultSet>(s, LoadingCallback);
-
-                    s.Close();
+                    try
+                    {
+                        CurrentResults = SSSerializing.Deserialize<clsResultSet>(s, LoadingCallback);
+                    }
+                    finally
+                    {
+                        s.Close();
+                    }
                 }
                 else if (FilePathAndName.ToLower().EndsWith(".xml"))
                 {
@@ -132,10 +136,14 @@ namespace PactNet.ResultManager
                 {
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter b = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                     Stream s = new FileStream(FilePathAndName, FileMode.Create, FileAccess.Write, FileShare.None);
-
-                    b.Serialize(s, CurrentResults);
-
-                    s.Close();
+                    try
+                    {
+                        b.Serialize(s, CurrentResults);
+                    }
+                    finally
+                    {
+                        s.Close();
+                    }
                 }
                 else if (FilePathAndName.EndsWith(".xml"))
                 {
@@ -617,28 +625,33 @@ namespace PactNet.ResultManager
                 return;
             }
 
-            fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
-
-            fout.Write("Intensity");
-
-            for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
+            try
             {
-                fout.Write(",Real " + (i + 1).ToString());
-            }
-            fout.WriteLine();
+                fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
 
-            foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
-            {
-                fout.Write((ra.RunNum + 1).ToString());
-                for (int i = 0; i < ra.NumRealizations; i++)
+                fout.Write("Intensity");
+
+                for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
                 {
-                    fout.Write("," + ra.Realizations[i].GetTotalCost(selectedFloors, selectedDirs, selectedFrags));
+                    fout.Write(",Real " + (i + 1).ToString());
                 }
                 fout.WriteLine();
-            }
-            txtCurrentStatus.Text = "Wrote " + fname;
 
-            fout.Close();
+                foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+                {
+                    fout.Write((ra.RunNum + 1).ToString());
+                    for (int i = 0; i < ra.NumRealizations; i++)
+                    {
+                        fout.Write("," + ra.Realizations[i].GetTotalCost(selectedFloors, selectedDirs, selectedFrags));
+                    }
+                    fout.WriteLine();
+                }
+                txtCurrentStatus.Text = "Wrote " + fname;
+            }
+            finally
+            {
+                fout.Close();
+            }
         }
 
 
@@ -663,27 +676,33 @@ namespace PactNet.ResultManager
                 return;
             }
 
-            fout.WriteLine("Serial Time " + GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
-
-            fout.Write("Intensity");
-
-            for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
+            try
             {
-                fout.Write(",Real " + (i + 1).ToString());
-            }
+                fout.WriteLine("Serial Time " + GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
 
-            fout.WriteLine();
+                fout.Write("Intensity");
 
-            foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
-            {
-                fout.Write((ra.RunNum + 1).ToString());
-                for (int i = 0; i < ra.NumRealizations; i++)
+                for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
                 {
-                    fout.Write("," + ra.Realizations[i].GetTotalTime(selectedFloors, selectedDirs, selectedFrags, true));
+                    fout.Write(",Real " + (i + 1).ToString());
                 }
+
                 fout.WriteLine();
+
+                foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+                {
+                    fout.Write((ra.RunNum + 1).ToString());
+                    for (int i = 0; i < ra.NumRealizations; i++)
+                    {
+                        fout.Write("," + ra.Realizations[i].GetTotalTime(selectedFloors, selectedDirs, selectedFrags, true));
+                    }
+                    fout.WriteLine();
+                }
             }
-            fout.Close();
+            finally
+            {
+                fout.Close();
+            }
             txtCurrentStatus.Text = "Wrote " + fname;
         }
         private void btnExportRealFatalities_Click(object sender, EventArgs e)
@@ -707,27 +726,32 @@ namespace PactNet.ResultManager
                 return;
             }
 
-            fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
-
-            fout.Write("Intensity");
-
-            for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
+            try
             {
-                fout.Write(",Real " + (i + 1).ToString());
-            }
-            fout.WriteLine();
+                fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
 
-            foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
-            {
-                fout.Write((ra.RunNum + 1).ToString());
-                for (int i = 0; i < ra.NumRealizations; i++)
+                fout.Write("Intensity");
+
+                for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
                 {
-                    fout.Write("," + ra.Realizations[i].GetTotalDeaths(selectedFloors, selectedDirs, selectedFrags));
+                    fout.Write(",Real " + (i + 1).ToString());
                 }
                 fout.WriteLine();
-            }
 
-            fout.Close();
+                foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+                {
+                    fout.Write((ra.RunNum + 1).ToString());
+                    for (int i = 0; i < ra.NumRealizations; i++)
+                    {
+                        fout.Write("," + ra.Realizations[i].GetTotalDeaths(selectedFloors, selectedDirs, selectedFrags));
+                    }
+                    fout.WriteLine();
+                }
+            }
+            finally
+            {
+                fout.Close();
+            }
             txtCurrentStatus.Text = "Wrote " + fname;
         }
         private void btnExportRealInjuries_Click(object sender, EventArgs e)
@@ -751,27 +775,32 @@ namespace PactNet.ResultManager
                 return;
             }
 
-            fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
-
-            fout.Write("Intensity");
-
-            for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
+            try
             {
-                fout.Write(",Real " + (i + 1).ToString());
-            }
-            fout.WriteLine();
+                fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
 
-            foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
-            {
-                fout.Write((ra.RunNum + 1).ToString());
-                for (int i = 0; i < ra.NumRealizations; i++)
+                fout.Write("Intensity");
+
+                for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
                 {
-                    fout.Write("," + ra.Realizations[i].GetTotalInjuries(selectedFloors, selectedDirs, selectedFrags));
+                    fout.Write(",Real " + (i + 1).ToString());
                 }
                 fout.WriteLine();
-            }
 
-            fout.Close();
+                foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+                {
+                    fout.Write((ra.RunNum + 1).ToString());
+                    for (int i = 0; i < ra.NumRealizations; i++)
+                    {
+                        fout.Write("," + ra.Realizations[i].GetTotalInjuries(selectedFloors, selectedDirs, selectedFrags));
+                    }
+                    fout.WriteLine();
+                }
+            }
+            finally
+            {
+                fout.Close();
+            }
             txtCurrentStatus.Text = "Wrote " + fname;
         }
 
@@ -796,28 +825,34 @@ namespace PactNet.ResultManager
                 return;
             }
 
-            fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
-
-            fout.Write("Intensity");
-
-            for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
+            try
             {
-                fout.Write(",Real " + (i + 1).ToString());
-            }
-            fout.WriteLine();
+                fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
 
-            foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
-            {
-                fout.Write((ra.RunNum + 1).ToString());
-                for (int i = 0; i < ra.NumRealizations; i++)
+                fout.Write("Intensity");
+
+                for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
                 {
-                    fout.Write("," + ra.Realizations[i].GetTotalECarbon(selectedFloors, selectedDirs, selectedFrags));
+                    fout.Write(",Real " + (i + 1).ToString());
                 }
                 fout.WriteLine();
-            }
 
-            txtCurrentStatus.Text = "Wrote " + fname;
-            fout.Close();
+                foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+                {
+                    fout.Write((ra.RunNum + 1).ToString());
+                    for (int i = 0; i < ra.NumRealizations; i++)
+                    {
+                        fout.Write("," + ra.Realizations[i].GetTotalECarbon(selectedFloors, selectedDirs, selectedFrags));
+                    }
+                    fout.WriteLine();
+                }
+
+                txtCurrentStatus.Text = "Wrote " + fname;
+            }
+            finally
+            {
+                fout.Close();
+            }
         }
 
         private void btnExportRealEnergy_Click(object sender, EventArgs e)
@@ -841,28 +876,33 @@ namespace PactNet.ResultManager
                 return;
             }
 
-            fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
-
-            fout.Write("Intensity");
-
-            for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
+            try
             {
-                fout.Write(",Real " + (i + 1).ToString());
-            }
-            fout.WriteLine();
+                fout.WriteLine(GetFullExportString(selectedFloors, selectedDirs, selectedFrags, true));
 
-            foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
-            {
-                fout.Write((ra.RunNum + 1).ToString());
-                for (int i = 0; i < ra.NumRealizations; i++)
+                fout.Write("Intensity");
+
+                for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
                 {
-                    fout.Write("," + ra.Realizations[i].GetTotalEEnergy(selectedFloors, selectedDirs, selectedFrags));
+                    fout.Write(",Real " + (i + 1).ToString());
                 }
                 fout.WriteLine();
-            }
-            txtCurrentStatus.Text = "Wrote " + fname;
 
-            fout.Close();
+                foreach (clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+                {
+                    fout.Write((ra.RunNum + 1).ToString());
+                    for (int i = 0; i < ra.NumRealizations; i++)
+                    {
+                        fout.Write("," + ra.Realizations[i].GetTotalEEnergy(selectedFloors, selectedDirs, selectedFrags));
+                    }
+                    fout.WriteLine();
+                }
+                txtCurrentStatus.Text = "Wrote " + fname;
+            }
+            finally
+            {
+                fout.Close();
+            }
         }
 
         private void btnExportCarbon_Click(object sender, EventArgs e)
