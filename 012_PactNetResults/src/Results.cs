@@ -3,6 +3,7 @@ namespace PactNet.Results
 	using System;
 	using System.Xml.Linq;
 	using System.Linq;
+	using System.Globalization;
 	using System.Collections.Generic;
 	
 	using PactNet;
@@ -266,7 +267,7 @@ namespace PactNet.Results
 							EndIndex = i - 1;
 						}
 						NumSameLocationHolder = i;
-						NumSameAmount = 0;
+						NumSameAmount = 1;
 					}
 					
 					PreviousAmount = GetData(i);
@@ -295,6 +296,11 @@ namespace PactNet.Results
 						NumSameLocationHolder = i;
 						NumSameAmount = 0;
 					}
+				}
+				if (NumSameAmount > LongestNumSameAmount) {
+					LongestNumSameAmount = NumSameAmount;
+					StartIndex = NumSameLocationHolder;
+					EndIndex = NumCurveIncrements - 1;
 				}
 			}
 		}
@@ -329,6 +335,9 @@ namespace PactNet.Results
 		{
 			clsResultAnalysisViewHistogram ReturnValue;
 			ReturnValue = (clsResultAnalysisViewHistogram)base.Clone();
+			if (Values != null) {
+				ReturnValue.Values = (double[,])Values.Clone();
+			}
 			return ReturnValue;
 		}
 		
@@ -693,9 +702,9 @@ namespace PactNet.Results
 			
 			if (AllSDSRands.Count > 0) {
 				string AllSDSRandsString = "";
-				AllSDSRandsString = AllSDSRands[0].ToString();
+				AllSDSRandsString = AllSDSRands[0].ToString(CultureInfo.InvariantCulture);
 				for (int i = 1; i < AllSDSRands.Count; i++) {
-					AllSDSRandsString += ("," + AllSDSRands[i].ToString());
+					AllSDSRandsString += ("," + AllSDSRands[i].ToString(CultureInfo.InvariantCulture));
 				}
 				RetNode.Add(new XElement("AllSDSRands", AllSDSRandsString));
 			}
@@ -709,7 +718,7 @@ namespace PactNet.Results
 			if (DSGroup.Element("AllSDSRands") != null) {
 				string[] AllSDSRandsString = DSGroup.Element("AllSDSRands").Value.Split(new string[] {"," }, StringSplitOptions.RemoveEmptyEntries);
 				foreach (string SDSRand in AllSDSRandsString) {
-					AllSDSRands.Add(System.Double.Parse(SDSRand));
+					AllSDSRands.Add(System.Double.Parse(SDSRand, CultureInfo.InvariantCulture));
 				}
 			}
 		}
