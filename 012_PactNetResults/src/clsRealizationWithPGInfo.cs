@@ -55,8 +55,10 @@ namespace PactNet.Results
         {
             if (x == null && y == null)
                 return 0;
-            if (x == null || y == null)
+            if (x == null)
                 return -1;
+            if (y == null)
+                return 1;
 
             return Compare1((clsRealizationWithPGInfo)x, (clsRealizationWithPGInfo)y);
         }
