@@ -160,10 +160,12 @@ namespace PactNet.Results
                 TempVector[i] = TempEDPClsArray.GetValue(i, FloorNum, TempUnits);
             }
 
-            //'Calculate the dispersion
-            Dispersion = SSMath.ArrayStandardDeviation(TempVector);
             //'Get average
             Result = SSMath.ArrayMean(TempVector);
+            //'Calculate the lognormal dispersion from the coefficient of variation
+            Dispersion = SSMath.ArrayStandardDeviation(TempVector);
+            if (Result > 0)
+                Dispersion = Math.Sqrt(Math.Log(1 + Math.Pow(Dispersion / Result, 2)));
 
             Median = Globals.ConvertMeanToMedian(Result, Dispersion);
 
