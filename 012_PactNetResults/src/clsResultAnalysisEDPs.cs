@@ -87,6 +87,7 @@ namespace PactNet.Results
                     TempEDPTypes.Add(EDPName, TempEDPType);
 
                 }
+                AllEDPTypesAndNames = TempEDPTypes;
             }
                        
             AnalysisNum = (int)SSXML.ReadXML(ThisNode, "AnalysisNum", 0, typeof(int));
