@@ -2,6 +2,7 @@ using DalvoVel;
 using MathNet.Numerics.Distributions;
 using System;
 using System.Linq;
+using System.Runtime.Serialization;
 
 namespace PactNet.Results
 {
@@ -16,6 +17,27 @@ namespace PactNet.Results
 
         [NonSerialized]
         private LognormalDistribution _logNorm = new LognormalDistribution();
+
+        [OptionalField]
+        private double _logNormMu;
+
+        [OptionalField]
+        private double _logNormSigma;
+
+        [OnSerializing]
+        private void OnSerializingLogNorm(StreamingContext context)
+        {
+            _logNormMu = _logNorm.Mu;
+            _logNormSigma = _logNorm.Sigma;
+        }
+
+        [OnDeserialized]
+        private void OnDeserializedLogNorm(StreamingContext context)
+        {
+            _logNorm = new LognormalDistribution();
+            _logNorm.Mu = _logNormMu;
+            _logNorm.Sigma = _logNormSigma;
+        }
 
         #endregion Fields
 
