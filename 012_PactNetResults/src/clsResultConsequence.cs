@@ -402,6 +402,7 @@ namespace PactNet.Results
 
         public void InputXML(XElement Consequence, clsFragConsequenceGroup OriginalConsequence)
         {
+            _numUnitsDamagedAcrossBuilding = (double)SSXML.ReadXML(Consequence, "GlobalNumUnits", 0.0, typeof(double));
             _DCRand = (double)SSXML.ReadXML(Consequence, "DCRand", 0.0, typeof(double));
             _meanCostPerUnit = (double)SSXML.ReadXML(Consequence, "MeanCost", 0.0, typeof(double));
             _medianCostPerUnit = (double)SSXML.ReadXML(Consequence, "MedianCost", 0.0, typeof(double));
