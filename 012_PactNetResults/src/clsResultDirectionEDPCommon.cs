@@ -114,6 +114,8 @@ namespace PactNet.Results {
 				}
 			}
 
+			this.AllEDPTypesAndNames = EDPTypes;
+
 			this.OriginalEDPValues = new Dictionary<string, clsEDPArray>();
 
 			XElement EDPArrayNode;
