@@ -219,7 +219,8 @@ namespace PactNet.Results
                 NormRN = MatrixCommands.GetNormalRandomMatrix(RandObject, ASqrt.RowCount, NumRealizations);
                 NormRN.RowHeaders = ASqrt.RowHeaders;
                 if (clsUserOptions.ExportInternalData)
-                    Globals.WriteMatrixToFile(ExportDir + "EDPEigenDecomp_bNormalRandMatrix_Int" + (TheAnalysisNum + 1).ToString() + "_Dir" + (TheDirectionNum + 1).ToString() + ".csv", NormRN, true);
+                    try { Globals.WriteMatrixToFile(ExportDir + "EDPEigenDecomp_bNormalRandMatrix_Int" + (TheAnalysisNum + 1).ToString() + "_Dir" + (TheDirectionNum + 1).ToString() + ".csv", NormRN, true); }
+                    catch { }
                 #endregion
                 #region Generate of the Log Vectors
                 MathNet.Numerics.LinearAlgebra.Matrix LambdaEDP = EigVsUse.Multiply(ASqrt);
