@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml; using System.Xml.Linq;
+using System.Globalization;
 using PactNet.BuildingProject;
 using DalvoVel;
 
@@ -18,6 +19,8 @@ namespace PactNet.Results
         public bool IsCollapsed;
         private double _collapseDeathRateBetaRand;
         private double _collapseInjuryRateBetaRand;
+        [NonSerialized]
+        private bool _injuriesAdjusted;
 
         #region "Properties"
 
@@ -425,7 +428,8 @@ namespace PactNet.Results
 
             // Deaths and injuries together never exceed the floor population
             double deaths = GetTotalDeaths(TheDirections, ThePGs);
-            if ((deaths + TInjuries) > FloorPopulation)
+            _injuriesAdjusted = (deaths + TInjuries) > FloorPopulation;
+            if (_injuriesAdjusted)
             {
                 TInjuries = FloorPopulation - deaths;
             }
@@ -439,7 +443,9 @@ namespace PactNet.Results
         {
             get
             {
-                if ((this.GetTotalDeaths() + this.GetTotalInjuries()) > this.FloorPopulation)
+                _injuriesAdjusted = false;
+                double injuries = this.GetTotalInjuries();
+                if (_injuriesAdjusted || (this.GetTotalDeaths() + injuries) > this.FloorPopulation)
                 {
                     return true;
                 }
@@ -528,8 +534,8 @@ namespace PactNet.Results
                                                             StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < PopulationText.Count(); i += 3)
                     {
-                        PopulationAreas.Add(PopulationText[i], double.Parse(PopulationText[i + 1]));
-                        PopulationPeople.Add(PopulationText[i], double.Parse(PopulationText[i + 2]));
+                        PopulationAreas.Add(PopulationText[i], double.Parse(PopulationText[i + 1], CultureInfo.InvariantCulture));
+                        PopulationPeople.Add(PopulationText[i], double.Parse(PopulationText[i + 2], CultureInfo.InvariantCulture));
                     }
                 }
             }
@@ -542,7 +548,7 @@ namespace PactNet.Results
             {
                 foreach (string key in PopulationAreas.Keys)
                 {
-                    PopulationInfo = PopulationInfo + key + "," + PopulationAreas[key] + "," + PopulationPeople[key] + "|";
+                    PopulationInfo = PopulationInfo + key + "," + PopulationAreas[key].ToString(CultureInfo.InvariantCulture) + "," + PopulationPeople[key].ToString(CultureInfo.InvariantCulture) + "|";
                 }
             }
 
