@@ -808,7 +808,7 @@ namespace PactNet.Results
             this._residualDriftDisp = (double)SSXML.ReadXML(Realization, "ResidualDriftDisp", 0.0, typeof(double));
             this._residualDriftRand = (double)SSXML.ReadXML(Realization, "ResidualDriftRand", 0.0, typeof(double));
             this._residualDriftEDP = (double)SSXML.ReadXML(Realization, "ResidualDriftEDP", 0.0, typeof(double));
-            this._residualDriftFail = (bool)SSXML.ReadXML(Realization, "ResidualDriftFail", true, typeof(bool));
+            this._residualDriftFail = (bool)SSXML.ReadXML(Realization, "ResidualDriftFail", false, typeof(bool));
             this.RegionMultiplier = (double)SSXML.ReadXML(Realization, "RegionMultiplier", 1, typeof(double));
             this.DateMultiplier = (double)SSXML.ReadXML(Realization, "DateMultiplier", 1, typeof(double));
             PushActualQuantitiesDamaged();
