@@ -163,7 +163,7 @@ namespace PactNet.Results {
 		/// <param name="RealFragility">The XML Node contining the real fragility.</param>
 		/// <remarks>This is useful in the event that a monte carlo analysis was interrupted.</remarks>
 		public void InputXML(XElement RealFragility) {
-			_fragDamageTotals = ((int)(SSXML.ReadXML(RealFragility, "FragDamageTotals", 0, typeof(int))));
+			_fragDamageTotals = ((double)(SSXML.ReadXML(RealFragility, "FragDamageTotals", 0.0, typeof(double))));
 			_totals = ((double)(SSXML.ReadXML(RealFragility, "Totals", 0.0, typeof(double))));
 			_fragilityID = ((string)(SSXML.ReadXML(RealFragility, "FragilityID", null, typeof(string))));
 
