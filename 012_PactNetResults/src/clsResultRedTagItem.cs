@@ -43,7 +43,9 @@ namespace PactNet.Results
 
         public int CompareTo(object obj)
         {
-            return GetHashCode(this).CompareTo(GetHashCode((clsResultRedTagItem) obj));
+            var other = (clsResultRedTagItem) obj;
+            int result = string.CompareOrdinal(DamageStateID, other.DamageStateID);
+            return result != 0 ? result : string.CompareOrdinal(FragID, other.FragID);
         }
     }
 }
