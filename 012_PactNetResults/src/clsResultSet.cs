@@ -637,7 +637,7 @@ namespace PactNet.Results
             if (TempNode == null) throw new ArgumentException("Could not find original project node");
             MasterProject.InputXML(TempNode,_allUniqueFragilities);
 
-            _runDate = (DateTime)SSXML.ReadXML(AnalysisSet, "RunDate", null, typeof(DateTime));
+            _runDate = (DateTime)SSXML.ReadXML(AnalysisSet, "RunDate", DateTime.MinValue, typeof(DateTime));
             _numRuns = (int)SSXML.ReadXML(AnalysisSet, "NumRuns", 0, typeof(int));
 
             _analysisRuns = new SortableBindingList<clsResultAnalysis>();
@@ -669,7 +669,8 @@ namespace PactNet.Results
                     if (TempReader.Name == "RunDate")
                     {
                         var Temp = (System.Xml.Linq.XElement)System.Xml.Linq.XElement.ReadFrom(TempReader);
-                        DateTime.TryParse(Temp.Value, out _runDate);
+                        if (!DateTime.TryParse(Temp.Value, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out _runDate))
+                            DateTime.TryParse(Temp.Value, out _runDate);
                     }
 else if (TempReader.Name == "AllUniqueFragilites")
                     {
@@ -723,7 +724,7 @@ else if (TempReader.Name == "Analysis")
         {
             XElement XMLSet = new XElement("ResultSet");
 
-            XMLSet.Add(new XElement("RunDate", _runDate.ToString()));
+            XMLSet.Add(new XElement("RunDate", _runDate.ToString("M/d/yyyy h:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture)));
             XMLSet.Add(new XElement("AllUniqueFragilites", from TempFragility in _allUniqueFragilities.FragilityCurves select TempFragility.OutputXML()));
             XMLSet.Add(_masterProject.OutputXML());
             XMLSet.Add(new XElement("NumRuns", _numRuns));
@@ -743,7 +744,7 @@ else if (TempReader.Name == "Analysis")
             WriteStream.WriteStartDocument();
             WriteStream.WriteStartElement("ResultSet");
 
-                WriteStream.WriteElementString("RunDate", _runDate.ToString());
+                WriteStream.WriteElementString("RunDate", _runDate.ToString("M/d/yyyy h:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture));
 
                 WriteStream.WriteStartElement("AllUniqueFragilites");
                 for (int i = 0; i < _allUniqueFragilities.FragilityCurves.Count;i++)
