@@ -279,7 +279,7 @@ namespace PactNet.Results
         {
             //Calculate the area under the curve, add up the area under the curve for each curve increment            
             double GrandTotal = 0;
-            for (int i = 0; i < (_numCurveIncrements - 1) ; i++)
+            for (int i = 0; i < _numCurveIncrements ; i++)
             {
                 //Area of a trapazoid = base times the average height of the sides or  
                 //Area of curve increment = Curve Increment * (Y1 + Y2) /2
