@@ -59,6 +59,7 @@ namespace DalvoVel
 				if (value.DataSource != null) 
 				{
 					if (value.DataSource == null) throw new System.Exception("Datasource must implement IList");
+					if (CurrentDataBindingList.DataSource is IBindingList) ((IBindingList)CurrentDataBindingList.DataSource).ListChanged -= new ListChangedEventHandler(BindableListBox_ListChanged);
 					CurrentDataBindingList = value;
 					TransferFromObjectToListBox();
 					//The datasource should also be able to handle updates to the bound object, so we subscribe to
@@ -100,7 +101,7 @@ namespace DalvoVel
 			CurrentlyTransfering=true;
 		
 			bool ObjectShouldBeSelected,ObjectIsCurrentlySelected;
-			foreach (object datarow in (System.Collections.IList)this.DataSource)
+			foreach (object datarow in (System.Collections.IList)this.DataSource ?? CurrentDataBindingList.DataSource)
 			{
 				ObjectShouldBeSelected = (bool)CurrentDataBindingList.ChildType.GetProperty(CurrentDataBindingList.DataMember).GetValue(datarow,null);
 				ObjectIsCurrentlySelected = this.SelectedItems.Contains(datarow);
@@ -124,7 +125,7 @@ namespace DalvoVel
 				System.Windows.Forms.ListBox.SelectedObjectCollection
 				locSelectedObjects = new System.Windows.Forms.ListBox.SelectedObjectCollection(this);
 				
-				foreach (object datarow in (System.Collections.IList)this.DataSource)
+				foreach (object datarow in (System.Collections.IList)this.DataSource ?? CurrentDataBindingList.DataSource)
 				{
 					if (locSelectedObjects.Contains(datarow)) 
 						CurrentDataBindingList.ChildType.GetProperty(CurrentDataBindingList.DataMember).SetValue(datarow,true,null);
