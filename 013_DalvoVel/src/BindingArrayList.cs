@@ -170,12 +170,16 @@ namespace DalvoVel
         protected override void RemoveItem(int index)
         {
           
-            base.RemoveItem(index);
+            T oldItem = this[index];
+            if (oldItem is INotifyPropertyChanged)
+                ((INotifyPropertyChanged)(object)oldItem).PropertyChanged -= new PropertyChangedEventHandler(BindingArrayList_PropertyChanged);
+
+            this.Items.RemoveAt(index);
             OnListChanged(new ListChangedEventArgs(ListChangedType.ItemDeleted, index));
 
             T OldObj = CreateNewItem(index);
-            // The base insert is called directly, because this class's own InsertItem throws.
-            base.InsertItem(index, OldObj);
+            // The item is inserted through Items, because this class's own InsertItem throws.
+            this.Items.Insert(index, OldObj);
           
             OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, index));
         }
@@ -183,6 +187,9 @@ namespace DalvoVel
         protected override void SetItem(int index, T item)
         {
             bool OldAdding = _addingNewItem;
+            T oldItem = this[index];
+            if (oldItem is INotifyPropertyChanged)
+                ((INotifyPropertyChanged)(object)oldItem).PropertyChanged -= new PropertyChangedEventHandler(BindingArrayList_PropertyChanged);
 
             base.SetItem(index, item);
 
@@ -190,7 +197,7 @@ namespace DalvoVel
             // property is named.
             if (_internalIndexProperty != "")
             {
-                SetPropertyValue(index, InternalIndexProperty, item);
+                SetPropertyValue(index, FindPropertyDescriptor(InternalIndexProperty).Name, item);
 
                
                 OnListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, index));
