@@ -66,7 +66,7 @@ namespace DalvoVel
                 count++;
             } while (count < 50);
 
-            foreach (ulong num in Fibonacci)
+            foreach (ulong num in Fibonacci.Take(count))
             {
             }
         }
