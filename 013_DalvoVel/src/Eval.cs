@@ -206,6 +206,7 @@ namespace DalvoVel
 
             Assembly currentAssembly = Assembly.GetEntryAssembly();
             List<Assembly> AllAssemblies = new List<Assembly>();
+            AllAssemblies.Add(currentAssembly);
             GetAllAssemblies(currentAssembly, ref AllAssemblies);
 
             foreach (Assembly CurrentAss in AllAssemblies)
@@ -227,6 +228,7 @@ namespace DalvoVel
             object[] RetParams;
             Assembly currentAssembly = Assembly.GetEntryAssembly();
             List<Assembly> AllAssemblies = new List<Assembly>();
+            AllAssemblies.Add(currentAssembly);
             GetAllAssemblies(currentAssembly, ref AllAssemblies);
             foreach (Assembly CurrentAss in AllAssemblies)
             {
@@ -340,7 +342,7 @@ namespace DalvoVel
                 }
                 foreach (MethodInfo method in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if (method.Name == Name)
+                    if (method.Name == Name && method.GetParameters().Length > 0)
                     {
                         Type CheckType = method.GetParameters()[0].ParameterType;
                         if (CheckType.IsClass)
