@@ -86,7 +86,7 @@ namespace DalvoVel {
 			}
 			else {
 				if (ArrayObject.Count == 1) {
-					return ArrayObject[0].ToString();
+					return isStringValue ? "'" + ArrayObject[0].ToString() + "'" : ArrayObject[0].ToString();
 				}
 				return "";
 			}
@@ -175,7 +175,7 @@ namespace DalvoVel {
 			}
 			else {
 				if (ListObject.Count == 1) {
-					return ListObject[0];
+					return isStringValue ? "'" + ListObject[0] + "'" : ListObject[0];
 				}
 				return "";
 			}
@@ -319,7 +319,7 @@ namespace DalvoVel {
 			}
 
 			public override int GetHashCode() {
-				return base.GetHashCode();
+				return IsTrue ? 1 : (IsFalse ? 2 : 0);
 			}
 
 			//logical not
@@ -368,11 +368,14 @@ namespace DalvoVel {
 			}
 
 			public static bool operator ==(TriState T1, TriState T2) {
+				if (Object.ReferenceEquals(T1, null) || Object.ReferenceEquals(T2, null)) {
+					return Object.ReferenceEquals(T1, T2);
+				}
 				return T1.IsEqual(T2);
 			}
 
 			public static bool operator !=(TriState T1, TriState T2) {
-				return !T1.IsEqual(T2);
+				return !(T1 == T2);
 			}
 
 			public static bool operator ==(TriState T1, bool B2) {
@@ -631,6 +634,9 @@ namespace DalvoVel {
 			public static Enum GetEnumfromDescription(string Description, Type EnumType) {
 				MemberInfo[] fi = EnumType.GetFields();
 				foreach (MemberInfo field in fi) {
+					if (field.Name == Description) {
+						return (Enum)Enum.Parse(EnumType, field.Name);
+					}
 					object[] attrs = field.GetCustomAttributes(typeof(DescriptionAttribute), false);
 					foreach (object oAttr in attrs) {
 						if (oAttr.GetType() == typeof(DescriptionAttribute)) {
