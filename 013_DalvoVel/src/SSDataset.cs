@@ -123,7 +123,7 @@ namespace DalvoVel
             {
                 return false;
             }
-            return (A == B);
+            return A.Equals(B);
         }
 
         public static object ReturnGreater(object A, object B)
@@ -189,7 +189,14 @@ namespace DalvoVel
                     tempresult = tempresult + r.Row[theColumnName].ToString() + ",";
                 }
             }
-            tempresult = tempresult.Substring(1, tempresult.Length - 2);
+            if (tempresult != "")
+            {
+                tempresult = tempresult.Substring(0, tempresult.Length - 1);
+            }
+            else
+            {
+                tempresult = "0";
+            }
             return tempresult;
         }
 
