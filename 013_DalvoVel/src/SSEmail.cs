@@ -44,7 +44,19 @@ namespace DalvoVel
         public static string SendEmailWithAttachments(string MailFrom, string MailTo, string MailSubject, string MailBody, List<Attachment> Attachments)
         {
             string textResult = "";
-            MailMessage TheMail = new MailMessage(MailFrom, MailTo, MailSubject, MailBody);
+            MailMessage TheMail;
+            try
+            {
+                TheMail = new MailMessage(MailFrom, MailTo, MailSubject, MailBody);
+            }
+            catch
+            {
+                foreach (Attachment thisAttachment in Attachments)
+                {
+                    thisAttachment.Dispose();
+                }
+                throw;
+            }
 
             TheMail.BodyEncoding = System.Text.Encoding.ASCII;
 
@@ -87,6 +99,7 @@ namespace DalvoVel
                 SSException.Log("Message send failed", excError);
                 textResult = excError.Message;
             }
+            TheMail.Dispose();
             return textResult;
         }
 
@@ -111,6 +124,7 @@ namespace DalvoVel
                 SSException.Log("Message failed", excError);
                 strMessage = excError.Message;
             }
+            mailMessage.Dispose();
             if (blnSuccess)
                 System.Windows.Forms.MessageBox.Show("Mail sent succesfully");
             else
