@@ -105,7 +105,7 @@ namespace DalvoVel
             }
             public void SetWrite(string UserName, bool Allow)
             {
-                AddPermissionInternal(FilePath + FileName, UserName, FileSystemRights.Write, AccessControlType.Allow);
+                AddPermissionInternal(FilePath + FileName, UserName, FileSystemRights.Write, Allow ? AccessControlType.Allow : AccessControlType.Deny);
             }
             public bool CanExecute(string UserName)
             {
@@ -113,7 +113,7 @@ namespace DalvoVel
             }
             public void SetExecute(string UserName, bool Allow)
             {
-                AddPermissionInternal(FilePath + FileName, UserName, FileSystemRights.ExecuteFile, AccessControlType.Allow);
+                AddPermissionInternal(FilePath + FileName, UserName, FileSystemRights.ExecuteFile, Allow ? AccessControlType.Allow : AccessControlType.Deny);
             }
             public bool CanModify(string UserName)
             {
@@ -121,7 +121,7 @@ namespace DalvoVel
             }
             public void SetModify(string UserName, bool Allow)
             {
-                AddPermissionInternal(FilePath + FileName, UserName, FileSystemRights.Modify, AccessControlType.Allow);
+                AddPermissionInternal(FilePath + FileName, UserName, FileSystemRights.Modify, Allow ? AccessControlType.Allow : AccessControlType.Deny);
             }
             
 
