@@ -60,8 +60,8 @@ namespace DalvoVel
         {
             if (SavedSearchString != SelectString)
             {
-                SavedSearchString = SelectString;
                 Params = ParseSelectStatement(BaseObject,SelectString);
+                SavedSearchString = SelectString;
             }
             return RunFilter(BaseObject,Params);
    
@@ -69,6 +69,7 @@ namespace DalvoVel
         private bool RunFilter(Object BaseObject, List<SingleParam> Params)
         {
             bool isTrue = true;
+            bool orResult = false;
             bool compareValue;
             object fieldValue;
             foreach (SingleParam sm in Params)
@@ -91,50 +92,69 @@ namespace DalvoVel
                     }
                     if (sm.Compare == Compares.Equals)
                     {
-                        if (((IComparable)fieldValue).CompareTo(sm.Constant) == 0) compareValue = true;
+                        if (CompareField(fieldValue, sm.Constant) == 0) compareValue = true;
                         else compareValue = false;
                     }
                     if (sm.Compare == Compares.NotEquals)
                     {
-                        if (((IComparable)fieldValue).CompareTo(sm.Constant) != 0) compareValue = true;
+                        if (CompareField(fieldValue, sm.Constant) != 0) compareValue = true;
                         else compareValue = false;
                     }
                     if (sm.Compare == Compares.GreaterThan)
                     {
-                        if (((IComparable)fieldValue).CompareTo(sm.Constant) > 0) compareValue = true;
+                        if (CompareField(fieldValue, sm.Constant) > 0) compareValue = true;
                         else compareValue = false;
                     }
                     if (sm.Compare == Compares.GreaterThanOrEqual)
                     {
-                        if (((IComparable)fieldValue).CompareTo(sm.Constant) >= 0) compareValue = true;
+                        if (CompareField(fieldValue, sm.Constant) >= 0) compareValue = true;
                         else compareValue = false;
                     }
                     if (sm.Compare == Compares.LessThan)
                     {
-                        if (((IComparable)fieldValue).CompareTo(sm.Constant) < 0) compareValue = true;
+                        if (CompareField(fieldValue, sm.Constant) < 0) compareValue = true;
                         else compareValue = false;
                     }
                     if (sm.Compare == Compares.LessThanOrEqual)
                     {
-                        if (((IComparable)fieldValue).CompareTo(sm.Constant) <= 0) compareValue = true;
+                        if (CompareField(fieldValue, sm.Constant) <= 0) compareValue = true;
                         else compareValue = false;
                     }
                     if (sm.Compare == Compares.Contains)
                     {
-                        if (((string)fieldValue).ToLower().Contains(((string)sm.Constant).ToLower())) compareValue = true;
+                        if (((string)fieldValue ?? "").ToLower().Contains(((string)sm.Constant).ToLower())) compareValue = true;
                         else compareValue = false;
                     }
                     if (sm.Compare == Compares.NotContains)
                     {
-                        if (!((string)fieldValue).ToLower().Contains(((string)sm.Constant).ToLower())) compareValue = true;
+                        if (!((string)fieldValue ?? "").ToLower().Contains(((string)sm.Constant).ToLower())) compareValue = true;
                         else compareValue = false;
                     }
                 }
                 if (sm.Condition == Conditions.Start) isTrue = compareValue;
                 if (sm.Condition == Conditions.And) isTrue = (compareValue ? isTrue : false);
-                if (sm.Condition == Conditions.Or) isTrue = (compareValue ? true : isTrue);
+                if (sm.Condition == Conditions.Or) { orResult = orResult || isTrue; isTrue = compareValue; }
             }
-            return isTrue;
+            return orResult || isTrue;
+        }
+        private static int CompareField(object fieldValue, object constant)
+        {
+            if (fieldValue == null) return (constant == null) ? 0 : -1;
+            return ((IComparable)fieldValue).CompareTo(constant);
+        }
+        private static bool IsEnclosed(string s)
+        {
+            int depth = 0;
+            for (int i = 0; i < s.Length; i++)
+            {
+                if (s[i] == '(') depth++;
+                else if (s[i] == ')')
+                {
+                    depth--;
+                    if (depth == 0 && i < s.Length - 1) return false;
+                }
+            }
+            return true;
         }
         private FieldObject ReturnFieldObject(object BaseObject, string FieldName)
         {
@@ -178,7 +198,7 @@ namespace DalvoVel
             //trim whitespace
             SelectStatement = SelectStatement.Trim();
             //strip off enclosing parens if they are still there from MSSQL
-            if (Regex.IsMatch(SelectStatement, @"^\(.*\)$"))
+            if (Regex.IsMatch(SelectStatement, @"^\(.*\)$") && IsEnclosed(SelectStatement))
                 SelectStatement = SelectStatement.Substring(1, SelectStatement.Length - 2);
             //split searchString into fields (regex)
             Regex r = new Regex(@"
