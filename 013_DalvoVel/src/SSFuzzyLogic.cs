@@ -429,7 +429,7 @@ namespace DalvoVel
             // characters score 0.
             double MaxValue = (double)
                 (SSMath.Max((float)String1.Length, (float)String2.Length));
-            double OutputProbability = ((table[String1.Length, String2.Length])/ MaxValue);
+            double OutputProbability = MaxValue == 0 ? 1.0 : ((table[String1.Length, String2.Length])/ MaxValue);
             OutputMF.StringMaster = String1;
             OutputMF.StringMatch = String2;
             OutputMF.Probability = OutputProbability;
