@@ -31,7 +31,7 @@ namespace DalvoVel
             double RotatedImageHeightBottom = Math.Round(Math.Abs(BitmapDiagonalLength * Math.Cos(ThetaAfterFullTopRotationRad)));
 
             long RotatedImageWidthSide, RotatedImageHeightSide;
-            if (qu >= 0 && qu < 90)
+            if ((qu >= 0 && qu < 90) || qu < -90)
             {
                 RotatedImageWidthSide = (int)RotatedImageHeight;
                 RotatedImageHeightSide = (int)RotatedImageWidthTop;
@@ -45,14 +45,23 @@ namespace DalvoVel
             // create transform graphics object and renderbitmap to put image and whitespace on
             Graphics GrPhContext = Graphics.FromImage(SourceBitmap);
             Bitmap NewlyRenderedBitmap = new Bitmap((int)RotatedImageWidthSide, (int)RotatedImageHeightSide, GrPhContext);
+            GrPhContext.Dispose();
             Graphics GrBitmap = Graphics.FromImage(NewlyRenderedBitmap);
             RectangleF FillRec = new RectangleF(0.0f, 0.0f, RotatedImageWidthSide, RotatedImageHeightSide);
-            GrBitmap.FillRectangle(new SolidBrush(BackgroundColor), FillRec);
+            using (SolidBrush FillBrush = new SolidBrush(BackgroundColor))
+            {
+                GrBitmap.FillRectangle(FillBrush, FillRec);
+            }
             RectangleF newpoint = Translate(BitmapWidth, BitmapHeight, RotatedImageHeightSide, RotatedImageWidthSide, SSMath.DegToRad(RotationDeg));
 
             GrBitmap.RotateTransform((float)RotationDeg);
             GrBitmap.DrawImage(WrkBitmap, newpoint);
             GrBitmap.ResetTransform();
+            GrBitmap.Dispose();
+            if (WrkBitmap != SourceBitmap)
+            {
+                WrkBitmap.Dispose();
+            }
             return NewlyRenderedBitmap;
         }
         public static RectangleF FindRectThatWillFitWithinRotatedRect(RectangleF MasterRectangle, float RotationDeg, float SlaveAspectRatio)
@@ -139,8 +148,8 @@ namespace DalvoVel
             }
             if (UseMaxSize)
             {
-                WidthScalePercent = NewSize.Width / MaxBounds.Width;
-                HeightScalePercent = NewSize.Height / MaxBounds.Height;
+                WidthScalePercent = OriginalScalePercentage * (MaxBounds.Width / NewSize.Width);
+                HeightScalePercent = OriginalScalePercentage * (MaxBounds.Height / NewSize.Height);
             }
             if (DoesMaintainAspectRatio == true)
             {
