@@ -34,7 +34,7 @@ namespace DalvoVel {
 		private static List<Color> GetRandomColorList(int NumColors, out List<Color> CloseColors, out int EscapeHatchUsed) {
 			List<Color> Colors = new List<Color>();
 			Color TempColor;
-			Random r = new Random();
+			Random r = new Random(Guid.NewGuid().GetHashCode());
 
 			EscapeHatchUsed = 0;
 
