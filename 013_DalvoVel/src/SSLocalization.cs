@@ -792,7 +792,7 @@ namespace DalvoVel
             internal void InputXMLInternal(XElement UnitNode, Unit DefaultUnit)
             {
 
-                string TheUnitName = (string)SSXML.ReadXML(UnitNode, "Unit", DefaultUnit.MeasurementType);
+                string TheUnitName = (string)SSXML.ReadXML(UnitNode, "Unit", DefaultUnit.Name);
                 _unit = SSLocalization.GetUnit(TheUnitName);
                 _value = (double)SSXML.ReadXML(UnitNode, "Value", 0.0);
 
@@ -819,7 +819,7 @@ namespace DalvoVel
 
             public override int GetHashCode()
             {
-                return Value.GetHashCode();
+                return _unit == null ? 0 : (_unit.MeasurementType ?? "").GetHashCode();
             }
 
             public override bool Equals(object obj)
@@ -1082,6 +1082,10 @@ namespace DalvoVel
                 NewTest = MesurementNewTest.getAs(GetUnit("Square Meter"));
                 NUnit.Framework.Assert.True(false, "Did not fail when it should have");
 
+            }
+            catch (NUnit.Framework.AssertionException)
+            {
+                throw;
             }
             catch
             {
