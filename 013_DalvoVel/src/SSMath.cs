@@ -31,7 +31,7 @@ namespace DalvoVel
         public static bool IsNumeric(object TestObject)
         {
             double parsed = 0;
-            return double.TryParse(TestObject.ToString(), out parsed);
+            return TestObject != null && double.TryParse(TestObject.ToString(), out parsed);
         }
 
         public static double ObjectToDouble(object TestObject)
@@ -441,6 +441,7 @@ namespace DalvoVel
 
         public static double ArrayMedian(double[] Values)
         {
+            Values = (double[])Values.Clone();
             Array.Sort<double>(Values);
             if (Values.Length%2 == 0)
             {
