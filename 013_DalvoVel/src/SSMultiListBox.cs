@@ -51,6 +51,15 @@ namespace DalvoVel
         }
 
         
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && _selectedListDataSource is IBindingList)
+            {
+                ((IBindingList)_selectedListDataSource).ListChanged -= UnderlyingListChanged;
+            }
+            base.Dispose(disposing);
+        }
+
         /// <summary>
         /// Flag to prevent the two underlying lists from recursively notifying each other of changes
         /// </summary>
@@ -75,12 +84,12 @@ namespace DalvoVel
             {
                 foreach (var o in _selectedListDataSource)
                 {
-                    // Both sides are typed object, so == compares references: an equal but
-                    // distinct instance is not selected. The nested loops cost Items.Count times
+                    // Items are matched with Equals, so an equal but distinct instance or boxed
+                    // value is selected. The nested loops cost Items.Count times
                     // the list length.
-                    if (Items[i] == o)
+                    if (object.Equals(Items[i], o))
                     {
-                        SelectedItems.Add(o);    
+                        SelectedItems.Add(Items[i]);    
                     }
                 }
             }
@@ -92,8 +101,9 @@ namespace DalvoVel
         protected override void OnSelectedValueChanged(EventArgs e)
         {
             // Manually update _selectedItem datasource when the listbox items are actually altered by the GUI, unless we're already doing so
-            if (SelectedListDataSource == null)
+            if (SelectedListDataSource == null || ListChanging)
             {
+                base.OnSelectedValueChanged(e);
                 return;
             }
 
@@ -132,11 +142,11 @@ namespace DalvoVel
                 BeginUpdate();
                 for (int i = 0; i < Items.Count; i++)
                 {
-                    // This is a reference match. A value that matches no item changes nothing, and
+                    // Items are matched with Equals. A value that matches no item changes nothing, and
                     // earlier picks are kept, so the value is added rather than replacing them.
-                    if (Items[i] == value)
+                    if (object.Equals(Items[i], value))
                     {
-                        SelectedItems.Add(value);
+                        SelectedItems.Add(Items[i]);
                     }
                 }
                 EndUpdate();
