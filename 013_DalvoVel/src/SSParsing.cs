@@ -46,7 +46,7 @@ namespace DalvoVel
             foreach (Match phoneMatch in phoneMatches)
             {
                 phone = new ParsedContactPhone();
-                phone.AreaCode = phoneMatch.Groups[2].Value;
+                phone.AreaCode = phoneMatch.Groups[2].Value + phoneMatch.Groups[3].Value;
                 phone.PhoneNum = phoneMatch.Groups[4].Value + phoneMatch.Groups[5].Value;
                 phone.Extension = phoneMatch.Groups[8].Value;
                 phone.Start = phoneMatch.Index;
@@ -114,7 +114,7 @@ namespace DalvoVel
         {
             ParsedCityStateCountryInfo locationInfo = new ParsedCityStateCountryInfo();
 
-            Regex locationRegex = new Regex("^\\s*([\\w\\.-_ ]+)[\\s,\\.]+(\\w\\w|\\w\\.\\w\\.)\\s*$");
+            Regex locationRegex = new Regex("^\\s*([-\\w\\._ ]+)[\\s,\\.]+(\\w\\w|\\w\\.\\w\\.)\\s*$");
             MatchCollection locationMatches = locationRegex.Matches(OriginalString);
             if (locationMatches.Count > 0)
             {
@@ -125,7 +125,7 @@ namespace DalvoVel
                 return locationInfo;
             }
 
-            locationRegex = new Regex("^\\s*([-\\w\\._ ]+)[\\s,\\.]+([\\w\\.-_ ]+)\\s*$");
+            locationRegex = new Regex("^\\s*([-\\w\\._ ]+)[\\s,\\.]+([-\\w\\._ ]+)\\s*$");
             locationMatches = locationRegex.Matches(OriginalString);
             if (locationMatches.Count > 0)
             {
@@ -135,7 +135,7 @@ namespace DalvoVel
                 return locationInfo;
             }
 
-            locationRegex = new Regex("^\\s*([-\\w\\._ ]+)[\\s,\\.]+([\\w\\.-_ ]+)[\\s,\\.]+([\\w\\.-_ ]+)\\s*$");
+            locationRegex = new Regex("^\\s*([-\\w\\._ ]+)[\\s,\\.]+([-\\w\\._ ]+)[\\s,\\.]+([-\\w\\._ ]+)\\s*$");
             locationMatches = locationRegex.Matches(OriginalString);
             if (locationMatches.Count > 0)
             {
@@ -219,7 +219,7 @@ namespace DalvoVel
                     {
                         foreach (SSString.SingleMatch singleMatch in singleMatches)
                         {
-                            double ProbablePos = Math.Abs((double)singleMatch.Position / OriginalString.Length - this.ProbableLocation);
+                            double ProbablePos = 100 - Math.Abs((double)singleMatch.Position / OriginalString.Length * 100 - this.ProbableLocation);
                             if (ProbablePos > MinProbability)
                             {
                                 results.Add(new ParsingSectionResult(OriginalString, singleMatch.MatchedString, ProbablePos));
