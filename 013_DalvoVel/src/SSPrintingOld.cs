@@ -828,7 +828,10 @@ namespace DalvoVel
             {
                 if (rotation == 0)
                 {
-                    PageGraphics.DrawString(sectionText, sectionFont, new System.Drawing.SolidBrush(sectionColor), Bounds, sectionStringFormat);
+                    using (SolidBrush textBrush = new System.Drawing.SolidBrush(sectionColor))
+                    {
+                        PageGraphics.DrawString(sectionText, sectionFont, textBrush, Bounds, sectionStringFormat);
+                    }
                 }
                 else
                 {
@@ -841,9 +844,10 @@ namespace DalvoVel
                         undrawnText = new Bitmap((int)Bounds.Height, (int)Bounds.Width);
 
                         using (Graphics g = Graphics.FromImage(undrawnText))
+                        using (SolidBrush backBrush = new SolidBrush(Color.BurlyWood), textBrush = new SolidBrush(SectionColor))
                         {
-                            g.FillRectangle(new SolidBrush(Color.BurlyWood), rotatedBounds);
-                            g.DrawString(SectionText, SectionFont, new SolidBrush(SectionColor), rotatedBounds, SectionStringFormat);
+                            g.FillRectangle(backBrush, rotatedBounds);
+                            g.DrawString(SectionText, SectionFont, textBrush, rotatedBounds, SectionStringFormat);
                         }
 
                         if (rotation == 90)
@@ -857,12 +861,14 @@ namespace DalvoVel
                     }
                     else if (rotation == 180)
                     {
-                        undrawnText = new Bitmap((int)Bounds.Height, (int)Bounds.Width);
+                        undrawnText = new Bitmap((int)Bounds.Width, (int)Bounds.Height);
+                        rotatedBounds = new RectangleF(0, 0, Bounds.Width, Bounds.Height);
 
                         using (Graphics g = Graphics.FromImage(undrawnText))
+                        using (SolidBrush backBrush = new SolidBrush(Color.BurlyWood), textBrush = new SolidBrush(SectionColor))
                         {
-                            g.FillRectangle(new SolidBrush(Color.BurlyWood), rotatedBounds);
-                            g.DrawString(SectionText, SectionFont, new SolidBrush(SectionColor), rotatedBounds, SectionStringFormat);
+                            g.FillRectangle(backBrush, rotatedBounds);
+                            g.DrawString(SectionText, SectionFont, textBrush, rotatedBounds, SectionStringFormat);
                         }
 
                         undrawnText.RotateFlip(RotateFlipType.Rotate180FlipNone);
@@ -875,6 +881,7 @@ namespace DalvoVel
                     undrawnText.MakeTransparent(Color.BurlyWood);
 
                     PageGraphics.DrawImage(undrawnText, Bounds);
+                    undrawnText.Dispose();
                                           
                 }
             }
