@@ -29,7 +29,8 @@ namespace DalvoVel
         {
             Type TheType;
             
-            TheType=GetTypeFromAssemblyAndName(Assembly.GetEntryAssembly(), ObjectName);
+            Assembly EntryAss = Assembly.GetEntryAssembly();
+            TheType = EntryAss == null ? null : GetTypeFromAssemblyAndName(EntryAss, ObjectName);
             if (TheType != null)
                 return TheType;
 
@@ -37,7 +38,8 @@ namespace DalvoVel
             if (TheType != null)
                 return TheType;
 
-            foreach(AssemblyName Ass in Assembly.GetEntryAssembly().GetReferencedAssemblies())
+            if (EntryAss != null)
+            foreach(AssemblyName Ass in EntryAss.GetReferencedAssemblies())
             {
                 try
                 {
@@ -307,19 +309,19 @@ namespace DalvoVel
                 ForceStatic = false;
             }
 
-            if (IsMethodExist(ObjectType, MethodName, MethodArgs, ForceStatic))
+            if (IsMethodExist(ObjectType, MethodName, ArgDataTypeList, ForceStatic))
             {
-                MI = ObjectType.GetMethod(MethodName, ArgDataTypeList);
+                MI = ObjectType.GetMethod(MethodName, BindingFlags.NonPublic | BindingFlags.Public | (ForceStatic ? BindingFlags.Static : BindingFlags.Instance), null, ArgDataTypeList, null);
                 return MI.Invoke(ObjectClass, MethodArgs);
             }
             else if (IsPropertyExist(ObjectType, MethodName, ForceStatic))
             {
-                PI = ObjectType.GetProperty(MethodName);
+                PI = ObjectType.GetProperty(MethodName, BindingFlags.NonPublic | BindingFlags.Public | (ForceStatic ? BindingFlags.Static : BindingFlags.Instance));
                 return PI.GetValue(ObjectClass, null);
             }
             else if (IsFieldExist(ObjectType, MethodName, ForceStatic))
             {
-                FI = ObjectType.GetField(MethodName);
+                FI = ObjectType.GetField(MethodName, BindingFlags.NonPublic | BindingFlags.Public | (ForceStatic ? BindingFlags.Static : BindingFlags.Instance));
                 return FI.GetValue(ObjectClass);
             }
 
