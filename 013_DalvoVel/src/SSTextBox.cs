@@ -97,8 +97,8 @@ namespace DalvoVel
             mnuSSTextBoxPaste.Enabled = this.CanPaste();
         }
 
-        static Stack<UndoState> UndoStack = new Stack<UndoState>();
-        static Stack<UndoState> RedoStack = new Stack<UndoState>();
+        Stack<UndoState> UndoStack = new Stack<UndoState>();
+        Stack<UndoState> RedoStack = new Stack<UndoState>();
         static bool UndoCommandRunning = false;
 
         public class UndoState
@@ -143,7 +143,7 @@ namespace DalvoVel
                     }
                 }
                 //'a-z and 0-9 are recorded when they're typed
-                else if ((e.KeyValue >= 51 && e.KeyValue <= 106 || (e.KeyValue >= 157 && e.KeyValue <= 177)))
+                else if ((e.KeyValue >= 48 && e.KeyValue <= 106 || (e.KeyValue >= 157 && e.KeyValue <= 177)))
                 {
                     LastKeyWhiteSpace = false;
                     RedoStack.Clear();
@@ -210,12 +210,14 @@ namespace DalvoVel
         public new void Cut()
         {
             this.SetUndoPoint();
+            RedoStack.Clear();
             base.Cut();
         }
 
         public new void Paste()
         {
             this.SetUndoPoint();            
+            RedoStack.Clear();
             base.Paste();
         }
 
