@@ -34,7 +34,7 @@ namespace DalvoVel
                     if (PI == null)
                         return;
                     Type PIType = PI.PropertyType;
-                    if (NewValue == null || NewValue.GetType() == PIType)
+                    if (NewValue == null || PIType.IsInstanceOfType(NewValue))
                         SourceControl.GetType().GetProperty(PropertyName).SetValue(SourceControl, NewValue, null);
                 }
                 catch (Exception E)
