@@ -152,13 +152,13 @@ namespace DalvoVel
         public static string ParseCurrency(string OrigNumber)
         {
             bool WasError;
-            string NewValue = Regex.Replace(OrigNumber, "(\\$|dollar|dollars|bucks)", "", (RegexOptions.IgnoreCase));
+            string NewValue = Regex.Replace(OrigNumber, "(\\$|dollars|dollar|bucks)", "", (RegexOptions.IgnoreCase));
             return ParseNumber(NewValue, out WasError);
         }
 
         public static string ParseCurrency(string OrigNumber, out bool WasError)
         {
-            string NewValue = Regex.Replace(OrigNumber, "(\\$|dollar|dollars|bucks)", "", (RegexOptions.IgnoreCase));
+            string NewValue = Regex.Replace(OrigNumber, "(\\$|dollars|dollar|bucks)", "", (RegexOptions.IgnoreCase));
             return ParseNumber(NewValue, out WasError);
         }
 
@@ -196,7 +196,11 @@ namespace DalvoVel
             if (theRegex.IsMatch(NewValue))
             {
                 MatchCollection theMatches = theRegex.Matches(NewValue);
-                ConvertedValue = Convert.ToDouble(theMatches[0].Groups[1].Captures[0].Value);
+                if (!double.TryParse(theMatches[0].Groups[1].Captures[0].Value, out ConvertedValue))
+                {
+                    WasError = true;
+                    return "0";
+                }
                 if (theMatches.Count < 1)
                 {
                     throw new Exception("UserInput_ConvertNumber" + OrigNumber + "Number not recognized");
@@ -287,7 +291,7 @@ namespace DalvoVel
                 Letters[2] = " Billion";
                 Letters[3] = " Trillion";
             }
-            TestString = OrigNumber.ToString();
+            TestString = OrigNumber.ToString().Replace(System.Globalization.NumberFormatInfo.CurrentInfo.NumberDecimalSeparator, "");
 
             theRegex = new Regex("[1-9](?:[0-9]*[1-9])?");
             theMatches = theRegex.Matches(TestString);
@@ -431,7 +435,7 @@ namespace DalvoVel
                 throw new ArgumentException("Could not parse " + PercentNumber);
             }
             PercentValue = double.Parse(theMatches[0].Groups[1].Value);
-            if (theMatches[0].Groups[2].Value == "%")
+            if (theMatches[0].Groups[2].Value != "")
             {
                 PercentValue /= 100.0;
             }
