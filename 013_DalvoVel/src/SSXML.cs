@@ -56,7 +56,7 @@ namespace DalvoVel
                 if (ParentNode.Elements(SubElementName).Any())
                 {
                     string x = null;    // don't use object as VS issue coverts to dynamic
-                    x = ParentNode.Descendants(SubElementName).First().Value;
+                    x = ParentNode.Elements(SubElementName).First().Value;
 
                     //No subelement data - return default
                     if ((x == ""))
@@ -105,8 +105,9 @@ namespace DalvoVel
             if ((currAtt != null))
             {
                 var _with1 = xpathString;
-                // The attribute value is placed inside single quotes exactly as stored.
-                xpathString = _with1 + "[@" + UniqueString + "='" + currAtt.Value + "']";
+                // The attribute value is placed inside single quotes exactly as stored, or inside double quotes when it contains a single quote.
+                string quote = currAtt.Value.Contains("'") ? "\"" : "'";
+                xpathString = _with1 + "[@" + UniqueString + "=" + quote + currAtt.Value + quote + "]";
             }
 
             //Stop at the top level, the node only needs to be unique within its own file 
