@@ -63,7 +63,7 @@ namespace DalvoVel
 
         public static string UpperFirstLetter(string TextString)
         {
-            Regex RegExObject = new Regex(@"(^|\s+)\S");
+            Regex RegExObject = new Regex(@"(?<=^|\s)\S");
             MatchCollection RegExMatches = RegExObject.Matches(TextString);
             char[] CharArray = TextString.ToCharArray();
 
@@ -80,14 +80,14 @@ namespace DalvoVel
             List<SingleMatch> MatchList = new List<SingleMatch>();
             SingleMatch FoundMatch;
 
-            Regex RegMatch = new Regex(@"(?:\s|^|\.|,)(" + MatchString + @")(?:\s|$|\.|,)", RegexOptions.IgnoreCase);
+            Regex RegMatch = new Regex(@"(?<=\s|^|\.|,)(" + MatchString + @")(?=\s|$|\.|,)", RegexOptions.IgnoreCase);
             MatchCollection MatchResult = RegMatch.Matches(OriginalString);
 
             foreach (Match M in MatchResult)
             {
                 FoundMatch = new SingleMatch();
                 FoundMatch.MatchedString = M.Groups[1].Value;
-                FoundMatch.Position = M.Index;
+                FoundMatch.Position = M.Groups[1].Index;
                 FoundMatch.Length = M.Groups[1].Length;
                 FoundMatch.OriginalString = OriginalString;
                 FoundMatch.MatchString = MatchString;
@@ -295,7 +295,7 @@ namespace DalvoVel
 
         public static string LowerFirstLetter(string TextString)
         {
-            Regex RegExObject = new Regex(@"(^|\s+)\S");
+            Regex RegExObject = new Regex(@"(?<=^|\s)\S");
             MatchCollection RegExMatches = RegExObject.Matches(TextString);
             char[] CharArray = TextString.ToCharArray();
 
@@ -345,9 +345,10 @@ namespace DalvoVel
                     // Did not find a space in allotted space
                     if (ForceWordSplit)
                     {
-                        OutString += TempString.Substring(0, MaxChars - 5);
+                        int SplitLen = MaxChars > 5 ? MaxChars - 5 : Math.Max(MaxChars, 1);
+                        OutString += TempString.Substring(0, SplitLen);
                         OutString += "\r\n";
-                        TempString = TempString.Substring(MaxChars - 5);
+                        TempString = TempString.Substring(SplitLen);
                     }
                     else
                     {
