@@ -157,7 +157,8 @@ namespace DalvoVel
 
             //Calculate the complete area of the progress bar to be filled
             RectangleF rectFill = (RectangleF)ClientRectangle;
-            rectFill.Width = Convert.ToSingle(rectFill.Width * Value / 100);
+            int range = Maximum - Minimum;
+            rectFill.Width = Convert.ToSingle(range > 0 ? rectFill.Width * (Value - Minimum) / range : 0);
 
             //These provide the regions themselves
             Region regionFill = new Region(rectFill);
@@ -167,7 +168,7 @@ namespace DalvoVel
             //Use our property in preference to the default Text property
             string strText;
             if ((string.IsNullOrEmpty(_text)))
-                strText = Value.ToString() + "%";
+                strText = (range > 0 ? (Value - Minimum) * 100L / range : 0L).ToString() + "%";
             else
                 strText = _text;
 
