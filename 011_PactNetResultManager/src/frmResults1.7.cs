@@ -145,23 +145,29 @@ namespace PactNet.ResultManager
 				return;
 			}
 
-			fout.WriteLine("Unsafe Placards " + GetExportFragsString(selectedFrags, true));
-			fout.Write("Intensity");
-			for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
-				fout.Write(",Real " + (i + 1).ToString());
-			fout.WriteLine();
-
-			foreach (PactNet.Results.clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+			try
 			{
-				fout.Write((ra.RunNum + 1).ToString());
-				for (int i = 0; i < ra.NumRealizations; i++)
-				{
-					System.Collections.Generic.List<string> RedTags = ra.Realizations[i].GetRedTaggedItems();
-					fout.Write(RedTags.Exists(ID => selectedFrags == null || Array.IndexOf(selectedFrags, ID) >= 0) ? ",1" : ",0");
-				}
+				fout.WriteLine("Unsafe Placards " + GetExportFragsString(selectedFrags, true));
+				fout.Write("Intensity");
+				for (int i = 0; i < CurrentResults.AnalysisRuns[0].NumRealizations; i++)
+					fout.Write(",Real " + (i + 1).ToString());
 				fout.WriteLine();
+
+				foreach (PactNet.Results.clsResultAnalysis ra in CurrentResults.AnalysisRuns)
+				{
+					fout.Write((ra.RunNum + 1).ToString());
+					for (int i = 0; i < ra.NumRealizations; i++)
+					{
+						System.Collections.Generic.List<string> RedTags = ra.Realizations[i].GetRedTaggedItems();
+						fout.Write(RedTags.Exists(ID => selectedFrags == null || Array.IndexOf(selectedFrags, ID) >= 0) ? ",1" : ",0");
+					}
+					fout.WriteLine();
+				}
 			}
-			fout.Close();
+			finally
+			{
+				fout.Close();
+			}
 			txtCurrentStatus.Text = "Wrote " + fname;
 		}
 
