@@ -255,6 +255,7 @@ namespace PactNet.Reporting
             System.IO.MemoryStream TempStream = new System.IO.MemoryStream();
 
             MainCostChart.ImageExporter.SaveToStream(TempStream, new Nevron.GraphicsCore.NSize(ImagePixelWidth, ImagePixelHeight), new Nevron.GraphicsCore.NResolution(75, 75), new Nevron.GraphicsCore.NJpegImageFormat());
+            MainCostChart.Dispose();
             TempStream.Position = 0;
 
             Paragraph MainCostImage = OpenXMLUtils.InsertImageParagraph(FullWordFile, TempStream, "CostImage1", ImageInchWidth, ImageInchHeight);
@@ -265,6 +266,7 @@ namespace PactNet.Reporting
 
             TempStream = new System.IO.MemoryStream();
             PGCostChart.ImageExporter.SaveToStream(TempStream, new Nevron.GraphicsCore.NSize(ImagePixelWidth, ImagePixelHeight), new Nevron.GraphicsCore.NResolution(75, 75), new Nevron.GraphicsCore.NJpegImageFormat());
+            PGCostChart.Dispose();
             TempStream.Position = 0;
 
             Paragraph PGCostImage = OpenXMLUtils.InsertImageParagraph(FullWordFile, TempStream, "CostImage2", ImageInchWidth, ImageInchHeight);
