@@ -325,7 +325,8 @@ namespace PactNet.Results
                 NormRN.RowHeaders = TheEigenValueMat2.RowHeaders;
                 if (Shared.clsUserOptions.ExportInternalData)
                 {
-                    Shared.Globals.WriteMatrixToFile(LocationName + "EDPEigenDecomp_bNormalRandMatrix_Int" + (TheAnalysisNum + 1).ToString() + ".csv", NormRN, true);
+                    try { Shared.Globals.WriteMatrixToFile(LocationName + "EDPEigenDecomp_bNormalRandMatrix_Int" + (TheAnalysisNum + 1).ToString() + ".csv", NormRN, true); }
+                    catch { }
                 }
                 Matrix TheLambdaMat = TheNewEigenVectors.Multiply(TheEigenValueMat2);
                 if (Shared.clsUserOptions.ExportInternalData)
