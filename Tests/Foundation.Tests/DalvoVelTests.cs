@@ -51,6 +51,13 @@ namespace Foundation.Tests
         }
 
         [Test]
+        public void ReadXMLTakesTheDirectChildOverANestedOneOfTheSameName()
+        {
+            System.Xml.Linq.XElement Template = System.Xml.Linq.XElement.Parse("<OccupancyTemplatePercentage><PopulationModel><FollowingMaster>false</FollowingMaster></PopulationModel><FollowingMaster>true</FollowingMaster></OccupancyTemplatePercentage>");
+            Assert.AreEqual(true, SSXML.ReadXML(Template, "FollowingMaster", false));
+        }
+
+        [Test]
         public void CheckingARadioMenuItemUnchecksItsSiblings()
         {
             ToolStripMenuItem menu = new ToolStripMenuItem("Options");

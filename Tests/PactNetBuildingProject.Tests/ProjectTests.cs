@@ -131,6 +131,26 @@ namespace PactNet.BuildingProject.Tests
         }
 
         [Test]
+        public void ReplacementEnergyAndCarbonEdits_MarkTheProjectChanged()
+        {
+            clsProject Project = LoadSample(NonLinearProject);
+            foreach (Action<clsBuilding> Edit in new Action<clsBuilding>[] { B => B.ReplacementEnergy += 1, B => B.ReplacementCarbon += 1 })
+            {
+                Project.MarkClean();
+                Edit(Project.Building);
+                Assert.IsTrue(Project.IsDirty);
+            }
+        }
+
+        [Test]
+        public void EDPGridReadAsText_KeepsAllItsIntensitiesAndStories()
+        {
+            clsEDPArray EDPs = new clsEDPArray { EDPType = clsEDPType.GetEDPTypeByName("Story Drift Ratio"), NumEQs = 1, NumEntries = 1 };
+            EDPs.ReadMainArrayCSVString(SSArrayConversion.Array2DToString(new double[,] { { 0.01, 0.02 }, { 0.03, 0.04 } }, 0));
+            Assert.AreEqual(0.04, EDPs.GetValue(1, 1).Value, 1e-12);
+        }
+
+        [Test]
         public void AFragilityTheLibraryLacks_IsReportedMissing()
         {
             XDocument Doc = XDocument.Load(Globals.Projects() + "\\" + SimplifiedProject);

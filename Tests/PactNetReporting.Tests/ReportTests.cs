@@ -61,7 +61,18 @@ namespace PactNet.Reporting.Tests
                 Assert.AreEqual(Project.Building.Floors.Sum(F => Enumerable.Range(0, 3).Sum(D => F.GetDirection(D).PerformanceGroups.Count)), PGs.Elements<TableRow>().Count(R => R.Elements<TableCell>().Count() == 8) - 1);
                 StringAssert.Contains("Damage State Group", Body.InnerText);
                 StringAssert.Contains("Fatality RateInjury RateMedianDispersion", Body.InnerText);
+                Table Modes = Tables.Single(T => T.InnerText.Contains("Conditional Prob"));
+                Assert.LessOrEqual(Modes.GetFirstChild<TableGrid>().Elements<GridColumn>().Sum(C => int.Parse(C.Width.Value)), 9575, "collapse mode table fits the page");
             }
+        }
+
+        [Test]
+        public void MergeFieldInsideAnIfField_IsFoundInATemplate()
+        {
+            Paragraph P = new Paragraph();
+            foreach (object Part in new object[] { FieldCharValues.Begin, " IF ", FieldCharValues.Begin, " MERGEFIELD ProjectID ", FieldCharValues.Separate, null, FieldCharValues.End, " = \"\" \"\" \"x\" ", FieldCharValues.Separate, null, FieldCharValues.End })
+                P.Append(Part is FieldCharValues ? new Run(new FieldChar { FieldCharType = (FieldCharValues)Part }) : Part == null ? new Run(new DocumentFormat.OpenXml.Wordprocessing.Text("x")) : new Run(new FieldCode((string)Part)));
+            Assert.AreEqual(1, DalvoVel.OpenXMLUtils.GetAllMergeFieldElements(new Body(P)).Count);
         }
 
         [Test]

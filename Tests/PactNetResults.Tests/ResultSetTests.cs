@@ -171,9 +171,16 @@ namespace PactNet.Results.Tests
             foreach (clsResultSet Loaded in new[] { FromDom, FromStream, FromBinary })
             {
                 AssertClose(Costs(Results), Costs(Loaded));
+                Assert.AreEqual(Results.RunDate.ToString(), Loaded.RunDate.ToString());
                 AssertClose(PerRealization(Results, R => R.GetTotalDeaths(null, null, null)), PerRealization(Loaded, R => R.GetTotalDeaths(null, null, null)));
                 AssertClose(new[] { Results.AnalysisRuns[0].AnalysisEDPInfo.GetEDPValue(0, 0, Group, 1) }, new[] { Loaded.AnalysisRuns[0].AnalysisEDPInfo.GetEDPValue(0, 0, Group, 1) });
             }
+        }
+
+        [Test, SetCulture("de-DE")]
+        public void SavedResults_LoadBackWithTheSameTotalsWhereTheDecimalSeparatorIsAComma()
+        {
+            SavedResults_LoadBackWithTheSameTotals();
         }
 
         static void AssertClose(double[] Expected, double[] Actual)
