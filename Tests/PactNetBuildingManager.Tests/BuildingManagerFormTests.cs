@@ -249,6 +249,20 @@ namespace PactNet.BuildingManager.Tests
         }
 
         [Test]
+        public void ResidualDriftGrid_ANonNumberInASimplifiedDispersionCellShowsTheDispersionAgain()
+        {
+            Form.LoadProject(Globals.Projects() + "\\SampleSimplified.xml");
+            DataGridView Drift = Find<DataGridView>("dgvResidualDrift");
+            object Before = Drift[2, 0].Value;
+            using (Timer Closer = new Timer { Interval = 500, Enabled = true })
+            {
+                Closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(F => F.Modal).ToList().ForEach(F => F.Close());
+                Drift[2, 0].Value = "abc";
+            }
+            Assert.AreEqual(Before, Drift[2, 0].Value);
+        }
+
+        [Test]
         public void AnalysisResultsCsv_ExportThenImport_RestoresTheDemands()
         {
             clsRun Run = Form.CurrentProject.AllRuns.AllRuns[1];
@@ -258,7 +272,10 @@ namespace PactNet.BuildingManager.Tests
             Form.WriteAnalysisResultsToCSV(Csv);
 
             Run.GetDirection(1).SetEDPData(2, 1, "Story Drift Ratio", 0.5, Radian);
+            Form.CurrentProject.AllRuns.IsSimplifiedAnalysis = true;
             Form.ReadAnalysisResultsFromCSV(Csv);
+            Assert.IsFalse(Form.CurrentProject.AllRuns.IsSimplifiedAnalysis);
+            Run = Form.CurrentProject.AllRuns.AllRuns[1];
             Assert.AreEqual(Drift, Run.GetDirection(1).GetEDPData(2, 1, "Story Drift Ratio", Radian), 1e-12);
         }
 

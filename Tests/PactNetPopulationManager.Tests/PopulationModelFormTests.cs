@@ -57,6 +57,15 @@ namespace PactNet.PopulationManager.Tests
         }
 
         [Test]
+        public void AfterTheModelIsCleared_TheYearViewAndItsGridTakeNoEdit()
+        {
+            Form.ClearAllInfo();
+            Find<RadioButton>("rdoPopulationYear").Checked = true;
+            Find<DataGridView>("dgvPopMonth")[1, 2].Value = "50%";
+            Assert.AreEqual(1.0, Model.GetWeekdayOccupantsByMonth(2));
+        }
+
+        [Test]
         public void AChangeAfterAnotherModelIsShown_ReachesThatModelAlone()
         {
             clsPopulationModel Cleared = clsPopulationModel.GetDefaultModel("Retail").Clone(), Retail = Cleared.Clone();
