@@ -710,19 +710,19 @@ namespace PactNet.BuildingProject
 
             _typicalFloorArea.InputXMLConvert(BuildingNode, "TypicalFloorArea", "Square Foot");
             _typicalFloorHeight.InputXMLConvert(BuildingNode, "TypicalFloorHeight", "Foot");
-            _replacementCost = (double)SSXML.ReadXML(BuildingNode, "ReplacementCost", 0D);
-            _coreReplacementCost = (double)SSXML.ReadXML(BuildingNode, "CoreReplacementCost", 0D);
-            _percentLossThreshold = (double)SSXML.ReadXML(BuildingNode, "PercentLossThreshold", 1D);
-            _replacementTime = (double)SSXML.ReadXML(BuildingNode, "ReplacementTime", 0D);
-            _replacementEnergy = (double)SSXML.ReadXML(BuildingNode, "ReplacementEnergy", 0D);
-            _replacementCarbon = (double)SSXML.ReadXML(BuildingNode, "ReplacementCarbon", 0D);
-            _maxWorkersPerSF = (double)SSXML.ReadXML(BuildingNode, "MaxWorkersPerSF", 0.1);
+            _replacementCost = SSXML.ReadXML(BuildingNode, "ReplacementCost", 0D);
+            _coreReplacementCost = SSXML.ReadXML(BuildingNode, "CoreReplacementCost", 0D);
+            _percentLossThreshold = SSXML.ReadXML(BuildingNode, "PercentLossThreshold", 1D);
+            _replacementTime = SSXML.ReadXML(BuildingNode, "ReplacementTime", 0D);
+            _replacementEnergy = SSXML.ReadXML(BuildingNode, "ReplacementEnergy", 0D);
+            _replacementCarbon = SSXML.ReadXML(BuildingNode, "ReplacementCarbon", 0D);
+            _maxWorkersPerSF = SSXML.ReadXML(BuildingNode, "MaxWorkersPerSF", 0.1);
             _typicalWallLengths[0] = new Measurement();
             _typicalWallLengths[0].InputXMLConvert(BuildingNode, "TypicalWallLength1", "Foot");
             _typicalWallLengths[1] = new Measurement();
             _typicalWallLengths[1].InputXMLConvert(BuildingNode, "TypicalWallLength2", "Foot");
 
-            UseResidualDrift = (bool)SSXML.ReadXML(BuildingNode, "UseResidualDrift", false);
+            UseResidualDrift = SSXML.ReadXML(BuildingNode, "UseResidualDrift", false);
             ResidualDriftMedian = (double)SSXML.ReadXML(BuildingNode, "ResidualDriftMedian",0.01);
             ResidualDriftDisp = (double)SSXML.ReadXML(BuildingNode, "ResidualDriftDisp", 0.3);
 

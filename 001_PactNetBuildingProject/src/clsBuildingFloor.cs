@@ -435,7 +435,7 @@ namespace PactNet.BuildingProject
             XElement OccTemplate = null;
             clsPopulationPercent OccPercent = null;
 
-            FloorNum = (int)SSXML.ReadXML(FloorNode, "FloorNum", 0);
+            FloorNum = SSXML.ReadXML(FloorNode, "FloorNum", 0);
             Height.InputXMLConvert(FloorNode, "Height", "Foot");
             Area.InputXMLConvert(FloorNode, "Area", "Square Foot");
             LengthDir1.InputXMLConvert(FloorNode, "LengthDir1", "Foot");
@@ -443,8 +443,8 @@ namespace PactNet.BuildingProject
             HeightFactor = (double)SSXML.ReadXML(FloorNode, "HeightFactor", 1d);
             HazmatFactor = (double)SSXML.ReadXML(FloorNode, "HazmatFactor", 1d);
             OccupancyFactor = (double)SSXML.ReadXML(FloorNode, "OccupancyFactor", 1d);
-            IsRoof = (bool)SSXML.ReadXML(FloorNode, "IsRoof", false);
-            FloorName = (string)SSXML.ReadXML(FloorNode, "FloorName", "Floor " + (FloorNum + 1).ToString());
+            IsRoof = SSXML.ReadXML(FloorNode, "IsRoof", false);
+            FloorName = SSXML.ReadXML(FloorNode, "FloorName", "Floor " + (FloorNum + 1).ToString());
 
             if (FloorNode.Elements("FragilityDefaults").Any())
             {

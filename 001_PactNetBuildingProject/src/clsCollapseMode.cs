@@ -267,12 +267,12 @@ namespace PactNet.BuildingProject
                 tempstr = tempstr + ",0";
             }
 
-            this._probability = (double)DalvoVel.SSXML.ReadXML(CollapseNode, "Probability", 0.0);
-            this._floorPercentages = DalvoVel.SSArrayConversion.String1DToArray((string)DalvoVel.SSXML.ReadXML(CollapseNode, "FloorPercentages", tempstr));
-            this._floorDeathRates = DalvoVel.SSArrayConversion.String1DToArray((string)DalvoVel.SSXML.ReadXML(CollapseNode, "FloorDeathRates", tempstr));
-            this._floorInjuryRates = DalvoVel.SSArrayConversion.String1DToArray((string)DalvoVel.SSXML.ReadXML(CollapseNode, "FloorInjuryRates", tempstr));
-            this._floorDeathRateBetas = DalvoVel.SSArrayConversion.String1DToArray((string)DalvoVel.SSXML.ReadXML(CollapseNode, "FloorDeathRateBetas", tempstr));
-            this._floorInjuryRateBetas = DalvoVel.SSArrayConversion.String1DToArray((string)DalvoVel.SSXML.ReadXML(CollapseNode, "FloorInjuryRateBetas", tempstr));
+            this._probability = DalvoVel.SSXML.ReadXML(CollapseNode, "Probability", 0.0);
+            this._floorPercentages = DalvoVel.SSArrayConversion.String1DToArray(DalvoVel.SSXML.ReadXML(CollapseNode, "FloorPercentages", tempstr));
+            this._floorDeathRates = DalvoVel.SSArrayConversion.String1DToArray(DalvoVel.SSXML.ReadXML(CollapseNode, "FloorDeathRates", tempstr));
+            this._floorInjuryRates = DalvoVel.SSArrayConversion.String1DToArray(DalvoVel.SSXML.ReadXML(CollapseNode, "FloorInjuryRates", tempstr));
+            this._floorDeathRateBetas = DalvoVel.SSArrayConversion.String1DToArray(DalvoVel.SSXML.ReadXML(CollapseNode, "FloorDeathRateBetas", tempstr));
+            this._floorInjuryRateBetas = DalvoVel.SSArrayConversion.String1DToArray(DalvoVel.SSXML.ReadXML(CollapseNode, "FloorInjuryRateBetas", tempstr));
 
         }
 

@@ -331,16 +331,16 @@ namespace PactNet.BuildingProject
         {
             string EDPTypeName = null;
 
-            NumEQs = (int)DalvoVel.SSXML.ReadXML(EDPArrayNode, "NumEQs", 0);
-            NumEntries = (int)DalvoVel.SSXML.ReadXML(EDPArrayNode, "NumEntries", 0);
+            NumEQs = DalvoVel.SSXML.ReadXML(EDPArrayNode, "NumEQs", 0);
+            NumEntries = DalvoVel.SSXML.ReadXML(EDPArrayNode, "NumEntries", 0);
             DispersionValue = (double)DalvoVel.SSXML.ReadXML(EDPArrayNode, "DispersionValue", (double)0.0);
 
             //Get the EDP Type and find the corresponding class for this edp type
             
 
-            EDPTypeName = (string)DalvoVel.SSXML.ReadXML(EDPArrayNode, "EDPTypeName", "Unknown");
+            EDPTypeName = DalvoVel.SSXML.ReadXML(EDPArrayNode, "EDPTypeName", "Unknown");
 
-            _eDPGroupName =(string) DalvoVel.SSXML.ReadXML(EDPArrayNode, "EDPGroupName", "");
+            _eDPGroupName =DalvoVel.SSXML.ReadXML(EDPArrayNode, "EDPGroupName", "");
 
             //Handle legacy names and naming syncs
             if (EDPTypeName == "Drift Ratio")
@@ -353,7 +353,7 @@ namespace PactNet.BuildingProject
                 _eDPGroupName = "Story Drift Ratio";
 
             //Get the array
-            ReadMainArrayCSVString((string)DalvoVel.SSXML.ReadXML(EDPArrayNode, "ArrayValues", ""));
+            ReadMainArrayCSVString(DalvoVel.SSXML.ReadXML(EDPArrayNode, "ArrayValues", ""));
         }
 
         public override XElement OutputXML()

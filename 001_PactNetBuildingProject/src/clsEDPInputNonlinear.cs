@@ -308,8 +308,8 @@ namespace PactNet.BuildingProject
 
             _direction = (int)DalvoVel.SSXML.ReadXML(EDPNode, "Direction", 0, typeof(int));
             NumEQs = (int)DalvoVel.SSXML.ReadXML(EDPNode, "NumEQs", 0, typeof(int));
-            _betaM = (double)DalvoVel.SSXML.ReadXML(EDPNode, "BetaM", 0.0);
-            _betaGM = (double)DalvoVel.SSXML.ReadXML(EDPNode, "BetaGM", 0.0);
+            _betaM = DalvoVel.SSXML.ReadXML(EDPNode, "BetaM", 0.0);
+            _betaGM = DalvoVel.SSXML.ReadXML(EDPNode, "BetaGM", 0.0);
 
             foreach (XElement EDPArrayNode in EDPNode.Elements("EDPArray"))
             {

@@ -133,7 +133,7 @@ namespace PactNet.BuildingProject
 
         public override void InputXML(System.Xml.Linq.XElement PointNode)
 		{
-			PointType = (PointTypes)DalvoVel.SSXML.ReadXML(PointNode, "PointType", PointTypes.CurvePoint);
+			PointType = DalvoVel.SSXML.ReadXML(PointNode, "PointType", PointTypes.CurvePoint);
 			SA = (double)DalvoVel.SSXML.ReadXML(PointNode, "SA", 0.0);
 			MAFE = (double)DalvoVel.SSXML.ReadXML(PointNode, "MAFE", 0.0);
 			AnalysisNum = (int)DalvoVel.SSXML.ReadXML(PointNode, "AnalysisNum", 0, typeof(int));

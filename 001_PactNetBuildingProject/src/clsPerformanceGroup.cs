@@ -222,21 +222,21 @@ namespace PactNet.BuildingProject
             string InputText = null;
             string strReadFlag = null;
 
-            this._quantity =(double) SSXML.ReadXML(FQNode, "Quantity", 0.0d);
-            this._quantityUncertainty =(double) SSXML.ReadXML(FQNode, "QuantityUncertainty", 0.0d);
+            this._quantity =SSXML.ReadXML(FQNode, "Quantity", 0.0d);
+            this._quantityUncertainty =SSXML.ReadXML(FQNode, "QuantityUncertainty", 0.0d);
             strReadFlag = SSXML.ReadXML(FQNode, "Correlation", "").ToString();
             if (!string.IsNullOrEmpty(strReadFlag))
             {
                 Correlation = double.Parse(strReadFlag, System.Globalization.CultureInfo.InvariantCulture);
             }
-             _populationModelName = (string)SSXML.ReadXML(FQNode, "PopulationModelName", "");
+             _populationModelName = SSXML.ReadXML(FQNode, "PopulationModelName", "");
             if(_populationModelName=="")
             {
-                _populationModelName =(string) SSXML.ReadXML(FQNode, "OccupancyTemplate", "");
+                _populationModelName =SSXML.ReadXML(FQNode, "OccupancyTemplate", "");
             }
 
             {
-                InputText = (string)SSXML.ReadXML(FQNode, "FragilityType", "");
+                InputText = SSXML.ReadXML(FQNode, "FragilityType", "");
                 FragilityCurve = FragLib.GetCurveByID(InputText);
                 if (FragilityCurve == null)
                 {
@@ -244,7 +244,7 @@ namespace PactNet.BuildingProject
                 }
             }
             
-            string eDPGroupName = (string)SSXML.ReadXML(FQNode, "EDPGroupName", "");
+            string eDPGroupName = SSXML.ReadXML(FQNode, "EDPGroupName", "");
             if (eDPGroupName == "Drift Ratio")
             {
                 eDPGroupName = "Story Drift Ratio";

@@ -367,13 +367,13 @@ namespace PactNet.BuildingProject
         {
             clsEDPInput thisEDP;
             _directions.Clear();
-            _sA = (double)SSXML.ReadXML(RunNode, "SA", 0.0d);
-            _MAFE = (double)SSXML.ReadXML(RunNode, "MAFE", 0.0d);
-            _sABeta =(double) SSXML.ReadXML(RunNode, "SABeta", 0.0d);
-            _runName =(string) SSXML.ReadXML(RunNode, "AnalysisName", "");
+            _sA = SSXML.ReadXML(RunNode, "SA", 0.0d);
+            _MAFE = SSXML.ReadXML(RunNode, "MAFE", 0.0d);
+            _sABeta =SSXML.ReadXML(RunNode, "SABeta", 0.0d);
+            _runName =SSXML.ReadXML(RunNode, "AnalysisName", "");
             _numRealizations =(int) SSXML.ReadXML(RunNode, "NumRealizations", 0, typeof(int));
-            _modelingDispersion = (double)SSXML.ReadXML(RunNode, "ModelingDispersion", 0.0d);
-            _nonDirConversionFactor =(double) SSXML.ReadXML(RunNode, "NonDirConversionFactor", _nonDirConversionFactor);
+            _modelingDispersion = SSXML.ReadXML(RunNode, "ModelingDispersion", 0.0d);
+            _nonDirConversionFactor =SSXML.ReadXML(RunNode, "NonDirConversionFactor", _nonDirConversionFactor);
             XElement EDPNode = null;
             if (RunNode.Elements("ResidualDriftEDPs").Any())
             {

@@ -388,7 +388,7 @@ namespace PactNet.BuildingProject
             this._numRealizations = (int)SSXML.ReadXML(AnalysisCasesNode, "NumRealizations", 0, typeof(int));
             this._defaultNumEqs = (int)SSXML.ReadXML(AnalysisCasesNode, "NumEqs", 0, typeof(int));
             this._defaultNumEqs = (int)SSXML.ReadXML(AnalysisCasesNode, "DefaultNumEqs", this._defaultNumEqs, typeof(int));
-            this._nonDirConversionFactor = (double)SSXML.ReadXML(AnalysisCasesNode, "NonDirConversionFactor", this._nonDirConversionFactor);
+            this._nonDirConversionFactor = SSXML.ReadXML(AnalysisCasesNode, "NonDirConversionFactor", this._nonDirConversionFactor);
             if (lRunTypeAtt != null && lRunTypeAtt.Value == clsEDPInput.RunTypes.Simplified.ToString()) //Put in ToString so the project loads up in PACT PAL
                 this._runType = clsEDPInput.RunTypes.Simplified;
             else

@@ -284,10 +284,10 @@ namespace PactNet.Fragilities
 
         public override void InputXML(XElement EDPNode)
         {
-            this.Dimension = (DimensionType)DalvoVel.SSXML.ReadXML(EDPNode, "Dimension", DimensionType.Unknown);
-            this.TypeName = (string)DalvoVel.SSXML.ReadXML(EDPNode, "TypeName", "");
+            this.Dimension = DalvoVel.SSXML.ReadXML(EDPNode, "Dimension", DimensionType.Unknown);
+            this.TypeName = DalvoVel.SSXML.ReadXML(EDPNode, "TypeName", "");
             this.DefaultUnits = DalvoVel.SSLocalization.GetUnit(DalvoVel.SSXML.ReadXML(EDPNode, "DefaultUnits", "").ToString());
-            this.UserDefined = (bool)DalvoVel.SSXML.ReadXML(EDPNode, "UserDefined", false);
+            this.UserDefined = DalvoVel.SSXML.ReadXML(EDPNode, "UserDefined", false);
             MarkClean();
             MarkOld();
         }

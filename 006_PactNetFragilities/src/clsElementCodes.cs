@@ -20,7 +20,7 @@ namespace PactNet.Fragilities
             Dictionary<string, string> Descriptions = new Dictionary<string, string>();
             foreach (XElement ElementNode in XDocument.Load(FileName).Root.Elements("Element"))
             {
-                Descriptions[(string)SSXML.ReadXML(ElementNode, "Code", "")] = (string)SSXML.ReadXML(ElementNode, "Description", "");
+                Descriptions[SSXML.ReadXML(ElementNode, "Code", "")] = SSXML.ReadXML(ElementNode, "Description", "");
             }
             _descriptions = Descriptions;
         }

@@ -203,10 +203,10 @@ namespace PactNet.Fragilities
 
         public override void InputXML(XElement ConsequenceGroupNode)
         {
-            RepairMeasures = (string)SSXML.ReadXML(ConsequenceGroupNode, "RepairMeasures", "");
-            UseCasualty = (bool)SSXML.ReadXML(ConsequenceGroupNode, "UseCasualty", false);
-            LongLeadFlag = (bool)SSXML.ReadXML(ConsequenceGroupNode, "LongLeadFlag", false);
-            IsPossibleRedTag = (bool)SSXML.ReadXML(ConsequenceGroupNode, "IsPossibleRedTag", false);
+            RepairMeasures = SSXML.ReadXML(ConsequenceGroupNode, "RepairMeasures", "");
+            UseCasualty = SSXML.ReadXML(ConsequenceGroupNode, "UseCasualty", false);
+            LongLeadFlag = SSXML.ReadXML(ConsequenceGroupNode, "LongLeadFlag", false);
+            IsPossibleRedTag = SSXML.ReadXML(ConsequenceGroupNode, "IsPossibleRedTag", false);
             RedTagMedian = (double)SSXML.ReadXML(ConsequenceGroupNode, "RedTagMedian", 0.0);
             RedTagBeta = (double)SSXML.ReadXML(ConsequenceGroupNode, "RedTagBeta", 0.0);
             AffectedInjuryRate = (double)SSXML.ReadXML(ConsequenceGroupNode, "AffectedInjuryRate", 0.0);
@@ -215,10 +215,10 @@ namespace PactNet.Fragilities
             AffectedDeathRateBeta = (double)SSXML.ReadXML(ConsequenceGroupNode, "AffectedDeathRateBeta", 0.0);
             EnergyMedian = (double)SSXML.ReadXML(ConsequenceGroupNode, "EnergyMedian", 0.0);
             EnergyDispersion = (double)SSXML.ReadXML(ConsequenceGroupNode, "EnergyDispersion", 0.0);
-            EnergyCurveType = (CurveTypes)SSXML.ReadXML(ConsequenceGroupNode, "EnergyCurveType", CurveTypes.Normal);
+            EnergyCurveType = SSXML.ReadXML(ConsequenceGroupNode, "EnergyCurveType", CurveTypes.Normal);
             CarbonMedian = (double)SSXML.ReadXML(ConsequenceGroupNode, "CarbonMedian", 0.0);
             CarbonDispersion = (double)SSXML.ReadXML(ConsequenceGroupNode, "CarbonDispersion", 0.0);
-            CarbonCurveType = (CurveTypes)SSXML.ReadXML(ConsequenceGroupNode, "CarbonCurveType", CurveTypes.Normal);
+            CarbonCurveType = SSXML.ReadXML(ConsequenceGroupNode, "CarbonCurveType", CurveTypes.Normal);
             _affectedFloorArea = new SSLocalization.Measurement();
             _affectedFloorArea.InputXMLConvert(ConsequenceGroupNode, "AffectedFloorArea", "Square Foot");
 

@@ -81,9 +81,9 @@ namespace PactNet.Fragilities
 
         public override void InputXML(XElement DamageStateNode)
         {
-            Description = (string)SSXML.ReadXML(DamageStateNode, "Description", "");
-            Name = (string)SSXML.ReadXML(DamageStateNode, "Name", "");
-            DamageImageName = (string)SSXML.ReadXML(DamageStateNode, "DamageImageName", "");
+            Description = SSXML.ReadXML(DamageStateNode, "Description", "");
+            Name = SSXML.ReadXML(DamageStateNode, "Name", "");
+            DamageImageName = SSXML.ReadXML(DamageStateNode, "DamageImageName", "");
             InputValuesXML(DamageStateNode);
 
             _consequenceGroup = null;

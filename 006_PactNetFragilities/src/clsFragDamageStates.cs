@@ -94,7 +94,7 @@ namespace PactNet.Fragilities
 
         public override void InputXML(XElement DamageStatesNode)
         {
-            DSGroupType = (clsFragilityCurve.FragTypes)SSXML.ReadXML(DamageStatesNode, "DSGroupType", clsFragilityCurve.FragTypes.Unknown);
+            DSGroupType = SSXML.ReadXML(DamageStatesNode, "DSGroupType", clsFragilityCurve.FragTypes.Unknown);
             _states.Clear();
             foreach (XElement DamageStateNode in DamageStatesNode.Elements("DamageState"))
             {

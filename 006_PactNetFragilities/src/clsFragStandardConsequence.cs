@@ -242,7 +242,7 @@ namespace PactNet.Fragilities
             UpperQuantity = (double)(SSXML.ReadXML(ConsequenceNode, "UpperQuantity", 0.0));
             MinAmount = (double)(SSXML.ReadXML(ConsequenceNode, "MinAmount", 0.0));
             Uncertainty = (double)(SSXML.ReadXML(ConsequenceNode, "Uncertainty", 0.0));
-            _curveType = (CurveTypes)SSXML.ReadXML(ConsequenceNode, "CurveType", CurveTypes.Normal);
+            _curveType = SSXML.ReadXML(ConsequenceNode, "CurveType", CurveTypes.Normal);
 
         }
     }

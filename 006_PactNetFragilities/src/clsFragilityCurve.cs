@@ -962,7 +962,7 @@ namespace PactNet.Fragilities
             Approved = (bool)SSXML.ReadXML(FragilityNode, "Approved", false);
             Notes = (string)SSXML.ReadXML(FragilityNode, "Notes", "");
 
-            UniqueID = (Guid)SSXML.ReadXML(FragilityNode, "UniqueID", Guid.NewGuid());
+            UniqueID = SSXML.ReadXML(FragilityNode, "UniqueID", Guid.NewGuid());
             Name = (string)SSXML.ReadXML(FragilityNode, "Name", "");
             Description = (string)SSXML.ReadXML(FragilityNode, "Description", "");
             BasicUnit = SSLocalization.GetUnit((string)SSXML.ReadXML(FragilityNode, "BasicUnit", "Each"));

@@ -119,7 +119,7 @@ namespace PactNet.Fragilities
         private static double[] SharesFromXML(XElement ModelNode, string ElementName, int Count)
         {
             double[] Shares = new double[Count];
-            string[] Values = ((string)SSXML.ReadXML(ModelNode, ElementName, "")).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] Values = (SSXML.ReadXML(ModelNode, ElementName, "")).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < Math.Min(Count, Values.Length); i++)
             {
                 Shares[i] = double.Parse(Values[i], CultureInfo.InvariantCulture);
@@ -142,10 +142,10 @@ namespace PactNet.Fragilities
 
         public override void InputXML(XElement ModelNode)
         {
-            _name = (string)SSXML.ReadXML(ModelNode, "Name", "");
-            _peakOccupantsPer1000SF = (double)SSXML.ReadXML(ModelNode, "PeakOccupantsPer1000SF", 0.0);
-            _populationUncertainty = (double)SSXML.ReadXML(ModelNode, "PopulationUncertainty", 0.0);
-            _followingMaster = (bool)SSXML.ReadXML(ModelNode, "FollowingMaster", false);
+            _name = SSXML.ReadXML(ModelNode, "Name", "");
+            _peakOccupantsPer1000SF = SSXML.ReadXML(ModelNode, "PeakOccupantsPer1000SF", 0.0);
+            _populationUncertainty = SSXML.ReadXML(ModelNode, "PopulationUncertainty", 0.0);
+            _followingMaster = SSXML.ReadXML(ModelNode, "FollowingMaster", false);
             _weekdayOccupantsByMonth = SharesFromXML(ModelNode, "WeekdayByMonth", 12);
             _weekendOccupantsByMonth = SharesFromXML(ModelNode, "WeekendByMonth", 12);
             _weekdayOccupantsByHour = SharesFromXML(ModelNode, "WeekdayByHour", 24);

@@ -44,10 +44,10 @@ namespace DalvoVel
             static public void ImportMeasurementTypeXML(XElement MeasurementNode)
             {
                 string TheMeasureName;
-                TheMeasureName = (string)SSXML.ReadXML(MeasurementNode, "Name", "");
+                TheMeasureName = SSXML.ReadXML(MeasurementNode, "Name", "");
 
                 string TheDefaultUnitName;
-                TheDefaultUnitName = (string)SSXML.ReadXML(MeasurementNode, "DefaultUnit", "");
+                TheDefaultUnitName = SSXML.ReadXML(MeasurementNode, "DefaultUnit", "");
 
                 MeasurementType TheNewType = MakeMeasurementType(TheMeasureName, TheDefaultUnitName);
 
@@ -530,21 +530,21 @@ namespace DalvoVel
             public void InputXML(XElement UnitNode)
             {
 
-                _Name = (string)SSXML.ReadXML(UnitNode, "Name","");
+                _Name = SSXML.ReadXML(UnitNode, "Name","");
 
-                _measurementSystem = (StandardSystems)SSXML.ReadXML(UnitNode, "UnitMeasurementSystem", StandardSystems.Unknown);
+                _measurementSystem = SSXML.ReadXML(UnitNode, "UnitMeasurementSystem", StandardSystems.Unknown);
 
                 if (_measurementSystem == StandardSystems.Unknown)
                 {
-                    _measurementSystem = (StandardSystems)SSXML.ReadXML(UnitNode, "UnitType", StandardSystems.Unknown);
+                    _measurementSystem = SSXML.ReadXML(UnitNode, "UnitType", StandardSystems.Unknown);
                 }
-                _Abbr = (string)SSXML.ReadXML(UnitNode, "Abbr","");
+                _Abbr = SSXML.ReadXML(UnitNode, "Abbr","");
 
-                _PluralName = (string)SSXML.ReadXML(UnitNode, "Multiple","");
+                _PluralName = SSXML.ReadXML(UnitNode, "Multiple","");
 
-                _ConversionFactor = (double)SSXML.ReadXML(UnitNode, "Conversion",0.0);
+                _ConversionFactor = SSXML.ReadXML(UnitNode, "Conversion",0.0);
 
-                _MetricImperialEquivalent = (string)SSXML.ReadXML(UnitNode, "DefaultConversion","");
+                _MetricImperialEquivalent = SSXML.ReadXML(UnitNode, "DefaultConversion","");
 
                 IEnumerable<XElement> AlternateNameElements = UnitNode.Elements("AlternateName");
 
@@ -792,9 +792,9 @@ namespace DalvoVel
             internal void InputXMLInternal(XElement UnitNode, Unit DefaultUnit)
             {
 
-                string TheUnitName = (string)SSXML.ReadXML(UnitNode, "Unit", DefaultUnit.Name);
+                string TheUnitName = SSXML.ReadXML(UnitNode, "Unit", DefaultUnit.Name);
                 _unit = SSLocalization.GetUnit(TheUnitName);
-                _value = (double)SSXML.ReadXML(UnitNode, "Value", 0.0);
+                _value = SSXML.ReadXML(UnitNode, "Value", 0.0);
 
             }
 
