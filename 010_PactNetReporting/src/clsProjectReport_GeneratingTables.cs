@@ -29,7 +29,7 @@ namespace PactNet.Reporting
             for (int floor = this.CurrentProject.Building.NumFloors; floor >= 0; floor -= 1)
             {
                 clsBuildingFloor thisFloor = this.CurrentProject.Building.GetFloor(floor);
-                for (int Direction = 0; Direction <= 2; Direction++)
+                for (int Direction = 0; Direction <= Shared.Globals.MaxDir; Direction++)
                 {
                     var PGs = thisFloor.GetDirection(Direction).PerformanceGroups;
                     if (PGs.Count == 0) { continue; }

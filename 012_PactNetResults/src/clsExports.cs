@@ -201,7 +201,7 @@ namespace PactNet.Results
                 int F = Floor;
                 Tables.Add(new Table("Floor " + (F + 1), (A, R) => Measure(R, new[] { F }, null, null)));
             }
-            for (int Dir = 0; Dir <= 2; Dir++)
+            for (int Dir = 0; Dir <= Shared.Globals.MaxDir; Dir++)
             {
                 int D = Dir;
                 Tables.Add(new Table("Direction " + (D + 1), (A, R) => Measure(R, null, new[] { D }, null)));

@@ -31,7 +31,7 @@ namespace PactNet.Results {
 		/// <param name="MasterProject">The original clsProject object.</param>
 		private void CalculateCholeskyValues(clsProject MasterProject) {
 
-			for (int BuildingDirection = 0; BuildingDirection <= 2; BuildingDirection++) {
+			for (int BuildingDirection = 0; BuildingDirection <= Shared.Globals.MaxDir; BuildingDirection++) {
 				clsResultDirectionEDPCholesky ThisDirection = null;
 				try{
 					ThisDirection = new clsResultDirectionEDPCholesky(MasterProject, this.AnalysisNum, BuildingDirection, this.AllEDPTypesAndNames, this.RandomObject);

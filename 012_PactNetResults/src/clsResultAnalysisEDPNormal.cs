@@ -207,7 +207,7 @@ namespace PactNet.Results
             int dir = 0;
 
             clsResultRealizationEDPCollection TempEDPValueO = null;
-            for (dir = 0; dir <= 2; dir++)
+            for (dir = 0; dir <= Globals.MaxDir; dir++)
             {
                 TempEDPStringOrig = "," + string.Join(",", ColNames) + "\r\n";
                 TempEDPStringFinal = TempEDPStringOrig;

@@ -25,7 +25,7 @@ namespace PactNet.Results
                 foreach (string EDPGroupName in AllEDPTypesAndNames.Keys)
                 {
                     clsResultRealizationEDPCollection TheEDPs = new clsResultRealizationEDPCollection(AllEDPTypesAndNames[EDPGroupName], 3, Directions[0].GetArrayByEDPGroupName(EDPGroupName).NumEntries);
-                    for (int Dir = 0; Dir < 3; Dir++)
+                    for (int Dir = 0; Dir <= Globals.MaxDir; Dir++)
                     {
                         for (int Value = 0; Value < TheEDPs.NumValues; Value++)
                         {
