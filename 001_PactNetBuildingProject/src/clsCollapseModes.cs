@@ -153,8 +153,8 @@ namespace PactNet.BuildingProject
             set {
                 if (_numFloors != value) {
                     _numFloors = value;
-                    foreach (clsCollapseMode tempLoopVar_mode in _allCollapseModes) {
-                        tempLoopVar_mode.NumFloors = this._numFloors;
+                    foreach (clsCollapseMode CollapseMode in _allCollapseModes) {
+                        CollapseMode.NumFloors = this._numFloors;
                     }
                     MarkDirty("NumFloors");
                 }
@@ -204,12 +204,11 @@ namespace PactNet.BuildingProject
         public override void InputXML(XElement CollapsesNode)
         {
             clsCollapseMode mode = null;
-            _useCollapse = (bool)DalvoVel.SSXML.ReadXML(CollapsesNode, "UseCollapse", false);
+            _useCollapse = DalvoVel.SSXML.ReadXML(CollapsesNode, "UseCollapse", false);
             _numFloors = (int)DalvoVel.SSXML.ReadXML(CollapsesNode, "NumFloors", 0, typeof(int));
-            _beta = (double)DalvoVel.SSXML.ReadXML(CollapsesNode, "Beta", 0.0);
-            _median = (double)DalvoVel.SSXML.ReadXML(CollapsesNode, "Median", 0.0);
-            foreach (XElement tempLoopVar_CollapseModeNode in CollapsesNode.Elements ("CollapseMode")) {
-                var CollapseModeNode = tempLoopVar_CollapseModeNode;
+            _beta = DalvoVel.SSXML.ReadXML(CollapsesNode, "Beta", 0.0);
+            _median = DalvoVel.SSXML.ReadXML(CollapsesNode, "Median", 0.0);
+            foreach (XElement CollapseModeNode in CollapsesNode.Elements ("CollapseMode")) {
                 mode = new clsCollapseMode();
                 mode.InputXML(CollapseModeNode);
                 _allCollapseModes.Add(mode);

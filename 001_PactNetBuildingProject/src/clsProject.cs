@@ -320,11 +320,9 @@ namespace PactNet.BuildingProject
         /// <remarks></remarks>
         public void DivideAllDriftsByFloorHeight()
         {
-            foreach (clsRun tempLoopVar_knownrun in AllRuns.AllRuns) {
-                var knownrun = tempLoopVar_knownrun;
+            foreach (clsRun knownrun in AllRuns.AllRuns) {
                 for (int dirnum = 0; dirnum <= 1; dirnum++) {
-                    int dirIndex = (int)dirnum;
-                    clsEDPInput temp = knownrun.GetDirection(dirIndex);
+                    clsEDPInput temp = knownrun.GetDirection(dirnum);
                     int NumEqs = temp.NumEQs;
                     int NumFloors = temp.NumFloors;
                     int floornum = 0;

@@ -381,10 +381,9 @@ namespace PactNet.BuildingProject
                 if (EDPNode != null)
                 {
                     this._residualDriftEDPs = new clsEDPArray();
-                    var _with2 = this._residualDriftEDPs;
-                    _with2.EDPType = clsEDPType.GetEDPTypeByName("Building Residual Drift");
+                    this._residualDriftEDPs.EDPType = clsEDPType.GetEDPTypeByName("Building Residual Drift");
 
-                    _with2.InputXML(EDPNode);
+                    this._residualDriftEDPs.InputXML(EDPNode);
                 }
             }
             foreach (XElement XMLElement in RunNode.Elements("EDP"))

@@ -304,11 +304,7 @@ namespace PactNet.Fragilities
             get { return _dateCreated; }
             set
             {
-                var assigned = value;
-                var existing = _dateCreated;
-                if (assigned != null && existing != null ? 
-                    ((System.DateTime)assigned) != ((System.DateTime)existing) : 
-                    (assigned != null || existing != null))
+                if (value != _dateCreated)
                 {
                     _dateCreated = value;
                     MarkDirty(this.GetPropertySymbol(o => o.DateCreated));

@@ -513,7 +513,7 @@ namespace DalvoVel
             double total = 0;
             foreach (double d in Values)
             {
-                double val = (double) d;
+                double val = d;
                 total += val;
                 ++SampSize;
                 if (val > maxValue)

@@ -104,10 +104,9 @@ namespace DalvoVel
             XmlAttribute currAtt = SourceNode.Attributes[UniqueString];
             if ((currAtt != null))
             {
-                var _with1 = xpathString;
                 // The attribute value is placed inside single quotes exactly as stored, or inside double quotes when it contains a single quote.
                 string quote = currAtt.Value.Contains("'") ? "\"" : "'";
-                xpathString = _with1 + "[@" + UniqueString + "=" + quote + currAtt.Value + quote + "]";
+                xpathString = xpathString + "[@" + UniqueString + "=" + quote + currAtt.Value + quote + "]";
             }
 
             //Stop at the top level, the node only needs to be unique within its own file 
