@@ -36,18 +36,18 @@ namespace PactNet.BuildingManager
         {
             try
             {
-                var simp = (clsRuns)bsClsRuns.Current;
+                var CurrentRuns = (clsRuns)bsClsRuns.Current;
 
-                if (simp != null)
+                if (CurrentRuns != null)
                 {
                     // Any run type other than NonLinear selects the simplified radio button.
-                    if (simp.RunType == clsEDPInput.RunTypes.NonLinear)
+                    if (CurrentRuns.RunType == clsEDPInput.RunTypes.NonLinear)
                         rdoAnalysisNonLinear.Checked = true;
                     else
                         rdoAnalysisSimplified.Checked = true;
                         // This line runs for both run types and rebinds bsClsRun to the runs of
                         // the selected set.
-                        bsClsRun.DataSource = simp.AllRuns;
+                        bsClsRun.DataSource = CurrentRuns.AllRuns;
                 }
             }
             catch (Exception ex)

@@ -132,13 +132,13 @@ namespace PactNet.BuildingManager
         /// <param name="CurrentDirNumber"></param>
         private void FillTreeView(int CurrentDirNumber)
         {
-            var Brigid = false;
+            var Directional = false;
 
-            // Brigid is true only for direction numbers 0 and 1, so CurrentDirNum 2 passes false
+            // Directional is true only for direction numbers 0 and 1, so CurrentDirNum 2 passes false
             // to the directional fill.
             if (CurrentDirNumber == 0 | CurrentDirNumber == 1)
             {
-                Brigid = true;
+                Directional = true;
             }
 
             TreeNode OneNode = null;
@@ -146,7 +146,7 @@ namespace PactNet.BuildingManager
             // Everything hangs under this single root, which is why the load handler can search
             // from Nodes[0].
             OneNode = tvPerfGroups.Nodes.Add("Fragility Specifications");
-            PactNet.Fragilities.Utilities.FragilityFirstTreeNodeFillDirectional("", OneNode, Brigid, clsFragilityCurveLibraries.CurrentLibrary);
+            PactNet.Fragilities.Utilities.FragilityFirstTreeNodeFillDirectional("", OneNode, Directional, clsFragilityCurveLibraries.CurrentLibrary);
 
             // Mark all nodes that have been currently selected
             PactNet.Fragilities.Utilities.FragilityBoldOccupiedNodes(OneNode);

@@ -809,8 +809,8 @@ namespace PactNet.FragilityManager
                         }
                         else
                         {
-                            string fakeMessage = TempRow["ID"].ToString() + " Failed to import.\r\n";
-                            fakeMessage += errorMessage;
+                            string FailMessage = TempRow["ID"].ToString() + " Failed to import.\r\n";
+                            FailMessage += errorMessage;
                             try
                             {
                                 // Only a curve that was reset for overwriting is reloaded. A curve
@@ -822,9 +822,9 @@ namespace PactNet.FragilityManager
                             }
                             catch
                             {
-                                fakeMessage += "And could not reload original fragility from disc";
+                                FailMessage += "And could not reload original fragility from disc";
                             }
-                            txtErrorLog.Text += fakeMessage + "\r\n";
+                            txtErrorLog.Text += FailMessage + "\r\n";
                         }
                     }
                     catch (Exception ex)

@@ -163,7 +163,7 @@ namespace PactNet.Reporting
 
         internal List<OpenXmlElement> GetAllPopModelSections()
         {
-            List<OpenXmlElement> OwrElements = new List<OpenXmlElement>();
+            List<OpenXmlElement> AllSections = new List<OpenXmlElement>();
 
             SortableBindingList<clsPopulationModel> SortedPopModels = new SortableBindingList<clsPopulationModel>();
             clsPopulationModel NewPopModel;
@@ -195,15 +195,15 @@ namespace PactNet.Reporting
 
             foreach (clsPopulationModel aPopModel in SortedPopModels)
             {
-                OwrElements.AddRange(GetOnePopModelSections(aPopModel));
+                AllSections.AddRange(GetOnePopModelSections(aPopModel));
             }
 
-            if (OwrElements.Count > 0)
+            if (AllSections.Count > 0)
             {
-                OwrElements.RemoveAt(OwrElements.Count - 1); //don't do a page break at the end
+                AllSections.RemoveAt(AllSections.Count - 1); //don't do a page break at the end
             }
 
-            return OwrElements;
+            return AllSections;
         }
         
         internal List<OpenXmlElement> GetOnePopModelSections(clsPopulationModel PopModel)

@@ -4,7 +4,7 @@ namespace PactNet.Reporting
     using System.IO;
     using System.Windows.Forms;
     using System.Collections.Generic;
-    using DalvoVel = global::DalvoVel.OpenXMLUtils;
+    using OpenXMLUtils = global::DalvoVel.OpenXMLUtils;
 
     using DocumentFormat.OpenXml;
     using DocumentFormat.OpenXml.Packaging;
@@ -26,20 +26,20 @@ namespace PactNet.Reporting
             List<OpenXmlElement> ResultOXMLElements = new List<OpenXmlElement>();
 
             //Generate the probability numbers
-            ResultOXMLElements.Add(DalvoVel.GenerateValuePairStrings(
+            ResultOXMLElements.Add(OpenXMLUtils.GenerateValuePairStrings(
                 20, "Annualized probability of collapse:",
                 4, CurrentResultset.GetIntegratedCollapse().ToString()
                 ));
-            ResultOXMLElements.Add(DalvoVel.GenerateValuePairStrings(
+            ResultOXMLElements.Add(OpenXMLUtils.GenerateValuePairStrings(
                 20, "Annualized probability of unsafe placard:",
                 4, CurrentResultset.GetIntegratedRedTag().ToString()
                 ));
-            ResultOXMLElements.Add(DalvoVel.GenerateValuePairStrings(
+            ResultOXMLElements.Add(OpenXMLUtils.GenerateValuePairStrings(
                 20, "Annualized probability of complete loss due to residual drift:",
                 1, CurrentResultset.GetIntegratedResidualDrift().ToString()
                 ));        
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
+            ResultOXMLElements.Add(OpenXMLUtils.GenerateBlankLine(20));
             
             //---------------------------------------------------
             //Generate the Integrated - Cost histogram 
@@ -60,10 +60,10 @@ namespace PactNet.Reporting
                 new Nevron.GraphicsCore.NJpegImageFormat());
             CostMemoryStream.Position = 0;
 
-            Paragraph CostParagraph = DalvoVel.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage1", ImageInchWidth, ImageInchHeight);
+            Paragraph CostParagraph = OpenXMLUtils.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage1", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(CostParagraph);
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
+            ResultOXMLElements.Add(OpenXMLUtils.GenerateBlankLine(20));
             
             //---------------------------------------------------
             //Generate the Integrated - Serial Time histogram 
@@ -86,10 +86,10 @@ namespace PactNet.Reporting
                  new Nevron.GraphicsCore.NJpegImageFormat());
             CostMemoryStream.Position = 0;
 
-            Paragraph TimeSerialParagraph = DalvoVel.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage2", ImageInchWidth, ImageInchHeight);
+            Paragraph TimeSerialParagraph = OpenXMLUtils.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage2", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(TimeSerialParagraph);
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
+            ResultOXMLElements.Add(OpenXMLUtils.GenerateBlankLine(20));
 
 
             //---------------------------------------------------
@@ -113,11 +113,11 @@ namespace PactNet.Reporting
                 new Nevron.GraphicsCore.NJpegImageFormat());
             CostMemoryStream.Position = 0;
 
-            Paragraph TimeParallelParagraph = DalvoVel.InsertImageParagraph(
+            Paragraph TimeParallelParagraph = OpenXMLUtils.InsertImageParagraph(
                 FullWordFile, CostMemoryStream, "TimeBasedImage3", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(TimeParallelParagraph);
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
+            ResultOXMLElements.Add(OpenXMLUtils.GenerateBlankLine(20));
 
             //---------------------------------------------------
             //Generate the Integrated - Death count histogram 
@@ -140,10 +140,10 @@ namespace PactNet.Reporting
                 new Nevron.GraphicsCore.NJpegImageFormat());
             CostMemoryStream.Position = 0;
 
-            Paragraph DeathParagraph = DalvoVel.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage4", ImageInchWidth, ImageInchHeight);
+            Paragraph DeathParagraph = OpenXMLUtils.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage4", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(DeathParagraph);
             //One line
-            ResultOXMLElements.Add(DalvoVel.GenerateBlankLine(20));
+            ResultOXMLElements.Add(OpenXMLUtils.GenerateBlankLine(20));
 
             //---------------------------------------------------
             //Generate the Integrated - Injury count histogram 
@@ -165,7 +165,7 @@ namespace PactNet.Reporting
                 new Nevron.GraphicsCore.NJpegImageFormat());
             CostMemoryStream.Position = 0;
 
-            Paragraph InjuryParagraph = DalvoVel.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage5", ImageInchWidth, ImageInchHeight);
+            Paragraph InjuryParagraph = OpenXMLUtils.InsertImageParagraph(FullWordFile, CostMemoryStream, "TimeBasedImage5", ImageInchWidth, ImageInchHeight);
             ResultOXMLElements.Add(InjuryParagraph);
             CostChartControl.Dispose();
 

@@ -216,17 +216,17 @@ namespace PactNet.ResultManager
 		{
 			try
 			{
-				NChartControl Rhite = chrtRealizations;
+				NChartControl Chart = chrtRealizations;
 				if (e.Button == MouseButtons.Right)
 				{
-					CurrentlySelectedChart = Rhite;
-					mnuGraphRightClick.Show(Rhite.PointToScreen(e.Location));
+					CurrentlySelectedChart = Chart;
+					mnuGraphRightClick.Show(Chart.PointToScreen(e.Location));
 				}
-				int SeriesCount = Rhite.Charts[0].Series.Count;
-				NHitTestResult Result = Rhite.HitTest(e.X, e.Y);
+				int SeriesCount = Chart.Charts[0].Series.Count;
+				NHitTestResult Result = Chart.HitTest(e.X, e.Y);
 				if (Result.ChartElement == ChartElement.LegendHeader || Result.ChartElement == ChartElement.Legend)
 				{
-					Rhite.Legends[0].Header.Text = "PGs \r\n(Click on item to highlight)";
+					Chart.Legends[0].Header.Text = "PGs \r\n(Click on item to highlight)";
 					List<Color> PredefinedColors;
 					PredefinedColors = SSGraphing.GetStaticColorList(SeriesCount);
 					NFillStyleSheetConfigurator Configurator;
@@ -235,12 +235,12 @@ namespace PactNet.ResultManager
 					Configurator.MultiColorSeries = false;
 					NStyleSheet StyleSheet = new NStyleSheet();
 					Configurator.ConfigureSheet(StyleSheet);
-					StyleSheet.Apply(Rhite.Document);
-					Rhite.Refresh();
+					StyleSheet.Apply(Chart.Document);
+					Chart.Refresh();
 				}
 				if (Result.ChartElement == ChartElement.LegendDataItem)
 				{
-					Rhite.Legends[0].Header.Text = "PGs \r\n(Click here to restore colors)";
+					Chart.Legends[0].Header.Text = "PGs \r\n(Click here to restore colors)";
 					int HighLightItem = Result.ObjectIndex;
 					List<Color> PredefinedColors;
 					PredefinedColors = SSGraphing.GetStaticColorList(SeriesCount);
@@ -291,8 +291,8 @@ namespace PactNet.ResultManager
 					Configurator.MultiColorSeries = false;
 					NStyleSheet StyleSheet = new NStyleSheet();
 					Configurator.ConfigureSheet(StyleSheet);
-					StyleSheet.Apply(Rhite.Document);
-					Rhite.Refresh();
+					StyleSheet.Apply(Chart.Document);
+					Chart.Refresh();
 				}
 			}
 			catch (System.Exception ex)

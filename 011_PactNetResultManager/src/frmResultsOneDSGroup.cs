@@ -94,14 +94,14 @@ namespace PactNet.ResultManager
                     // the cast throws InvalidCastException.
                     clsFragSeqDamageState theState = (clsFragSeqDamageState)this.CurrentOriginalDSGroup.States[i];
                     double temp = ResultSeqGroup.EDP;
-                    double onemedian = clsResultDSSeqCor.CalculateEDPValue(temp, theState.Median, theState.Beta);
-                    RemainingProb -= onemedian;
-                    lastind = this.dgvDSInfo.Rows.Add(i + 1, theState.Description, theState.Median.ToString("0.00###"), theState.Beta.ToString("0.00###"), "-", onemedian.ToString("0.000"), "", "No");
+                    double ExceedProb = clsResultDSSeqCor.CalculateEDPValue(temp, theState.Median, theState.Beta);
+                    RemainingProb -= ExceedProb;
+                    lastind = this.dgvDSInfo.Rows.Add(i + 1, theState.Description, theState.Median.ToString("0.00###"), theState.Beta.ToString("0.00###"), "-", ExceedProb.ToString("0.000"), "", "No");
                     // lastind is the new row's index, so lastind-1 is the row before it, which
                     // gets its share now that the next value is known.
                     this.dgvDSInfo.Rows[lastind-1].Cells[4].Value = RemainingProb.ToString("0.000");
                     // Carries this state's value forward as the start of the next subtraction.
-                    RemainingProb = onemedian;
+                    RemainingProb = ExceedProb;
                 }
                 // The last state has nothing after it, so its probability equals its own value.
                 this.dgvDSInfo.Rows[lastind].Cells[4].Value = RemainingProb.ToString("0.000");

@@ -136,13 +136,13 @@ namespace PactNet.Results {
 
         //Counts the Eigen values less than zero (in a 1,X matrix)
         public static int NumEigenValuesLessThanZero(Matrix EigenValues) {
-            int Summer = 0;
+            int NumNegative = 0;
             foreach (double SingleEigen in EigenValues.GetArray()[0]) {
                 if (SingleEigen < 0) {
-                    Summer++;
+                    NumNegative++;
                 }
             }
-            return Summer;
+            return NumNegative;
         }
 
         //Finds the covariance matrix from an Y, Real 1 to Y, Y matrix

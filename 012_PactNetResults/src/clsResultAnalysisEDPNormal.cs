@@ -237,8 +237,8 @@ namespace PactNet.Results
                 }
                 Globals.WriteStringToFile(ExportDirectory + "EDPNormal_FinalMatrix_Int" + (this.AnalysisNum + 1).ToString() + "_Dir" + (dir + 1).ToString() + ".csv", TempEDPStringOrig);
                 Globals.WriteStringToFile(ExportDirectory + "EDPNormal_RandMatrix_Int" + (this.AnalysisNum + 1).ToString() + "_Dir" + (dir + 1).ToString() + ".csv", TempEDPStringFinal);
-                string Orig;
-                string Property;
+                string MedianCsv;
+                string StdDevCsv;
                 foreach (string TempEDPType in this.AllNormalEDPValuesList[0].Keys)
                 {
                     RowNames = new string[this.AllNormalEDPValuesList[0][TempEDPType].NumValues];
@@ -246,11 +246,11 @@ namespace PactNet.Results
                     {
                         RowNames[j] = "Floor " + (j + 1).ToString();
                     }
-                    Orig = SSArrayConversion.Array2DToString(AllNormalEDPValuesList[0][TempEDPType].InternalMedianArray.InternalArray, DirectionNames, RowNames);
-                    Property = SSArrayConversion.Array2DToString(AllNormalEDPValuesList[0][TempEDPType].InternalBetaArray.InternalArray, DirectionNames, RowNames);
+                    MedianCsv = SSArrayConversion.Array2DToString(AllNormalEDPValuesList[0][TempEDPType].InternalMedianArray.InternalArray, DirectionNames, RowNames);
+                    StdDevCsv = SSArrayConversion.Array2DToString(AllNormalEDPValuesList[0][TempEDPType].InternalBetaArray.InternalArray, DirectionNames, RowNames);
 
-                    Globals.WriteStringToFile(ExportDirectory + "EDPNormal_MedianMatrix_Int" + (this.AnalysisNum + 1).ToString() + "_" + TempEDPType + ".csv", Orig);
-                    Globals.WriteStringToFile(ExportDirectory + "EDPNormal_StdDevMatrix_Int" + (this.AnalysisNum + 1).ToString() + "_" + TempEDPType + ".csv", Property);
+                    Globals.WriteStringToFile(ExportDirectory + "EDPNormal_MedianMatrix_Int" + (this.AnalysisNum + 1).ToString() + "_" + TempEDPType + ".csv", MedianCsv);
+                    Globals.WriteStringToFile(ExportDirectory + "EDPNormal_StdDevMatrix_Int" + (this.AnalysisNum + 1).ToString() + "_" + TempEDPType + ".csv", StdDevCsv);
                 }
             }
 

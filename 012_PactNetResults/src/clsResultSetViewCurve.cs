@@ -106,11 +106,11 @@ namespace PactNet.Results
         {
             double tMax = 0;
 
-            foreach (clsResultAnalysisView JunkRAV in OriginalViews)
+            foreach (clsResultAnalysisView View in OriginalViews)
             {
-                if (JunkRAV.GetMaxValue() > tMax)
+                if (View.GetMaxValue() > tMax)
                 {
-                    tMax = JunkRAV.GetMaxValue();
+                    tMax = View.GetMaxValue();
                 }
             }
 

@@ -615,37 +615,37 @@ namespace PactNet.PactEngine
                 // the code below divides by 1000 to get seconds.
                 string ts = CurrentResults.Calculate(clsUserOptions.UseThreading, SeedValue);
 
-                long ticks;
+                long totalMs;
                 string tssec = "";
 
                 // For 3725000, dividing by 1000 gives 3725, which splits into 62 and 5, printed as
                 // Minutes and Seconds; 62 splits again into 1 and 2, giving 1 Hours 2 Minutes 5
                 // Seconds. If the string does not parse, the time text stays empty.
-                if (long.TryParse(ts, out ticks))
+                if (long.TryParse(ts, out totalMs))
                 {
-                    long totalmin = ticks / 1000;   //Secs
-                    long totalhrs = 0;
-                    long totaldays = 0;
+                    long secs = totalMs / 1000;
+                    long mins = 0;
+                    long hours = 0;
 
-                    if (totalmin >= 60)
+                    if (secs >= 60)
                     {
-                        totalhrs = totalmin / 60; //Mins
-                        totalmin = totalmin - totalhrs * 60;
+                        mins = secs / 60;
+                        secs = secs - mins * 60;
                     }
 
-                    tssec = totalmin.ToString() + " Seconds";
+                    tssec = secs.ToString() + " Seconds";
 
-                    if (totalhrs >= 60)
+                    if (mins >= 60)
                     {
-                        totaldays = totalhrs / 60;
-                        totalhrs = totalhrs - totaldays * 60;
+                        hours = mins / 60;
+                        mins = mins - hours * 60;
                     }
 
-                    tssec = totalhrs.ToString() + " Minutes " + tssec;
+                    tssec = mins.ToString() + " Minutes " + tssec;
 
-                    if (totaldays > 0)
+                    if (hours > 0)
                     {
-                        tssec = totaldays.ToString() + " Hours " + tssec;
+                        tssec = hours.ToString() + " Hours " + tssec;
                     }
                 }
 
