@@ -1,5 +1,5 @@
 /*
- * Example for 007_PactNetFragilityManager: shows the window for adding a user-defined demand
+ * Example for PactNetFragilityManager: shows the window for adding a user-defined demand
  * parameter type (frmAddNewEDPType) and prints the type it created (name, dimension, unit), or
  * that none was created. Start from build/bin: MONO_IOMAP=all mono EDPTypeExample.exe
  */

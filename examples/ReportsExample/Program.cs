@@ -1,5 +1,5 @@
 /*
- * Example for 010_PactNetReporting: loads a project file and a result file the way the program
+ * Example for PactNetReporting: loads a project file and a result file the way the program
  * does (the building manager's File > Open, the result viewer's File > Open Result) and writes
  * the project report and the result report as .docx files, filled from the shipped templates in
  * the data root's Reports folder. Start from build/bin (the result viewer window it loads the

@@ -1,5 +1,5 @@
 /*
- * Starts the result viewer together with the engine window (005_PactNet): each result set the
+ * Starts the result viewer together with the engine window (PactEngine): each result set the
  * engine calculates is handed to the viewer. A result file (.xml or .bin) named on the command
  * line is opened once the viewer is shown.
  */
