@@ -300,8 +300,8 @@ namespace DalvoVel
                 return;
             }
 
-            float minLength = SSMath.Min((float)lengthMaster, (float)lengthMatch);
-            double substringFitness = (minLength) / (SSMath.Max((float)lengthMaster, (float)lengthMatch));
+            float minLength = SSMath.Min(lengthMaster, lengthMatch);
+            double substringFitness = (minLength) / (SSMath.Max(lengthMaster, lengthMatch));
 
             // The lengths differ by this point, so the divisor s1.Length - s2.Length is at least
             // 1.
@@ -312,7 +312,7 @@ namespace DalvoVel
                 return;
             }
             substringFitness = Probability.Average(substringFitness,
-                    1 - (((double)indexOfSubstring) / (double)(s1.Length - s2.Length)) * 0.5);
+                    1 - (indexOfSubstring / (double)(s1.Length - s2.Length)) * 0.5);
 
             substringFitness = Probability.Average(substringFitness, SubstringProbabilityModifier);
             OriginalMatch.Probability = Probability.Average(substringFitness, OriginalMatch.Probability);
@@ -329,7 +329,7 @@ namespace DalvoVel
         {
             int[,] dTable = new int[String1.Length + 1, String2.Length + 1];
             int i, j;
-            double MaxValue = (double)(SSMath.Max((float)String1.Length, (float)String2.Length) + 2);
+            double MaxValue = (double)(SSMath.Max(String1.Length, String2.Length) + 2);
 
             // The first column and row hold the cost of building a prefix from nothing: i
             // deletions or j insertions.
@@ -344,11 +344,11 @@ namespace DalvoVel
                     else if (i > 1 && j > 1
                         && String1.Substring(i - 2, 1) == String2.Substring(j - 1, 1)
                         && String1.Substring(i - 1, 1) == String2.Substring(j - 2, 1))
-                        dTable[i, j] = 1 + (int)SSMath.Min((float)dTable[i - 2, j - 2]
+                        dTable[i, j] = 1 + (int)SSMath.Min(dTable[i - 2, j - 2]
                                 , new float[]{dTable[i, j - 1]
                                 , dTable[i - 1, j]});
                     else
-                        dTable[i, j] = 1 + (int)SSMath.Min((float)dTable[i - 1, j - 1]
+                        dTable[i, j] = 1 + (int)SSMath.Min(dTable[i - 1, j - 1]
                                 , new float[]{dTable[i, j - 1]
                                 , dTable[i - 1, j]});
                 }
@@ -369,7 +369,7 @@ namespace DalvoVel
         {
             int[,] dTable = new int[String1.Length + 1, String2.Length + 1];
             int i, j;
-            double MaxValue = (double)(SSMath.Max((float)String1.Length, (float)String2.Length) + 2);
+            double MaxValue = (double)(SSMath.Max(String1.Length, String2.Length) + 2);
 
             for (i = 0; i <= String1.Length; i++) dTable[i, 0] = i;
             for (j = 0; j <= String2.Length; j++) dTable[0, j] = j;
@@ -379,7 +379,7 @@ namespace DalvoVel
                     if (String1.Substring(i - 1, 1) == String2.Substring(j - 1, 1))
                         dTable[i, j] = dTable[i - 1, j - 1];
                     else
-                        dTable[i, j] = 1 + (int)SSMath.Min((float)dTable[i - 1, j - 1]
+                        dTable[i, j] = 1 + (int)SSMath.Min(dTable[i - 1, j - 1]
                                 , new float[]{dTable[i, j - 1]
                                 , dTable[i - 1, j]});
 
@@ -428,7 +428,7 @@ namespace DalvoVel
             // There is no +2 here, unlike the edit-distance measures, so strings with no matching
             // characters score 0.
             double MaxValue = (double)
-                (SSMath.Max((float)String1.Length, (float)String2.Length));
+                (SSMath.Max(String1.Length, String2.Length));
             double OutputProbability = MaxValue == 0 ? 1.0 : ((table[String1.Length, String2.Length])/ MaxValue);
             OutputMF.StringMaster = String1;
             OutputMF.StringMatch = String2;

@@ -313,7 +313,7 @@ namespace DalvoVel {
 
 		public static double SplineInterpolate(double[] wavetable, double Location) {
 			int index = (int)Location;
-			double fract = Location - (double)index;
+			double fract = Location - index;
 			int wavetablesize = wavetable.GetUpperBound(0);
 			double M;
 

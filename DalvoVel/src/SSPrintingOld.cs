@@ -616,8 +616,8 @@ namespace DalvoVel
                 SizeF sectionSize = new SizeF();
                 SizeF boundsSize = new SizeF();
 
-                sectionSize.Width = (float)sectionBitmap.Width;
-                sectionSize.Height = (float)sectionBitmap.Height;
+                sectionSize.Width = sectionBitmap.Width;
+                sectionSize.Height = sectionBitmap.Height;
                 boundsSize.Height = Bounds.Height;
                 boundsSize.Width = Bounds.Width;
 
@@ -639,8 +639,8 @@ namespace DalvoVel
                 SizeF sectionSize = new SizeF();
                 SizeF boundsSize = new SizeF();
 
-                sectionSize.Width = (float)sectionBitmap.Width;
-                sectionSize.Height = (float)sectionBitmap.Height;
+                sectionSize.Width = sectionBitmap.Width;
+                sectionSize.Height = sectionBitmap.Height;
                 boundsSize.Height = Bounds.Height;
                 boundsSize.Width = Bounds.Width;
 
@@ -651,7 +651,7 @@ namespace DalvoVel
 
                 scaledSize = SSGraphics.RescalePercentage(sectionSize, boundsSize, scalePercentage, maintainAspectRatio, useMaximumSize, out widthScale, out heightScale);
 
-                RectangleF srcRect = new RectangleF(0, 0, (float)sectionBitmap.Width, (float)sectionBitmap.Height);
+                RectangleF srcRect = new RectangleF(0, 0, sectionBitmap.Width, sectionBitmap.Height);
                 RectangleF destRect = new RectangleF(new PointF(Bounds.X,Bounds.Y),scaledSize);
 
                 if (Alignment == PrintSectionAlignment.Bottom || Alignment == PrintSectionAlignment.Top)

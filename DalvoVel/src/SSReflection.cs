@@ -477,9 +477,9 @@ namespace DalvoVel
                  catch { ObjectIsStatic = false; }
                  Object ObjectValue;
                  try
-                 { ObjectValue = (object)RootObjectNode.Attributes["Value"].Value; }
+                 { ObjectValue = RootObjectNode.Attributes["Value"].Value; }
                  catch
-                 { ObjectValue = (object)SSReflection.XMLGetObjects(RootObjectNode); }
+                 { ObjectValue = SSReflection.XMLGetObjects(RootObjectNode); }
 
 
                  ObjectParams[0, 0] = ObjectName;//Connection
@@ -488,7 +488,7 @@ namespace DalvoVel
 
 
 
-                 return (object[,])ObjectParams;
+                 return ObjectParams;
              }
 
 
@@ -511,7 +511,7 @@ namespace DalvoVel
 
 
 
-                 return (object[,])Ret;
+                 return Ret;
              }
 
     }

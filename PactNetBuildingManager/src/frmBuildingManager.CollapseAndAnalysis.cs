@@ -486,7 +486,7 @@ namespace PactNet.BuildingManager
             return;
         }
 
-        Dictionary<string, clsEDPType> AllEDPTypes = ((clsEDPInput)EDPInput).GetAllUsedEDPGroupNames();
+        Dictionary<string, clsEDPType> AllEDPTypes = EDPInput.GetAllUsedEDPGroupNames();
 
         if (!AllEDPTypes.ContainsKey(EDPGroupName))
         {
@@ -494,7 +494,7 @@ namespace PactNet.BuildingManager
         }
         TheType = AllEDPTypes[EDPGroupName];
 
-        if (!((clsEDPInput)EDPInput).DoesEDPGroupNameExist(EDPGroupName))
+        if (!EDPInput.DoesEDPGroupNameExist(EDPGroupName))
         {
             throw (new ApplicationException("Error getting EDPType"));
         }
@@ -505,9 +505,9 @@ namespace PactNet.BuildingManager
         SSLocalization.StandardSystems CurrentSystem = TheType.DefaultUnits.MeasurementSystem;
         SSLocalization.Unit NewUnit = SSLocalization.GetEquivUnit(TheType.DefaultUnits, TheSystem);
 
-        if (((clsEDPInput)EDPInput).DoesEDPGroupNameExist(EDPGroupName))
+        if (EDPInput.DoesEDPGroupNameExist(EDPGroupName))
         {
-            Int32 NumLevels = ((clsEDPInput)EDPInput).NumLevels(EDPGroupName);
+            Int32 NumLevels = EDPInput.NumLevels(EDPGroupName);
 
             DataGridViewColumn TmpDGVCol = new DataGridViewTextBoxColumn();
             TmpDGVCol.Name = "dgvcolAnalysisLevel";
@@ -560,7 +560,7 @@ namespace PactNet.BuildingManager
                 }
 
                 NewRow = dgvAnalysisSet.Rows.Add(StoryName);
-                dgvAnalysisSet[1, NewRow].Value = ((clsEDPInput)EDPInput).GetEDPData(0, i, EDPGroupName, NewUnit).ToString();
+                dgvAnalysisSet[1, NewRow].Value = EDPInput.GetEDPData(0, i, EDPGroupName, NewUnit).ToString();
             }
         }
         else
@@ -653,7 +653,7 @@ namespace PactNet.BuildingManager
                     clsEDPType TheType = default(clsEDPType);
                     string TheEDPGroupName = (string)cboEDPType.SelectedItem;
 
-                    Dictionary<string, clsEDPType> AllEDPTypes = ((clsEDPInput)TheDirection).GetAllUsedEDPGroupNames();
+                    Dictionary<string, clsEDPType> AllEDPTypes = TheDirection.GetAllUsedEDPGroupNames();
 
                     if (AllEDPTypes.ContainsKey(TheEDPGroupName) == false)
                     {
@@ -661,7 +661,7 @@ namespace PactNet.BuildingManager
                     }
                     TheType = AllEDPTypes[TheEDPGroupName];
 
-                    if (((clsEDPInput)TheDirection).DoesEDPGroupNameExist(TheEDPGroupName) == false)
+                    if (TheDirection.DoesEDPGroupNameExist(TheEDPGroupName) == false)
                     {
                         throw (new ApplicationException("Error getting EDPType"));
                     }

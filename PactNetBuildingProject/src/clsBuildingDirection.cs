@@ -230,7 +230,7 @@ namespace PactNet.BuildingProject
                 oClsFragQuant = new clsPerformanceGroup();
                 oClsFragQuant.InputXMLold( oQuant);
 
-                if ((object)oClsFragQuant.FragilityCurve != null)
+                if (oClsFragQuant.FragilityCurve != null)
                 {
                     PerformanceGroups.Add(oClsFragQuant);
                 }
@@ -261,7 +261,7 @@ namespace PactNet.BuildingProject
             {
                 if (((PopulationModelNamesArray.Contains(oPG.PopulationModelName)) |
                     (PopulationModelNamesArray.Contains("")))
-                    && ((object)oPG.FragilityCurve != null))
+                    && (oPG.FragilityCurve != null))
                 {
                     blFrags.Add(oPG.FragilityCurve);
                 }

@@ -400,14 +400,14 @@ namespace PactNet.BuildingProject
         /// <remarks></remarks>
         public void InputXML(XElement ProjectNode, PactNet.Fragilities.clsFragilityCurveLibrary FragLib)
         {
-            this._projectID = (string)DalvoVel.SSXML.ReadXML(ProjectNode, "ProjectID", "");
-            this._projectDescription = (string)DalvoVel.SSXML.ReadXML(ProjectNode, "ProjectDescription", "");
-            this._client = (string)DalvoVel.SSXML.ReadXML(ProjectNode, "Client", "");
-            this._engineer = (string)DalvoVel.SSXML.ReadXML(ProjectNode, "Engineer", "");
-            this._intensity = (bool)DalvoVel.SSXML.ReadXML(ProjectNode, "Intensity", false);
-            this._dateMultiplier = (double)DalvoVel.SSXML.ReadXML(ProjectNode, "DateMultiplier", 1.0);
-            this._regionMultiplier = (double)DalvoVel.SSXML.ReadXML(ProjectNode, "RegionMultiplier", 1.0);
-            this._engineSeedValue = (int)DalvoVel.SSXML.ReadXML(ProjectNode, "EngineSeedValue", 5);
+            this._projectID = DalvoVel.SSXML.ReadXML(ProjectNode, "ProjectID", "");
+            this._projectDescription = DalvoVel.SSXML.ReadXML(ProjectNode, "ProjectDescription", "");
+            this._client = DalvoVel.SSXML.ReadXML(ProjectNode, "Client", "");
+            this._engineer = DalvoVel.SSXML.ReadXML(ProjectNode, "Engineer", "");
+            this._intensity = DalvoVel.SSXML.ReadXML(ProjectNode, "Intensity", false);
+            this._dateMultiplier = DalvoVel.SSXML.ReadXML(ProjectNode, "DateMultiplier", 1.0);
+            this._regionMultiplier = DalvoVel.SSXML.ReadXML(ProjectNode, "RegionMultiplier", 1.0);
+            this._engineSeedValue = DalvoVel.SSXML.ReadXML(ProjectNode, "EngineSeedValue", 5);
 
 
             if (ProjectNode.Elements("Building").Any()) {

@@ -377,7 +377,7 @@ namespace PactNet.BuildingProject
             XElement EDPNode = null;
             if (RunNode.Elements("ResidualDriftEDPs").Any())
             {
-                EDPNode = (XElement)RunNode.Elements("ResidualDriftEDPs").First().Elements("EDPArray").First();
+                EDPNode = RunNode.Elements("ResidualDriftEDPs").First().Elements("EDPArray").First();
                 if (EDPNode != null)
                 {
                     this._residualDriftEDPs = new clsEDPArray();

@@ -920,9 +920,9 @@ namespace PactNet.Fragilities
                 return;
             }
 
-            ID = (string)SSXML.ReadXML(FragilityNode, "ID", "0");
+            ID = SSXML.ReadXML(FragilityNode, "ID", "0");
             Correlation = (double)SSXML.ReadXML(FragilityNode, "Correlation", 0.0);
-            Directional = (bool)SSXML.ReadXML(FragilityNode, "Directional", false);
+            Directional = SSXML.ReadXML(FragilityNode, "Directional", false);
 
             var EDPParam = FragilityNode.Element("ParameterType");
             var EDPType = FragilityNode.Element("EDPType");
@@ -954,17 +954,17 @@ namespace PactNet.Fragilities
                 _ratings.PropertyChanged += this._ratings_PropertyChanged;
             }
 
-            Official = (bool)SSXML.ReadXML(FragilityNode, "Official", false);
-            Approved = (bool)SSXML.ReadXML(FragilityNode, "Approved", false);
-            Notes = (string)SSXML.ReadXML(FragilityNode, "Notes", "");
+            Official = SSXML.ReadXML(FragilityNode, "Official", false);
+            Approved = SSXML.ReadXML(FragilityNode, "Approved", false);
+            Notes = SSXML.ReadXML(FragilityNode, "Notes", "");
 
             UniqueID = SSXML.ReadXML(FragilityNode, "UniqueID", Guid.NewGuid());
-            Name = (string)SSXML.ReadXML(FragilityNode, "Name", "");
-            Description = (string)SSXML.ReadXML(FragilityNode, "Description", "");
-            BasicUnit = SSLocalization.GetUnit((string)SSXML.ReadXML(FragilityNode, "BasicUnit", "Each"));
-            Author = (string)SSXML.ReadXML(FragilityNode, "Author", "");
-            UseEDPValueOfFloorAbove = (bool)SSXML.ReadXML(FragilityNode, "UseEDPValueOfFloorAbove", false);
-            Incomplete = (bool)SSXML.ReadXML(FragilityNode, "Incomplete", false);
+            Name = SSXML.ReadXML(FragilityNode, "Name", "");
+            Description = SSXML.ReadXML(FragilityNode, "Description", "");
+            BasicUnit = SSLocalization.GetUnit(SSXML.ReadXML(FragilityNode, "BasicUnit", "Each"));
+            Author = SSXML.ReadXML(FragilityNode, "Author", "");
+            UseEDPValueOfFloorAbove = SSXML.ReadXML(FragilityNode, "UseEDPValueOfFloorAbove", false);
+            Incomplete = SSXML.ReadXML(FragilityNode, "Incomplete", false);
 
             if (SSXML.ReadXML(FragilityNode, "DateCreated", null, typeof(DateTime)) != null)
             {

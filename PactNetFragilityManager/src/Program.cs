@@ -22,7 +22,7 @@ namespace PactNet.FragilityManager
             if (!string.IsNullOrEmpty(s))
                 MessageBox.Show(s);
 
-            Application.Run(args.Length > 0 && args[0] == "-xls" ? (Form)new frmImportFromExcel() : new frmImportFromExcel2());
+            Application.Run(args.Length > 0 && args[0] == "-xls" ? new frmImportFromExcel() : new frmImportFromExcel2());
         }
     }
 }

@@ -97,7 +97,7 @@ namespace PactNet.Reporting
 
             List<OpenXmlElement> ListOfAdditions = new List<OpenXmlElement>();
 
-            double TotalCount = (double)(ResultForm.CurrentResults.NumRuns * 6);
+            double TotalCount = ResultForm.CurrentResults.NumRuns * 6;
             double CurrentCount = 0;
 
             if (SpecialType == "Results")
@@ -174,7 +174,7 @@ namespace PactNet.Reporting
             }
 
             int TotalRealizations = OneAnalysis.Realizations.Count;
-            double PercentCollapsed = ((double)NonzeroCount) / ((double)TotalRealizations);
+            double PercentCollapsed = NonzeroCount / ((double)TotalRealizations);
 
             ListOfAdditions.Add(OpenXMLUtils.GenerateValuePairStrings(20, "Percent of realizations with an unsafe placard", 2, PercentCollapsed.ToString("0.##%")));
 
@@ -192,7 +192,7 @@ namespace PactNet.Reporting
                 if (Real.IsCollapsed) NonzeroCount++;
             }
 
-            double PercentCollapsed = ((double)NonzeroCount) / ((double)OneAnalysis.NumRealizations);
+            double PercentCollapsed = NonzeroCount / ((double)OneAnalysis.NumRealizations);
 
             ListOfAdditions.Add(OpenXMLUtils.GenerateValuePairStrings(20, "Percent of realizations with collapse", 3, PercentCollapsed.ToString("0.##%")));
 
@@ -211,7 +211,7 @@ namespace PactNet.Reporting
                 if (Real.ResidualDriftFail) NonzeroCount++;
             }
 
-            double PercentRD = ((double)NonzeroCount) / ((double)OneAnalysis.NumRealizations);
+            double PercentRD = NonzeroCount / ((double)OneAnalysis.NumRealizations);
 
             ListOfAdditions.Add(OpenXMLUtils.GenerateValuePairStrings(20, "Percent of realizations with unrepairable residual drift", 1, PercentRD.ToString("0.##%")));
 

@@ -373,7 +373,7 @@ namespace PactNet.Results
 			int i = 0;
 			int IndexToAddTo = 0;
 			
-			NumCurveIncrements = (int)(Bins.GetUpperBound(0) + 1);
+			NumCurveIncrements = Bins.GetUpperBound(0) + 1;
 			
 			for (i = 0; i < NumCurveIncrements; i++) {
 				SetXValues(i, Bins[i]);
@@ -395,7 +395,7 @@ namespace PactNet.Results
 			
 			this.CurveIncrement = BinValue;
 			
-			BinArray = new double[(int)NumBins + 1];
+			BinArray = new double[NumBins + 1];
 			for (j = 0; j <= NumBins; j++) {
 				BinArray[j] = j * BinValue;
 			}
@@ -654,7 +654,7 @@ namespace PactNet.Results
 				AllPossibleDS = new List<clsResultDS>();
 				foreach (clsFragSimultDamageState DamageState in DamageStates.States) {
 					NewDamageState = new clsResultDSSimultCor(PGGroupInfo, DamageState, NewEDP, NewRandomObject);
-					NewDamageState._dSNum = (int)DSNum;
+					NewDamageState._dSNum = DSNum;
 					AllPossibleDS.Add(NewDamageState);
 					DSNum += 1;
 				}

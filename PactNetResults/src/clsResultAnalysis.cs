@@ -166,7 +166,7 @@ namespace PactNet.Results
                     aRealization = new clsResultReal();
                     aRealization.AnalysisNum = RunNum;
                     aRealization.CreateResultTree(this.MasterProject, RandomObject, this.AnalysisEDPInfo, I);
-                    this.CurrentReal = (int)I;
+                    this.CurrentReal = I;
                     //Put them in our collection.
                     Realizations.Add(aRealization);
                     if (!(RealCompletedEvent == null))

@@ -227,7 +227,7 @@ namespace PactNet.Results
 
                         for (j = 0; j < TempEDPValueO.NumValues; j++)
                         {
-                            TempStrDoubleArrayE[j, k] = (double)TempEDPValueO[dir, j];
+                            TempStrDoubleArrayE[j, k] = TempEDPValueO[dir, j];
                             TempStrDoubleArrayP[j, k] = TempEDPValueO.GetRand(dir, j);
 
                         }

@@ -317,7 +317,7 @@ namespace PactNet.Results
 
             NormalDistribution _normalDist = new NormalDistribution();
 
-            clsFragStandardConsequence SC = (clsFragStandardConsequence)this._consequence.CostConsequence;
+            clsFragStandardConsequence SC = this._consequence.CostConsequence;
 
             CostDispersion = SC.Uncertainty ;
             CostMin = SC.MinAmount ;
@@ -371,7 +371,7 @@ namespace PactNet.Results
         {
             NormalDistribution _normalDist = new NormalDistribution();
 
-            clsFragStandardConsequence SC = (clsFragStandardConsequence)this._consequence.TimeConsequence;
+            clsFragStandardConsequence SC = this._consequence.TimeConsequence;
 
             TimeDispersion = SC.Uncertainty;
             TimeMin = SC.MinAmount ;
@@ -422,18 +422,18 @@ namespace PactNet.Results
             _isPossibleRedTag = OriginalConsequence.IsPossibleRedTag;
             _longLeadFlag = OriginalConsequence.LongLeadFlag;
 
-            _costDispersion = ((clsFragStandardConsequence)OriginalConsequence.CostConsequence).Uncertainty;
-            _costLowerQuan = ((clsFragStandardConsequence)OriginalConsequence.CostConsequence).LowerQuantity;
-            _costUpperQuan = ((clsFragStandardConsequence)OriginalConsequence.CostConsequence).UpperQuantity;
-            _costMax = ((clsFragStandardConsequence)OriginalConsequence.CostConsequence).MaxAmount;
-            _costMin = ((clsFragStandardConsequence)OriginalConsequence.CostConsequence).MinAmount;
-            _timeDispersion = ((clsFragStandardConsequence)OriginalConsequence.TimeConsequence).Uncertainty;
-            _timeLowerQuan = ((clsFragStandardConsequence)OriginalConsequence.TimeConsequence).LowerQuantity;
-            _timeUpperQuan = ((clsFragStandardConsequence)OriginalConsequence.TimeConsequence).UpperQuantity;
-            _timeMax = ((clsFragStandardConsequence)OriginalConsequence.TimeConsequence).MaxAmount;
-            _timeMin = ((clsFragStandardConsequence)OriginalConsequence.TimeConsequence).MinAmount;
-            _costCurveType = ((clsFragStandardConsequence)OriginalConsequence.CostConsequence).CurveType;
-            _timeCurveType = ((clsFragStandardConsequence)OriginalConsequence.TimeConsequence).CurveType;
+            _costDispersion = OriginalConsequence.CostConsequence.Uncertainty;
+            _costLowerQuan = OriginalConsequence.CostConsequence.LowerQuantity;
+            _costUpperQuan = OriginalConsequence.CostConsequence.UpperQuantity;
+            _costMax = OriginalConsequence.CostConsequence.MaxAmount;
+            _costMin = OriginalConsequence.CostConsequence.MinAmount;
+            _timeDispersion = OriginalConsequence.TimeConsequence.Uncertainty;
+            _timeLowerQuan = OriginalConsequence.TimeConsequence.LowerQuantity;
+            _timeUpperQuan = OriginalConsequence.TimeConsequence.UpperQuantity;
+            _timeMax = OriginalConsequence.TimeConsequence.MaxAmount;
+            _timeMin = OriginalConsequence.TimeConsequence.MinAmount;
+            _costCurveType = OriginalConsequence.CostConsequence.CurveType;
+            _timeCurveType = OriginalConsequence.TimeConsequence.CurveType;
 
         }
 

@@ -200,8 +200,8 @@ namespace PactNet.Results {
 			XElement NewNode = new XElement("DamageState",
 				new XElement("DSNum", this._dSNum),
 				new XElement("SDSRand", this._SDSRand),
-				this._consequence == null ? (XElement)null : this._consequence.OutputXML(),
-				this._subStates == null ? (XElement)null : this._subStates.OutputXML()
+				this._consequence == null ? null : this._consequence.OutputXML(),
+				this._subStates == null ? null : this._subStates.OutputXML()
 			);
 			return NewNode;
 		}

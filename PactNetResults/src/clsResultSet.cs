@@ -139,15 +139,15 @@ namespace PactNet.Results
             }
             DalvoVel.SSMisc.Profiler.StartClock("Calculate");
             string Errors;
-            AllUniqueFragilities = clsFragilityCurveLibraries.CreateLibraryFromList((IList<clsFragilityCurve>)_masterProject.Building.GetFragilitiesUsed(null, null, null), out Errors);
+            AllUniqueFragilities = clsFragilityCurveLibraries.CreateLibraryFromList(_masterProject.Building.GetFragilitiesUsed(null, null, null), out Errors);
             UpdateProgressReport("Pass 1: Creating Tree", 0, 1);
             if (!UseThreads)
             {
-                CreateResultTree((double)45);
+                CreateResultTree(45);
             }
             else
             {
-                CreateResultTreeWithThreadPool((double)45);
+                CreateResultTreeWithThreadPool(45);
             }
             if (AttemptingCancel)
             {
@@ -644,7 +644,7 @@ namespace PactNet.Results
             foreach (XElement TempAnalysis in AnalysisSet.Elements("Analysis"))
             {
                 TempIndex += 1;
-                TempPercent = ((int)(((double)TempIndex / (double)_numRuns) * 50)) + 50;
+                TempPercent = ((int)((TempIndex / (double)_numRuns) * 50)) + 50;
                 UpdateIOReport("Reading Analysis " + TempIndex, 0, TempPercent);
                 var TempResultAnalysis = new clsResultAnalysis();
                 TempResultAnalysis.InputXML(TempAnalysis,_masterProject);
@@ -690,7 +690,7 @@ else if (TempReader.Name == "NumRuns")
 else if (TempReader.Name == "Analysis")
                     {
                         TempIndex += 1;
-                        TempPercent = ((int)(((double)TempIndex / (double)_numRuns) * 50)) + 50;
+                        TempPercent = ((int)((TempIndex / (double)_numRuns) * 50)) + 50;
                         UpdateIOReport("Reading Analysis " + TempIndex, 0, TempPercent);
                         var TempResultAnalysis = new clsResultAnalysis();
                         TempResultAnalysis.InputXMLStream(TempReader, _masterProject);
@@ -733,7 +733,7 @@ else if (TempReader.Name == "Analysis")
             {
                 var TempAnalysis = _analysisRuns[i];
                 XMLSet.Add(TempAnalysis.OutputXML());
-                UpdateIOReport("Creating File", 0, (int)(((double)(i+1) / (double)_analysisRuns.Count) * 80));
+                UpdateIOReport("Creating File", 0, (int)(((i+1) / (double)_analysisRuns.Count) * 80));
             }
 
             return XMLSet;
@@ -763,7 +763,7 @@ else if (TempReader.Name == "Analysis")
                 {
                     var TempAnalysis = _analysisRuns[i];
                     TempAnalysis.OutputXMLStream(WriteStream);
-                    UpdateIOReport("Creating File", 0, (int)(((double)(i + 1) / (double)_analysisRuns.Count) * 80));
+                    UpdateIOReport("Creating File", 0, (int)(((i + 1) / (double)_analysisRuns.Count) * 80));
                 }
 
             WriteStream.WriteEndElement();

@@ -86,7 +86,7 @@ namespace PactNet.Shared
             try
             {
                 string errorMsg = "An unhandled user interface application error occurred.\n";
-                Exception errorEx = (Exception)t.Exception;
+                Exception errorEx = t.Exception;
                 errorMsg += Environment.NewLine + errorEx.Message;
 
                 Logger.Mainlog.Error(errorMsg, errorEx);
