@@ -65,23 +65,9 @@ namespace PactNet.BuildingManager
 
             if (MyOpenFileDialog.ShowDialog() == DialogResult.OK)
             {
-                try
-                {
-                    SSString.SplitPathFileName(MyOpenFileDialog.FileName, out FileFolder, out FileNameTemp);
-                    CurrentProject.SaveProjectToFile(FileFolder, FileNameTemp);
-                    clsUserOptions.AddToRecentBuildingProject(FileFolder + FileNameTemp);
-                    FillRecentProjects();
-                    UpdateFormText();
-                    MyOpenFileDialog.Dispose();
-                    return true;
-                }
-                catch(Exception ex)
-                {
-                    Mainlog.Error("Error saving project", ex);
-                    MessageBox.Show("Error saving the current project to " + MyOpenFileDialog.FileName + ". " + ex.Message);
-                    MyOpenFileDialog.Dispose();
-                    return false;
-                }
+                SSString.SplitPathFileName(MyOpenFileDialog.FileName, out FileFolder, out FileNameTemp);
+                MyOpenFileDialog.Dispose();
+                return SaveCurrentProject(FileFolder, FileNameTemp);
             }
             MyOpenFileDialog.Dispose();
             return false;
