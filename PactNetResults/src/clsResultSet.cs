@@ -52,6 +52,17 @@ namespace PactNet.Results
             }
         }
 
+        /// <summary>
+        /// The run date as the result files hold it, the same on every machine.
+        /// </summary>
+        private string RunDateText
+        {
+            get
+            {
+                return _runDate.ToString("M/d/yyyy h:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+            }
+        }
+
         public DateTime RunDate
         {
             get
@@ -724,7 +735,7 @@ else if (TempReader.Name == "Analysis")
         {
             XElement XMLSet = new XElement("ResultSet");
 
-            XMLSet.Add(new XElement("RunDate", _runDate.ToString("M/d/yyyy h:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture)));
+            XMLSet.Add(new XElement("RunDate", RunDateText));
             XMLSet.Add(new XElement("AllUniqueFragilites", from TempFragility in _allUniqueFragilities.FragilityCurves select TempFragility.OutputXML()));
             XMLSet.Add(_masterProject.OutputXML());
             XMLSet.Add(new XElement("NumRuns", _numRuns));
@@ -744,7 +755,7 @@ else if (TempReader.Name == "Analysis")
             WriteStream.WriteStartDocument();
             WriteStream.WriteStartElement("ResultSet");
 
-                WriteStream.WriteElementString("RunDate", _runDate.ToString("M/d/yyyy h:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture));
+                WriteStream.WriteElementString("RunDate", RunDateText);
 
                 WriteStream.WriteStartElement("AllUniqueFragilites");
                 for (int i = 0; i < _allUniqueFragilities.FragilityCurves.Count;i++)
