@@ -116,10 +116,9 @@ namespace BusinessBase
         /// </summary>
         private List<PropertyInfo> GetChildrenBusinessBaseObjects()
         {
-            System.Object lockThis = _childrenCacheLock;
             if (_childrenCacheList == null)
             {
-                lock (lockThis)
+                lock (_childrenCacheLock)
                 {
                     if (_childrenCacheList == null)
                     {

@@ -309,19 +309,20 @@ namespace DalvoVel
                 ForceStatic = false;
             }
 
+            BindingFlags MemberFlags = BindingFlags.NonPublic | BindingFlags.Public | (ForceStatic ? BindingFlags.Static : BindingFlags.Instance);
             if (IsMethodExist(ObjectType, MethodName, ArgDataTypeList, ForceStatic))
             {
-                MI = ObjectType.GetMethod(MethodName, BindingFlags.NonPublic | BindingFlags.Public | (ForceStatic ? BindingFlags.Static : BindingFlags.Instance), null, ArgDataTypeList, null);
+                MI = ObjectType.GetMethod(MethodName, MemberFlags, null, ArgDataTypeList, null);
                 return MI.Invoke(ObjectClass, MethodArgs);
             }
             else if (IsPropertyExist(ObjectType, MethodName, ForceStatic))
             {
-                PI = ObjectType.GetProperty(MethodName, BindingFlags.NonPublic | BindingFlags.Public | (ForceStatic ? BindingFlags.Static : BindingFlags.Instance));
+                PI = ObjectType.GetProperty(MethodName, MemberFlags);
                 return PI.GetValue(ObjectClass, null);
             }
             else if (IsFieldExist(ObjectType, MethodName, ForceStatic))
             {
-                FI = ObjectType.GetField(MethodName, BindingFlags.NonPublic | BindingFlags.Public | (ForceStatic ? BindingFlags.Static : BindingFlags.Instance));
+                FI = ObjectType.GetField(MethodName, MemberFlags);
                 return FI.GetValue(ObjectClass);
             }
 
