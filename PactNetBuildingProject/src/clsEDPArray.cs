@@ -340,7 +340,7 @@ namespace PactNet.BuildingProject
 
             EDPTypeName = DalvoVel.SSXML.ReadXML(EDPArrayNode, "EDPTypeName", "Unknown");
 
-            _eDPGroupName =DalvoVel.SSXML.ReadXML(EDPArrayNode, "EDPGroupName", "");
+            _eDPGroupName = DalvoVel.SSXML.ReadXML(EDPArrayNode, "EDPGroupName", "");
 
             //Handle legacy names and naming syncs
             if (EDPTypeName == "Drift Ratio")

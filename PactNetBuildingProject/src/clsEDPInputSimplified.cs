@@ -195,8 +195,8 @@ namespace PactNet.BuildingProject
             clsEDPArray edpArray = null;
             _direction = ((int)(SSXML.ReadXML(EDPNode, "Direction", 0, typeof(int))));
             NumEQs = ((int)(SSXML.ReadXML(EDPNode, "NumEQs", 0, typeof(int))));
-            _betaM = ((SSXML.ReadXML(EDPNode, "BetaM", 0.0)));
-            _betaGM = ((SSXML.ReadXML(EDPNode, "BetaGM", 0.0)));
+            _betaM = SSXML.ReadXML(EDPNode, "BetaM", 0.0);
+            _betaGM = SSXML.ReadXML(EDPNode, "BetaGM", 0.0);
             foreach (XElement EDPArrayNode in EDPNode.Elements("EDPArray"))
             {
                 edpArray = new clsEDPArray();

@@ -222,8 +222,8 @@ namespace PactNet.BuildingProject
             string InputText = null;
             string strReadFlag = null;
 
-            this._quantity =SSXML.ReadXML(FQNode, "Quantity", 0.0d);
-            this._quantityUncertainty =SSXML.ReadXML(FQNode, "QuantityUncertainty", 0.0d);
+            this._quantity = SSXML.ReadXML(FQNode, "Quantity", 0.0d);
+            this._quantityUncertainty = SSXML.ReadXML(FQNode, "QuantityUncertainty", 0.0d);
             strReadFlag = SSXML.ReadXML(FQNode, "Correlation", "").ToString();
             if (!string.IsNullOrEmpty(strReadFlag))
             {
@@ -232,7 +232,7 @@ namespace PactNet.BuildingProject
              _populationModelName = SSXML.ReadXML(FQNode, "PopulationModelName", "");
             if(_populationModelName=="")
             {
-                _populationModelName =SSXML.ReadXML(FQNode, "OccupancyTemplate", "");
+                _populationModelName = SSXML.ReadXML(FQNode, "OccupancyTemplate", "");
             }
 
             {

@@ -369,11 +369,11 @@ namespace PactNet.BuildingProject
             _directions.Clear();
             _sA = SSXML.ReadXML(RunNode, "SA", 0.0d);
             _MAFE = SSXML.ReadXML(RunNode, "MAFE", 0.0d);
-            _sABeta =SSXML.ReadXML(RunNode, "SABeta", 0.0d);
-            _runName =SSXML.ReadXML(RunNode, "AnalysisName", "");
+            _sABeta = SSXML.ReadXML(RunNode, "SABeta", 0.0d);
+            _runName = SSXML.ReadXML(RunNode, "AnalysisName", "");
             _numRealizations =(int) SSXML.ReadXML(RunNode, "NumRealizations", 0, typeof(int));
             _modelingDispersion = SSXML.ReadXML(RunNode, "ModelingDispersion", 0.0d);
-            _nonDirConversionFactor =SSXML.ReadXML(RunNode, "NonDirConversionFactor", _nonDirConversionFactor);
+            _nonDirConversionFactor = SSXML.ReadXML(RunNode, "NonDirConversionFactor", _nonDirConversionFactor);
             XElement EDPNode = null;
             if (RunNode.Elements("ResidualDriftEDPs").Any())
             {

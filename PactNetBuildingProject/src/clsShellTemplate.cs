@@ -62,7 +62,7 @@ namespace PactNet.BuildingProject
 
 		public void InputXML(XElement FloorNode)
 		{
-            this.TemplateName = (SSXML.ReadXML(FloorNode, "TemplateName", ""));
+            this.TemplateName = SSXML.ReadXML(FloorNode, "TemplateName", "");
             this.TemplatePercentage = ((double)SSXML.ReadXML(FloorNode, "TemplatePercentage", 0.0));	
         }
 		public XElement OutputXML()

@@ -168,10 +168,10 @@ namespace PactNet.Fragilities
 
         public override void InputXML(XElement RatingNode)
         {
-            DataQuality = ((DalvoVel.SSXML.ReadXML(RatingNode, "DataQuality", clsFragilityRating.QualityRatings.NA)));
-            DataRelevance = ((DalvoVel.SSXML.ReadXML(RatingNode, "DataRelevance", clsFragilityRating.QualityRatings.NA)));
-            Documentation = ((DalvoVel.SSXML.ReadXML(RatingNode, "Documentation", clsFragilityRating.QualityRatings.NA)));
-            Rationality = ((DalvoVel.SSXML.ReadXML(RatingNode, "Rationality", clsFragilityRating.QualityRatings.NA)));
+            DataQuality = DalvoVel.SSXML.ReadXML(RatingNode, "DataQuality", clsFragilityRating.QualityRatings.NA);
+            DataRelevance = DalvoVel.SSXML.ReadXML(RatingNode, "DataRelevance", clsFragilityRating.QualityRatings.NA);
+            Documentation = DalvoVel.SSXML.ReadXML(RatingNode, "Documentation", clsFragilityRating.QualityRatings.NA);
+            Rationality = DalvoVel.SSXML.ReadXML(RatingNode, "Rationality", clsFragilityRating.QualityRatings.NA);
             return;
         }
 

@@ -119,7 +119,7 @@ namespace PactNet.Fragilities
         private static double[] SharesFromXML(XElement ModelNode, string ElementName, int Count)
         {
             double[] Shares = new double[Count];
-            string[] Values = (SSXML.ReadXML(ModelNode, ElementName, "")).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] Values = SSXML.ReadXML(ModelNode, ElementName, "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < Math.Min(Count, Values.Length); i++)
             {
                 Shares[i] = double.Parse(Values[i], CultureInfo.InvariantCulture);
