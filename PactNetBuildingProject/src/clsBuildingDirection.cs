@@ -106,7 +106,7 @@ namespace PactNet.BuildingProject
             for (i = 0; i <= PerformanceGroups.Count() - 1; i++)
             {
                 oClsQuant = PerformanceGroups[i];
-                if (oClsQuant.FragilityCurve.ID == FragilityID & (PopModelName == oClsQuant.PopulationModelName | PopModelName == ""))
+                if (oClsQuant.FragilityCurve.ID == FragilityID & (PopModelName == oClsQuant.PopulationModelName | PopModelName == "") & (EDPGroupName == oClsQuant.EDPGroupName | EDPGroupName == ""))
                 {
                     return PerformanceGroups[i];
                 }

@@ -144,10 +144,15 @@ namespace PactNet.BuildingManager.Tests
         [Test]
         public void FillFromDefaults_AddsTheGroupsOfTheTypicalAndFloorDefaults()
         {
+            // the same component and population under a special demand group is a group of its own
+            PactNet.BuildingProject.clsBuildingDirection Direction = Form.CurrentProject.Building.Floors[1].GetDirection(0);
+            Direction.SetQuantity(PactNet.Fragilities.clsFragilityCurveLibraries.CurrentLibrary.GetCurveByID("C1011.101"), 5, 0, "Commercial Office", "Wall Drift", false);
             Find<TabControl>("tabMain").SelectedTab = Find<TabPage>("tabPerfGroups");
             Find<Button>("btnFillPGDefaults").PerformClick();
             Assert.AreEqual("C1011.101", Find<DataGridView>("dgvPerfGroups")["FragID", 3].Value);
-            Assert.AreEqual("Commercial Office", Form.CurrentProject.Building.Floors[1].GetDirection(0).PerformanceGroups[3].PopulationModelName);
+            Assert.AreEqual("Commercial Office", Direction.PerformanceGroups[3].PopulationModelName);
+            Assert.AreEqual(5, Direction.GetQuantity("C1011.101", "Commercial Office", "Wall Drift"));
+            Assert.AreEqual(5, Direction.PerformanceGroups.Count);
         }
 
         [Test]
