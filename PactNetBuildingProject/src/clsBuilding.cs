@@ -825,33 +825,33 @@ namespace PactNet.BuildingProject
             {
                 _typicalFloorArea = new Measurement();
                 _typicalFloorArea.MUnit = GetUnit("Square Foot");
-                _typicalFloorArea.Value = double.Parse(BuildingObject.FirstChild.Value.Trim());
+                _typicalFloorArea.Value = double.Parse(BuildingObject.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
             BuildingObject = BuildingNode.SelectSingleNode("TypicalFloorHeight");
             if (BuildingObject != null && BuildingObject.FirstChild != null)
             {
                 _typicalFloorHeight = new Measurement();
                 _typicalFloorHeight.MUnit = GetUnit("Foot");
-                _typicalFloorHeight.Value = double.Parse(BuildingObject.FirstChild.Value.Trim());
+                _typicalFloorHeight.Value = double.Parse(BuildingObject.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
             BuildingObject = BuildingNode.SelectSingleNode("ReplacementCost");
             if (BuildingObject != null && BuildingObject.FirstChild != null)
             {
-                _replacementCost = double.Parse(BuildingObject.FirstChild.Value.Trim());
+                _replacementCost = double.Parse(BuildingObject.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
             BuildingObject = BuildingNode.SelectSingleNode("TypicalWallLength0");
             if (BuildingObject != null && BuildingObject.FirstChild != null)
             {
                 _typicalWallLengths[0] = new Measurement();
                 _typicalWallLengths[0].MUnit = GetUnit("Foot");
-                _typicalWallLengths[0].Value = double.Parse(BuildingObject.FirstChild.Value.Trim());
+                _typicalWallLengths[0].Value = double.Parse(BuildingObject.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
             BuildingObject = BuildingNode.SelectSingleNode("TypicalWallLength1");
             if (BuildingObject != null && BuildingObject.FirstChild != null)
             {
                 _typicalWallLengths[1] = new Measurement();
                 _typicalWallLengths[1].MUnit = GetUnit("Foot");
-                _typicalWallLengths[1].Value = double.Parse(BuildingObject.FirstChild.Value.Trim());
+                _typicalWallLengths[1].Value = double.Parse(BuildingObject.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
 
             FloorNodeArray = BuildingNode.SelectNodes("Floor");

@@ -54,7 +54,7 @@ namespace PactNet.BuildingProject
                 List<string> PopModelNames = new List<string>();
                 foreach (clsPopulationPercent PopPercent in _populationPercents)
                 {
-                    PopModelNames.Add(PopPercent.PopulationModel.Name);
+                    if (PopPercent.PopulationModel != null) PopModelNames.Add(PopPercent.PopulationModel.Name);
                 }
                 // Update the available names in direction
                 foreach (clsBuildingDirection BuildDir in _allDirections)
@@ -73,7 +73,7 @@ namespace PactNet.BuildingProject
 
             if (e.ListChangedType == ListChangedType.ItemDeleted
                 || e.ListChangedType == ListChangedType.ItemAdded
-                || (e.ListChangedType == ListChangedType.ItemChanged && e.PropertyDescriptor.Name == "OccupancyTemplateName"))
+                || (e.ListChangedType == ListChangedType.ItemChanged && e.PropertyDescriptor != null && e.PropertyDescriptor.Name == "OccupancyTemplateName"))
             {
                 if (OccupancyListChanged != null)
                 {
@@ -499,7 +499,7 @@ namespace PactNet.BuildingProject
             {
                 Height = new Measurement();
                 Height.MUnit = SSLocalization.GetUnit("Foot");
-                Height.Value = double.Parse(Node.FirstChild.Value.Trim());
+                Height.Value = double.Parse(Node.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
 
             Node = FloorNode.SelectSingleNode("Area");
@@ -507,7 +507,7 @@ namespace PactNet.BuildingProject
             {
                 Area = new Measurement();
                 Area.MUnit = SSLocalization.GetUnit("Square Foot");
-                Area.Value = double.Parse(Node.FirstChild.Value.Trim());
+                Area.Value = double.Parse(Node.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
 
             Node = FloorNode.SelectSingleNode("WallLength");
@@ -515,7 +515,7 @@ namespace PactNet.BuildingProject
             {
                 LengthDir1 = new Measurement();
                 LengthDir1.MUnit = SSLocalization.GetUnit("Foot");
-                LengthDir1.Value = double.Parse(Node.FirstChild.Value.Trim());
+                LengthDir1.Value = double.Parse(Node.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
 
             Node = FloorNode.SelectSingleNode("EffectiveWidth");
@@ -523,7 +523,7 @@ namespace PactNet.BuildingProject
             {
                 LengthDir2 = new Measurement();
                 LengthDir2.MUnit = SSLocalization.GetUnit("Foot");
-                LengthDir2.Value = double.Parse(Node.FirstChild.Value.Trim());
+                LengthDir2.Value = double.Parse(Node.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
 
             DemandNodes = FloorNode.SelectNodes("Direction");

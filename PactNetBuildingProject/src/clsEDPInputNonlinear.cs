@@ -374,7 +374,7 @@ namespace PactNet.BuildingProject
                     {
                         if (TheNode.FirstChild != null)
                         {
-                            GetArrayByEDPGroupName("Story Drift Ratio").DispersionValue = double.Parse(TheNode.FirstChild.Value.Trim());
+                            GetArrayByEDPGroupName("Story Drift Ratio").DispersionValue = double.Parse(TheNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -401,7 +401,7 @@ namespace PactNet.BuildingProject
                     {
                         if (TheNode.FirstChild != null)
                         {
-                            GetArrayByEDPGroupName("Acceleration").DispersionValue = double.Parse(TheNode.FirstChild.Value.Trim());
+                            GetArrayByEDPGroupName("Acceleration").DispersionValue = double.Parse(TheNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -413,7 +413,7 @@ namespace PactNet.BuildingProject
             {
                 if (TheNode.FirstChild != null)
                 {
-                    BetaM = double.Parse(TheNode.FirstChild.Value.Trim());
+                    BetaM = double.Parse(TheNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
 
@@ -423,7 +423,7 @@ namespace PactNet.BuildingProject
             {
                 if (TheNode.FirstChild != null)
                 {
-                    BetaGM = double.Parse(TheNode.FirstChild.Value.Trim());
+                    BetaGM = double.Parse(TheNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
 

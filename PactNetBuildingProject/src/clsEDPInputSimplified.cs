@@ -232,7 +232,7 @@ namespace PactNet.BuildingProject
             {
                 if (TempNode.FirstChild != null)
                 {
-                    BetaM = (Convert.ToDouble(TempNode.FirstChild.Value.Trim()));
+                    BetaM = (Convert.ToDouble(TempNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
             TempNode = EDPNode.SelectSingleNode("BetaGM");
@@ -240,7 +240,7 @@ namespace PactNet.BuildingProject
             {
                 if (TempNode.FirstChild != null)
                 {
-                    BetaGM = (Convert.ToDouble(TempNode.FirstChild.Value.Trim()));
+                    BetaGM = (Convert.ToDouble(TempNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
             TempNode = EDPNode.SelectSingleNode("Drifts");
@@ -261,7 +261,7 @@ namespace PactNet.BuildingProject
                     {
                         if (TempNode.FirstChild != null)
                         {
-                            TempDbl = (Convert.ToDouble(TempNode.FirstChild.Value.Trim()));
+                            TempDbl = (Convert.ToDouble(TempNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                             GetArrayByEDPGroupName("Story Drift Ratio").DispersionValue = Math.Sqrt(Math.Pow(BetaM, 2) + Math.Pow(BetaGM, 2) + Math.Pow(TempDbl, 2));
                         }
                     }
@@ -284,7 +284,7 @@ namespace PactNet.BuildingProject
                     {
                         if (TempNode.FirstChild != null)
                         {
-                            TempDbl = (Convert.ToDouble(TempNode.FirstChild.Value.Trim()));
+                            TempDbl = (Convert.ToDouble(TempNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture));
                             GetArrayByEDPGroupName("Acceleration").DispersionValue = Math.Sqrt(Math.Pow(BetaM, 2) + Math.Pow(BetaGM, 2) + Math.Pow(TempDbl, 2));
                         }
                     }

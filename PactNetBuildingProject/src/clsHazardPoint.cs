@@ -161,7 +161,7 @@ namespace PactNet.BuildingProject
             {
                 if (myNode.FirstChild != null)
                 {
-                    SA = double.Parse(myNode.FirstChild.Value.Trim());
+                    SA = double.Parse(myNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
 
@@ -170,7 +170,7 @@ namespace PactNet.BuildingProject
             {
                 if (myNode.FirstChild != null)
                 {
-                    MAFE = double.Parse(myNode.FirstChild.Value.Trim());
+                    MAFE = double.Parse(myNode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
                 }
             }
 

@@ -262,7 +262,7 @@ namespace PactNet.BuildingProject
             tmpxmlnode = FQNode.SelectSingleNode("Quantity");
             if (tmpxmlnode != null && tmpxmlnode.FirstChild != null)
             {
-                this.Quantity = double.Parse(tmpxmlnode.FirstChild.Value.Trim());
+                this.Quantity = double.Parse(tmpxmlnode.FirstChild.Value.Trim(), System.Globalization.CultureInfo.InvariantCulture);
             }
             tmpxmlnode = FQNode.SelectSingleNode("FragilityType");
             if (tmpxmlnode != null && tmpxmlnode.FirstChild != null)

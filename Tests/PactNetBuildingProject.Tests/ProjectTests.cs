@@ -151,6 +151,27 @@ namespace PactNet.BuildingProject.Tests
         }
 
         [Test]
+        public void RemovingAPopulationRow_BesideARowWithoutAModel_TakesItsPopulationOffTheGroups()
+        {
+            clsBuildingFloor Floor = LoadSample(NonLinearProject).Building.Floors[1];
+            Floor.PopulationPercents.Add(new clsPopulationPercent());
+            Floor.PopulationPercents.ResetItem(0);
+            string Removed = Floor.PopulationPercents[0].PopulationModel.Name;
+            Assert.IsTrue(Floor.GetDirection(0).PerformanceGroups.Any(PG => PG.PopulationModelName == Removed));
+            Floor.PopulationPercents.RemoveAt(0);
+            Assert.IsFalse(Floor.GetDirection(0).PerformanceGroups.Any(PG => PG.PopulationModelName == Removed));
+        }
+
+        [Test, SetCulture("de-DE")]
+        public void OldFormatProject_ReadsItsNumbersWhereTheDecimalSeparatorIsAComma()
+        {
+            clsProject Project = new clsProject();
+            Project.InputXML(XDocument.Parse("<Project><Building><NumStories>1</NumStories><ReplacementCost>2.5</ReplacementCost></Building><IntensityRun><EDP><Direction>0</Direction><BetaM>0.25</BetaM></EDP><EDP><Direction>1</Direction></EDP></IntensityRun></Project>"));
+            Assert.AreEqual(2.5, Project.Building.ReplacementCost);
+            Assert.AreEqual(0.25, Project.AllRuns.AllRuns[0].GetDirection(0).BetaM);
+        }
+
+        [Test]
         public void AFragilityTheLibraryLacks_IsReportedMissing()
         {
             XDocument Doc = XDocument.Load(Globals.Projects() + "\\" + SimplifiedProject);
