@@ -44,9 +44,14 @@ namespace PactNet.PactEngine.Tests
 
         static string Engine(params string[] Args)
         {
-            ProcessStartInfo Info = new ProcessStartInfo("mono", "PactEngine.exe " + string.Join(" ", Args.Select(A => "\"" + A + "\"")))
+            return EngineIn(Bin, Args);
+        }
+
+        static string EngineIn(string WorkingDirectory, params string[] Args)
+        {
+            ProcessStartInfo Info = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "PactEngine.exe") + "\" " + string.Join(" ", Args.Select(A => "\"" + A + "\"")))
             {
-                WorkingDirectory = Bin,
+                WorkingDirectory = WorkingDirectory,
                 UseShellExecute = false,
                 RedirectStandardOutput = true
             };
@@ -156,6 +161,12 @@ namespace PactNet.PactEngine.Tests
             string Output = Engine(Path.Combine(Dir, "*.xml"));
             StringAssert.Contains("Error loading project " + Path.Combine(Dir, "Aborted.xml"), Output);
             Assert.That(File.Exists(ResultFile) && File.Exists(Path.Combine(Dir, "Second_results.xml")));
+
+            // a pattern under a folder of the working directory
+            Directory.CreateDirectory(Path.Combine(Dir, "Sub"));
+            File.Move(Path.Combine(Dir, "Second.xml"), Path.Combine(Dir, "Sub", "Second.xml"));
+            EngineIn(Dir, "Sub/*.xml");
+            Assert.That(File.Exists(Path.Combine(Dir, "Sub", "Second_results.xml")));
         }
     }
 }

@@ -114,10 +114,10 @@ namespace PactNet.PactEngine
                                 return;
                             }
 
-                            // A bare file name or pattern is resolved against the current
-                            // directory.
-                            if (tpath == "")
-                                tpath = Environment.CurrentDirectory + "\\";
+                            // A bare file name or pattern, or one under a relative folder, is
+                            // resolved against the current directory.
+                            if (!Path.IsPathRooted(inputName))
+                                tpath = Environment.CurrentDirectory + "\\" + tpath;
 
                             // Glob is lazy, so directory errors are raised here, inside this try,
                             // and end the program before any project runs. Glob splits at DirSep,
@@ -332,17 +332,17 @@ namespace PactNet.PactEngine
         /// If the tail has no separator, it is a file pattern matched in head. Otherwise its first
         /// segment is a directory pattern, and the method recurses into each matching subdirectory
         /// with the rest of the tail. Results are sorted within each directory. Directory.GetFiles
-        /// returns rooted paths, so Path.Combine returns them unchanged.
+        /// and Directory.GetDirectories return their paths joined to head, so they are used as given.
         /// </summary>
         public static IEnumerable<string> Glob(string head, string tail)
         {
             if (PathTail(tail) == tail)
                 foreach (string path in Directory.GetFiles(head, tail).OrderBy(s => s))
-                    yield return Path.Combine(head, path);
+                    yield return path;
             else
             {
                 foreach (string subdir in Directory.GetDirectories(head, PathHead(tail)).OrderBy(s => s))
-                    foreach (string subpath in Glob(Path.Combine(head, subdir), PathTail(tail)))
+                    foreach (string subpath in Glob(subdir, PathTail(tail)))
                         yield return subpath;
             }
         }
