@@ -634,7 +634,7 @@ namespace PactNet.Fragilities
             clsFragilityCurve ComparrisonFragility = null;
 
             ComparrisonFragility = (clsFragilityCurve)obj;
-            return CompareFragilityIDNum(ComparrisonFragility, this);
+            return CompareFragilityIDNum(this, ComparrisonFragility);
 
         }
 
@@ -646,7 +646,7 @@ namespace PactNet.Fragilities
         /// <remarks></remarks>
         public int CompareTo(clsFragilityCurve other)
         {
-            return CompareFragilityIDNum(other, this);
+            return CompareFragilityIDNum(this, other);
         }
 
         public string ReturnComponentLevel(int LevelNum, bool GetUpTo)

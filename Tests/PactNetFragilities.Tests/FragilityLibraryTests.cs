@@ -35,6 +35,7 @@ namespace PactNet.Fragilities.Tests
         {
             CollectionAssert.AreEquivalent(new[] { "B1044.101", "B2022.101", "C1011.101", "C1011.102", "C3032.101", "D3031.101" }, Library.FragilityCurves.Select(c => c.ID));
             Assert.IsNull(Library.GetCurveByID("B1044.999"));
+            CollectionAssert.AreEqual(new[] { "B1044.101", "B2022.101", "C1011.101", "C1011.102", "C3032.101", "D3031.101" }, Library.FragilityCurves.OrderBy(c => c).Select(c => c.ID));
 
             clsFragilityCurve Wall = Library.GetCurveByID("B1044.101");
             Assert.AreEqual("Story Drift Ratio", Wall.EDPType.TypeName);
