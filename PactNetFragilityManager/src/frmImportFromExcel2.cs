@@ -1432,11 +1432,11 @@ namespace PactNet.FragilityManager
         public double ConvertFieldToDouble(string InputField)
         {
             double retval;
-            // TryParse uses the current culture, so the decimal separator must match the machine's
-            // settings. Values are rounded to four decimals, so 0.123456 is stored as 0.1235, and
-            // the equality tests in ParseConsequenceInfo and the Seq check compare these rounded
-            // numbers.
-            if (double.TryParse(InputField, out retval))
+            // TryParse uses the invariant culture, because the package stores numbers with a dot
+            // whatever the machine's settings. Values are rounded to four decimals, so 0.123456 is
+            // stored as 0.1235, and the equality tests in ParseConsequenceInfo and the Seq check
+            // compare these rounded numbers.
+            if (double.TryParse(InputField, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out retval))
             {
                 retval = Math.Round(retval, 4);
                 return retval;

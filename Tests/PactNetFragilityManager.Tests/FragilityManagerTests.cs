@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -167,6 +168,24 @@ namespace PactNet.FragilityManager.Tests
                 Closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(F => F.Modal).ToList().ForEach(F => F.Close());
                 StringAssert.Contains("B1035.001 imported", Import(Workbook(Headings: 8)));
             }
+        }
+
+        [Test]
+        public void Import_ReadsTheStoredDecimals_OnAMachineWithADecimalComma()
+        {
+            CultureInfo Culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                StringAssert.Contains("B1035.001 imported", Import(Workbook()));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = Culture;
+            }
+            clsFragilityCurve Curve = clsFragilityCurveLibraries.CurrentLibrary.GetCurveByID("B1035.001");
+            Assert.AreEqual(new[] { 0.01, 0.02 }, Curve.DamageStates.States.Cast<clsFragSeqDamageState>().Select(s => s.Median).ToArray());
+            Assert.AreEqual(0.4, ((clsFragSeqDamageState)Curve.DamageStates.GetState(0)).Beta);
         }
 
         [Test]
