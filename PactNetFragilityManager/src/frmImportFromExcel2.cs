@@ -702,7 +702,8 @@ namespace PactNet.FragilityManager
             {
                 // A cell with no DataType, or any DataType other than SharedString (a boolean or
                 // a formula's string result), returns its stored value, such as 0.35; for a
-                // formula cell that is the cached result, not the formula text.
+                // formula cell that is the cached result, not the formula text. An inline string
+                // holds its text in its own element instead of a stored value.
                 if (theCell.DataType != null)
                 {
                     if (theCell.DataType == CellValues.SharedString)
@@ -733,6 +734,10 @@ namespace PactNet.FragilityManager
                     else if (theCell.CellValue != null)
                     {
                         value = theCell.CellValue.Text;
+                    }
+                    else if (theCell.InlineString != null)
+                    {
+                        value = theCell.InlineString.InnerText;
                     }
                 }
                 else if (theCell.CellValue != null)

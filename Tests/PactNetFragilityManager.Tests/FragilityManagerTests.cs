@@ -41,7 +41,7 @@ namespace PactNet.FragilityManager.Tests
             return (T)Form.Controls.Find(Name, true)[0];
         }
 
-        /// <summary>A sheet of rows given as {row, {column, value}}; text goes to the shared strings, as a spreadsheet program writes it, and "=" values become formulas with the cached result after the "|".</summary>
+        /// <summary>A sheet of rows given as {row, {column, value}}; text goes to the shared strings, as a spreadsheet program writes it, "=" values become formulas with the cached result after the "|", and "'" values inline text.</summary>
         static void AddSheet(WorkbookPart Book, Sheets Sheets, string Name, Dictionary<int, Dictionary<int, string>> Rows)
         {
             WorksheetPart Part = Book.AddNewPart<WorksheetPart>();
@@ -57,6 +57,11 @@ namespace PactNet.FragilityManager.Tests
                     {
                         C.CellFormula = new CellFormula(Value.Value.Substring(1).Split('|')[0]);
                         C.CellValue = new CellValue(Value.Value.Split('|')[1]);
+                    }
+                    else if (Value.Value.StartsWith("'"))
+                    {
+                        C.DataType = CellValues.InlineString;
+                        C.InlineString = new InlineString(new DocumentFormat.OpenXml.Spreadsheet.Text(Value.Value.Substring(1)));
                     }
                     else if (double.TryParse(Value.Value, out Number)) C.CellValue = new CellValue(Value.Value);
                     else
@@ -82,7 +87,7 @@ namespace PactNet.FragilityManager.Tests
             return Rows;
         }
 
-        static string Workbook(string DS2Median = "0.01", int Headings = 7)
+        static string Workbook(string DS2Median = "0.01", int Headings = 7, string Name = "Bolted joint")
         {
             string File = Path.Combine(Dir, "Fragilities.xlsx");
             using (SpreadsheetDocument Doc = SpreadsheetDocument.Create(File, SpreadsheetDocumentType.Workbook))
@@ -93,7 +98,7 @@ namespace PactNet.FragilityManager.Tests
                 Sheets Sheets = Book.Workbook.AppendChild(new Sheets());
                 // performance: ID, Name, BasicUnit1/2, EDP, DS1-2 description, medians (DS2 a formula), dispersions, directional, DS2 casualties
                 AddSheet(Book, Sheets, "PERFORMANCE DATA", Sheet(Headings,
-                    new Dictionary<int, string> { { 6, "B1035.001" }, { 7, "Bolted joint" }, { 11, "Area" }, { 12, "Square Foot" }, { 13, "Story Drift Ratio" },
+                    new Dictionary<int, string> { { 6, "B1035.001" }, { 7, Name }, { 11, "Area" }, { 12, "Square Foot" }, { 13, "Story Drift Ratio" },
                         { 31, "Cracking" }, { 32, "Fracture" }, { 41, "0.01" }, { 42, "=AO9*2|0.02" }, { 46, "0.4" }, { 47, "0.5" }, { 52, "yes" },
                         { 68, "yes" }, { 73, "12 Square Foot" }, { 79, "0.1" }, { 80, "0.3" }, { 89, "0.01" }, { 90, "0.4" } },
                     new Dictionary<int, string> { { 6, "B1035.002" }, { 13, "Story Drift Ratio" }, { 41, "0.02" }, { 42, DS2Median } }));
@@ -168,6 +173,13 @@ namespace PactNet.FragilityManager.Tests
                 Closer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(F => F.Modal).ToList().ForEach(F => F.Close());
                 StringAssert.Contains("B1035.001 imported", Import(Workbook(Headings: 8)));
             }
+        }
+
+        [Test]
+        public void Import_ReadsInlineText()
+        {
+            StringAssert.Contains("B1035.001 imported", Import(Workbook(Name: "'Bolted joint")));
+            Assert.AreEqual("Bolted joint", clsFragilityCurveLibraries.CurrentLibrary.GetCurveByID("B1035.001").Name);
         }
 
         [Test]
