@@ -875,9 +875,10 @@ namespace PactNet.FragilityManager
                 // overwritten by ParseDSLevel with whatever group the outer expression names.
                 TempFragCurve.DamageStates = new clsFragDamageStates();
                 TempFragCurve.DamageStates.DSGroupType = clsFragilityCurve.FragTypes.Sequential;
-                string DSHeirarchy = TempRow["DSHierarchy"].ToString();
-                // DS1 is always included and DS2 to DS5 only when their median cell is filled in.
-                // For example, medians in DS1, DS2 and DS4 produce "Seq(DS1,DS2,DS4)".
+                string DSHeirarchy = TempRow.Row.Table.Columns.Contains("DSHierarchy") ? TempRow["DSHierarchy"].ToString() : "";
+                // DS1 is always included and DS2 to DS5 only when their median cell is filled in;
+                // a column the layout lacks, as in Telvetro's, counts as blank. For example,
+                // medians in DS1, DS2 and DS4 produce "Seq(DS1,DS2,DS4)".
                 if (DSHeirarchy == "")
                 {
                     //Construct DS Heirarchy manually
@@ -885,7 +886,7 @@ namespace PactNet.FragilityManager
                     for (int i = 2; i <= 5; i++)
                     {
                         string tempDSString = "DS" + i.ToString();
-                        if (TempRow[tempDSString + "Median"].ToString() != "")
+                        if (TempRow.Row.Table.Columns.Contains(tempDSString + "Median") && TempRow[tempDSString + "Median"].ToString() != "")
                         {
                             DSHeirarchy += "," + tempDSString;
                         }
@@ -1576,8 +1577,8 @@ namespace PactNet.FragilityManager
             "Assuming 0");
             // A literal "copy" in the upper cost cell is replaced in the row itself by the lower
             // cost value. This happens before ParseField reads the row, so MinAmount ends up equal
-            // to MaxAmount.
-            if (TempRow[DSString + ConsequenceType + "UpperQtyCost"].ToString().ToLower().Trim() == "copy")
+            // to MaxAmount. A layout without the column, such as Telvetro's for costs, has no copy.
+            if (TempRow.Row.Table.Columns.Contains(DSString + ConsequenceType + "UpperQtyCost") && TempRow[DSString + ConsequenceType + "UpperQtyCost"].ToString().ToLower().Trim() == "copy")
                 TempRow[DSString + ConsequenceType + "UpperQtyCost"] = TempRow[DSString + ConsequenceType + "LowerQtyCost"];
             
             TempErrorList.Add(new ParseErrorInfo(TheConsequence, "CurveType", true,

@@ -201,6 +201,22 @@ namespace PactNet.FragilityManager.Tests
         }
 
         [Test]
+        public void LegacyImport_OfTheSingleSheetLayout_ImportsRowsWithoutHierarchyAndCostColumns()
+        {
+            System.Data.DataTable Table = new System.Data.DataTable();
+            foreach (string Column in new[] { "ID", "Name", "BasicUnit1", "EDPName", "DS1Median", "DS1Dispersion", "DS2Median", "DS2Dispersion" })
+                Table.Columns.Add(Column, typeof(string));
+            Table.Rows.Add("B1035.003", "Bolted joint", "ea", "Story Drift Ratio", "0.01", "0.4", "0.02", "0.5");
+            using (frmImportFromExcel Form = new frmImportFromExcel())
+            {
+                Form.Show();
+                Form.UniversalImport(Table, "");
+                StringAssert.Contains("B1035.003 imported", Find<TextBox>(Form, "txtErrorLog").Text);
+            }
+            Assert.AreEqual(2, clsFragilityCurveLibraries.CurrentLibrary.GetCurveByID("B1035.003").DamageStates.States.Count);
+        }
+
+        [Test]
         public void NewDemandParameterType_IsAddedWithItsUnitAndDimension()
         {
             using (frmAddNewEDPType Form = new frmAddNewEDPType())
