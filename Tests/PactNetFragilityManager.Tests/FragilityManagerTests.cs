@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -182,19 +181,10 @@ namespace PactNet.FragilityManager.Tests
             Assert.AreEqual("Bolted joint", clsFragilityCurveLibraries.CurrentLibrary.GetCurveByID("B1035.001").Name);
         }
 
-        [Test]
+        [Test, SetCulture("de-DE")]
         public void Import_ReadsTheStoredDecimals_OnAMachineWithADecimalComma()
         {
-            CultureInfo Culture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                StringAssert.Contains("B1035.001 imported", Import(Workbook()));
-            }
-            finally
-            {
-                System.Threading.Thread.CurrentThread.CurrentCulture = Culture;
-            }
+            StringAssert.Contains("B1035.001 imported", Import(Workbook()));
             clsFragilityCurve Curve = clsFragilityCurveLibraries.CurrentLibrary.GetCurveByID("B1035.001");
             Assert.AreEqual(new[] { 0.01, 0.02 }, Curve.DamageStates.States.Cast<clsFragSeqDamageState>().Select(s => s.Median).ToArray());
             Assert.AreEqual(0.4, ((clsFragSeqDamageState)Curve.DamageStates.GetState(0)).Beta);
