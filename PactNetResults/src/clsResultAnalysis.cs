@@ -299,7 +299,7 @@ namespace PactNet.Results
             TempView.NumRealizations = this._realizations.Count;
             for (I = 0; I <= TempView.NumRealizations - 1; I++)
             {
-                TempView.MainArray[I] = this._realizations[I].GetTotalCost(TheDirections, TheFloors, ThePGs);
+                TempView.MainArray[I] = this._realizations[I].GetTotalCost(TheFloors, TheDirections, ThePGs);
             }
             TempView.ResultCurveType = Globals.ResultViewTypes.Cost;
             return TempView;
@@ -318,7 +318,7 @@ namespace PactNet.Results
             TempView.NumRealizations = this._realizations.Count;
             for (I = 0; I <= TempView.NumRealizations - 1; I++)
             {
-                TempView.MainArray[I] = this._realizations[I].GetTotalDeaths(TheDirections, TheFloors, ThePGs);
+                TempView.MainArray[I] = this._realizations[I].GetTotalDeaths(TheFloors, TheDirections, ThePGs);
             }
 
             TempView.ResultCurveType = Globals.ResultViewTypes.Deaths;
@@ -338,7 +338,7 @@ namespace PactNet.Results
             TempView.NumRealizations = this._realizations.Count;
             for (I = 0; I <= TempView.NumRealizations - 1; I++)
             {
-                TempView.MainArray[I] = this._realizations[I].GetTotalInjuries(TheDirections, TheFloors, ThePGs);
+                TempView.MainArray[I] = this._realizations[I].GetTotalInjuries(TheFloors, TheDirections, ThePGs);
             }
 
             TempView.ResultCurveType = Globals.ResultViewTypes.Injuries;
@@ -358,7 +358,7 @@ namespace PactNet.Results
             TempView.NumRealizations = this._realizations.Count;
             for (I = 0; I <= TempView.NumRealizations - 1; I++)
             {
-                TempView.MainArray[I] = this._realizations[I].GetTotalECarbon(TheDirections, TheFloors, ThePGs);
+                TempView.MainArray[I] = this._realizations[I].GetTotalECarbon(TheFloors, TheDirections, ThePGs);
             }
 
             TempView.ResultCurveType = Globals.ResultViewTypes.Carbon;
@@ -378,7 +378,7 @@ namespace PactNet.Results
             TempView.NumRealizations = this._realizations.Count;
             for (I = 0; I <= TempView.NumRealizations - 1; I++)
             {
-                TempView.MainArray[I] = this._realizations[I].GetTotalEEnergy(TheDirections, TheFloors, ThePGs);
+                TempView.MainArray[I] = this._realizations[I].GetTotalEEnergy(TheFloors, TheDirections, ThePGs);
             }
 
             TempView.ResultCurveType = Globals.ResultViewTypes.Energy;

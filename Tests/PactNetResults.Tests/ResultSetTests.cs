@@ -152,6 +152,19 @@ namespace PactNet.Results.Tests
         }
 
         [Test]
+        public void ViewsOfOneFloor_HoldThatFloorsTotals()
+        {
+            clsResultAnalysis Analysis = Calculate(Load(NonLinearProject), 7).AnalysisRuns[0];
+            int[] Floors = { Analysis.Realizations[0].Floors[0].FloorNum };
+
+            Assert.AreEqual(Analysis.Realizations.Select(R => R.GetTotalCost(Floors, null, null)).ToArray(), Analysis.ReturnCostView(Floors, null, null).MainArray, "cost");
+            Assert.AreEqual(Analysis.Realizations.Select(R => R.GetTotalDeaths(Floors, null, null)).ToArray(), Analysis.ReturnDeathView(Floors, null, null).MainArray, "deaths");
+            Assert.AreEqual(Analysis.Realizations.Select(R => R.GetTotalInjuries(Floors, null, null)).ToArray(), Analysis.ReturnInjuryView(Floors, null, null).MainArray, "injuries");
+            Assert.AreEqual(Analysis.Realizations.Select(R => R.GetTotalECarbon(Floors, null, null)).ToArray(), Analysis.ReturnCarbonView(Floors, null, null).MainArray, "carbon");
+            Assert.AreEqual(Analysis.Realizations.Select(R => R.GetTotalEEnergy(Floors, null, null)).ToArray(), Analysis.ReturnEnergyView(Floors, null, null).MainArray, "energy");
+        }
+
+        [Test]
         public void SavedResults_LoadBackWithTheSameTotals()
         {
             clsProject Project = Load(NonLinearProject);
