@@ -52,13 +52,14 @@ namespace DalvoVel
         }
 
         /// <summary>
-        /// DefaultSize is recorded without creating any items, so a later SetSize(7) on a list
-        /// built with 5 creates items only at slots 5 and 6.
+        /// DefaultSize items are created at once, so a later SetSize(7) on a list built with 5
+        /// creates items only at slots 5 and 6.
         /// </summary>
         public BindingArrayList(int DefaultSize)
         {
-            _numItems = DefaultSize;
+            _numItems = 0;
             InternalIndexProperty = "";
+            SetSize(DefaultSize);
         }
          
         public BindingArrayList(string TheInternalIndexProperty)
@@ -69,11 +70,12 @@ namespace DalvoVel
 
         public BindingArrayList(int DefaultSize, string TheInternalIndexProperty)
         {
-            _numItems = DefaultSize;
+            _numItems = 0;
             InternalIndexProperty = TheInternalIndexProperty;
+            SetSize(DefaultSize);
         }
 
-        //Override the count because the list is empty
+        //Reports the length that SetSize keeps
         public new int Count()
         {
             return (_numItems);

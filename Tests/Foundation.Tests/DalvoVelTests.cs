@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 using DalvoVel;
 using DalvoVel.SSControlMods;
@@ -19,6 +20,11 @@ namespace Foundation.Tests
         public class Named
         {
             public string Name { get; set; }
+        }
+
+        public class Slot
+        {
+            public int Index { get; set; }
         }
 
         [Test]
@@ -70,6 +76,16 @@ namespace Foundation.Tests
 
             second.PerformClick();
             Assert.IsTrue(second.Checked);
+        }
+
+        [Test]
+        public void AListBuiltWithASizeHoldsThatManyNumberedItems()
+        {
+            BindingArrayList<Slot> slots = new BindingArrayList<Slot>(5, "Index");
+            slots.SetSize(3);
+            slots.SetSize(4);
+            Assert.AreEqual(4, ((BindingList<Slot>)slots).Count);
+            CollectionAssert.AreEqual(new[] { 0, 1, 2, 3 }, new[] { slots[0].Index, slots[1].Index, slots[2].Index, slots[3].Index });
         }
     }
 }
