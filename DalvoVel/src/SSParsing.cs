@@ -67,7 +67,7 @@ namespace DalvoVel
             foreach (ParsingSectionResult prefixResult in sectionResults)
             {
                 contactInfo.Prefix = contactInfo.Prefix + prefixResult.MatchString + " ";
-                StringToParse = StringToParse.Replace(prefixResult.MatchString, "");
+                StringToParse = Regex.Replace(StringToParse, @"(?<=\s|^|\.|,)" + Regex.Escape(prefixResult.MatchString) + @"(?=\s|$|\.|,)", "");
             }
             contactInfo.Prefix = contactInfo.Prefix.Trim();
 
@@ -75,7 +75,7 @@ namespace DalvoVel
             foreach (ParsingSectionResult suffixResult in sectionResults)
             {
                 contactInfo.Suffix = contactInfo.Suffix + suffixResult.MatchString + " ";
-                StringToParse = StringToParse.Replace(suffixResult.MatchString, "");
+                StringToParse = Regex.Replace(StringToParse, @"(?<=\s|^|\.|,)" + Regex.Escape(suffixResult.MatchString) + @"(?=\s|$|\.|,)", "");
             }
             contactInfo.Suffix = contactInfo.Suffix.Trim();
 
@@ -83,7 +83,7 @@ namespace DalvoVel
             foreach (ParsingSectionResult titleResult in sectionResults)
             {
                 contactInfo.Title = contactInfo.Title + titleResult.MatchString + " ";
-                StringToParse = StringToParse.Replace(titleResult.MatchString, "");
+                StringToParse = Regex.Replace(StringToParse, @"(?<=\s|^|\.|,)" + Regex.Escape(titleResult.MatchString) + @"(?=\s|$|\.|,)", "");
             }
             contactInfo.Title = contactInfo.Title.Trim();
 

@@ -87,5 +87,12 @@ namespace Foundation.Tests
             Assert.AreEqual(4, ((BindingList<Slot>)slots).Count);
             CollectionAssert.AreEqual(new[] { 0, 1, 2, 3 }, new[] { slots[0].Index, slots[1].Index, slots[2].Index, slots[3].Index });
         }
+
+        [Test]
+        public void ParseNamesTakesPrefixAndSuffixOnlyAsWholeWords()
+        {
+            SSParsing.ParsedContactInfo contact = SSParsing.ParseNames("Dr Drake Srinivasan Sr");
+            Assert.AreEqual("Prefix:Dr FirstName:Drake MiddleName: LastName:Srinivasan Suffix:Sr Title:", contact.ToStringAllFields());
+        }
     }
 }
