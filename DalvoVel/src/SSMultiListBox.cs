@@ -139,12 +139,15 @@ namespace DalvoVel
             set
             {
                 // Don't use SelectedListDataSource.Clear() as we don't want to change the underlying data source
+                // A list (as the getter returns) stands for its items; it is copied first, because
+                // each pick below rewrites SelectedListDataSource.
+                ArrayList values = value is IList ? new ArrayList((IList)value) : new ArrayList(new object[] { value });
                 BeginUpdate();
                 for (int i = 0; i < Items.Count; i++)
                 {
                     // Items are matched with Equals. A value that matches no item changes nothing, and
-                    // earlier picks are kept, so the value is added rather than replacing them.
-                    if (object.Equals(Items[i], value))
+                    // earlier picks are kept, so the values are added rather than replacing them.
+                    if (values.Contains(Items[i]))
                     {
                         SelectedItems.Add(Items[i]);
                     }

@@ -94,5 +94,16 @@ namespace Foundation.Tests
             SSParsing.ParsedContactInfo contact = SSParsing.ParseNames("Dr Drake Srinivasan Sr");
             Assert.AreEqual("Prefix:Dr FirstName:Drake MiddleName: LastName:Srinivasan Suffix:Sr Title:", contact.ToStringAllFields());
         }
+
+        [Test]
+        public void SettingSelectedValuesToTheBoundListSelectsItsItems()
+        {
+            SSMultiListBox box = new SSMultiListBox { SelectionMode = SelectionMode.MultiExtended };
+            box.Items.AddRange(new object[] { "A", "B", "C" });
+            box.SelectedListDataSource = new BindingList<string> { "A", "C" };
+            box.SelectedValues = box.SelectedValues;
+            CollectionAssert.AreEqual(new[] { "A", "C" }, box.SelectedItems);
+            CollectionAssert.AreEqual(new[] { "A", "C" }, box.SelectedListDataSource);
+        }
     }
 }
