@@ -349,7 +349,7 @@ namespace DalvoVel {
 			//logical or
 			public static TriState operator |(TriState T1, TriState T2) {
 
-				if ((T1.IsUnknown == true) && (T2.IsUnknown == true)) {
+				if ((T1.IsUnknown == true) || (T2.IsUnknown == true)) {
 					return new TriState();
 				}
 				else {

@@ -105,5 +105,13 @@ namespace Foundation.Tests
             CollectionAssert.AreEqual(new[] { "A", "C" }, box.SelectedItems);
             CollectionAssert.AreEqual(new[] { "A", "C" }, box.SelectedListDataSource);
         }
+
+        [Test]
+        public void TriStateOrWithUnknownIsUnknownAsAndIs()
+        {
+            SSMisc.TriState unknown = new SSMisc.TriState();
+            Assert.IsTrue((unknown & false).IsUnknown);
+            Assert.IsTrue((unknown | false).IsUnknown);
+        }
     }
 }
