@@ -129,7 +129,7 @@ namespace DalvoVel
 		    public bool IsRightInherited(string FileName, string UserName)
 		    {
 			    AuthorizationRuleCollection arc = null;
-			    Type tNTAccount = Type.GetType("System.Security.Principal.SecurityIdentifier");
+			    Type tNTAccount = Type.GetType("System.Security.Principal.NTAccount");
 			    arc = this.obFs.GetAccessRules(true, true, tNTAccount);
 			    foreach (AccessRule ar in arc)
 			    {
