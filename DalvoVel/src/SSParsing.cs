@@ -56,6 +56,15 @@ namespace DalvoVel
             return phones;
         }
 
+        /// <summary>
+        /// Removes Word wherever it stands whole, by the boundaries SSString.FindAllIndexes matches it by,
+        /// so the same letters inside a longer name stay.
+        /// </summary>
+        static string RemoveWholeWord(string Text, string Word)
+        {
+            return Regex.Replace(Text, @"(?<=\s|^|\.|,)" + Regex.Escape(Word) + @"(?=\s|$|\.|,)", "");
+        }
+
         public static ParsedContactInfo ParseNames(string StringToParse)
         {
             ParsedContactInfo contactInfo = new ParsedContactInfo();
@@ -67,7 +76,7 @@ namespace DalvoVel
             foreach (ParsingSectionResult prefixResult in sectionResults)
             {
                 contactInfo.Prefix = contactInfo.Prefix + prefixResult.MatchString + " ";
-                StringToParse = Regex.Replace(StringToParse, @"(?<=\s|^|\.|,)" + Regex.Escape(prefixResult.MatchString) + @"(?=\s|$|\.|,)", "");
+                StringToParse = RemoveWholeWord(StringToParse, prefixResult.MatchString);
             }
             contactInfo.Prefix = contactInfo.Prefix.Trim();
 
@@ -75,7 +84,7 @@ namespace DalvoVel
             foreach (ParsingSectionResult suffixResult in sectionResults)
             {
                 contactInfo.Suffix = contactInfo.Suffix + suffixResult.MatchString + " ";
-                StringToParse = Regex.Replace(StringToParse, @"(?<=\s|^|\.|,)" + Regex.Escape(suffixResult.MatchString) + @"(?=\s|$|\.|,)", "");
+                StringToParse = RemoveWholeWord(StringToParse, suffixResult.MatchString);
             }
             contactInfo.Suffix = contactInfo.Suffix.Trim();
 
@@ -83,7 +92,7 @@ namespace DalvoVel
             foreach (ParsingSectionResult titleResult in sectionResults)
             {
                 contactInfo.Title = contactInfo.Title + titleResult.MatchString + " ";
-                StringToParse = Regex.Replace(StringToParse, @"(?<=\s|^|\.|,)" + Regex.Escape(titleResult.MatchString) + @"(?=\s|$|\.|,)", "");
+                StringToParse = RemoveWholeWord(StringToParse, titleResult.MatchString);
             }
             contactInfo.Title = contactInfo.Title.Trim();
 
