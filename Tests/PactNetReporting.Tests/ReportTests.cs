@@ -61,6 +61,7 @@ namespace PactNet.Reporting.Tests
                 Assert.AreEqual(Project.Building.Floors.Sum(F => Enumerable.Range(0, 3).Sum(D => F.GetDirection(D).PerformanceGroups.Count)), PGs.Elements<TableRow>().Count(R => R.Elements<TableCell>().Count() == 8) - 1);
                 StringAssert.Contains("Damage State Group", Body.InnerText);
                 StringAssert.Contains("Fatality RateInjury RateMedianDispersion", Body.InnerText);
+                StringAssert.Contains("LevelParamEQ1EQ2", Body.InnerText, "structural analysis tables, with their header row");
                 Table Modes = Tables.Single(T => T.InnerText.Contains("Conditional Prob"));
                 Assert.LessOrEqual(Modes.GetFirstChild<TableGrid>().Elements<GridColumn>().Sum(C => int.Parse(C.Width.Value)), 9575, "collapse mode table fits the page");
             }
